@@ -171,7 +171,7 @@ public class AchievementManager
 	public static int ACHIEVE_TYPES = 0;
 	
 	/// <summary>
-	/// Rebuilds names and descriptions, e.g. after a language change; only the four time-attack
+	/// Rebuilds names and descriptions, e.g. after a language change; only the four variety
 	/// types get the goal embedded between two text parts.
 	/// </summary>
 	public void UpdateAchievementNames()
@@ -180,10 +180,10 @@ public class AchievementManager
 		{
 			switch(i)
 			{
-				case (int) AchieveType.TIME_ATTACK_F:
-				case (int) AchieveType.TIME_ATTACK_H:
-				case (int) AchieveType.TIME_ATTACK_R:
-				case (int) AchieveType.TIME_ATTACK_V:
+				case (int) AchieveType.VAR_DESTROY_X_BOXES:
+				case (int) AchieveType.VAR_DESTROY_X_ROBOTS:
+				case (int) AchieveType.VAR_DESTROY_X_ROBOTS_BASH:
+				case (int) AchieveType.VAR_X_ROBOTS_ALL_WEAPONS:
 					achieve_names[i] = game.LS(((AchieveType) i).ToString() + "_NAME");
 					achieve_desc[i] = game.LS(((AchieveType) i).ToString() + "_DESCA") + " " + achieve_goal[i] + " " + game.LS(((AchieveType) i).ToString() + "_DESCB");
 					break;
@@ -272,7 +272,7 @@ public class AchievementManager
 		
 			switch(type)
 			{
-				case (int) Ralvelia.AchieveType.VARIETY_WEAPON_KILLS:
+				case (int) Ralvelia.AchieveType.VAR_X_ROBOTS_ALL_WEAPONS:
 					// variety must be below the length of variety_weapon_kills (5), or this
 					// throws.
 					variety_weapon_kills[variety] += 1;

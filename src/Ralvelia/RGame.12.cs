@@ -768,7 +768,7 @@ namespace Ralvelia
 		/// w and h are raw half-extents, not scaled by sprite_size. a replaces the alpha of the
 		/// copied colour.
 		/// </summary>
-		public void DrawQuadUI(Vector2 position , float w, float h, Color c , float a , int tex_index)
+		public void DrawQuadUI(Vector2 position , float w, float h, Color c , float a = 1f, int tex_index = 0)
 		{
 			if( quadIndex<numTotalQuads)
 			{

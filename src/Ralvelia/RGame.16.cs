@@ -1,5 +1,5 @@
 namespace Ralvelia {
-    public class RGame {
+    public partial class RGame {
         /// <summary>
         /// Fills the glyph table for one fixed bitmap font: atlas size, line metrics, then one
         /// entry per character code 0–255. All values are fixed, so every call leaves the table in

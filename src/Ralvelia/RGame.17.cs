@@ -258,6 +258,7 @@ namespace Ralvelia{
         public void Update()
 		{
             controller.select_up = false;
+            second_frame = game_state != next_game_state; // true on the first frame of a new state
 
             // Voices are stopped before game_state takes the new value. This is the only place
             // where a change of state is seen within this method.

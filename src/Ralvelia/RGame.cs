@@ -8,7 +8,7 @@ namespace Ralvelia
 /// cutscenes and the state machine. Most fields are public so other systems read and write them
 /// directly.
 /// </summary>
-public class RGame
+public partial class RGame
 {
 	// general constants -------------------------------------------
 
@@ -598,7 +598,29 @@ public class RGame
 		STATE_FIXED_ANIM = 26,
 		STATE_TEXT_ANIM = 27,
 		STATE_TITLE_ERROR = 28,
-		STATE_ANIMATIC = 29
+		STATE_ANIMATIC = 29,
+		// GS_MAIN_MENU < GS_MAIN_SELECT_SLOT_COVERING < every screen over the main menu (UIElement compares them)
+		GS_INIT0 = 30,
+		GS_INIT = 31,
+		GS_MAIN_MENU = 32,
+		GS_MAIN_SELECT_SLOT_COVERING = 33,
+		GS_QUEST_SELECT = 34,
+		GS_DIFF_SELECT = 35,
+		GS_SLOT_CONFLICT = 36,
+		GS_SAVE_SLOTS = 37,
+		GS_LOAD_SLOTS = 38,
+		GS_OPTIONS = 39,
+		GS_HELP = 40,
+		GS_SETTINGS = 41,
+		GS_GRAPHICS = 42,
+		GS_ADVANCED = 43,
+		GS_ACHIEVEMENTS = 44,
+		GS_CONTROLS = 45,
+		GS_ADJUSTMENT = 46,
+		GS_CREDITS = 47,
+		GS_QUIT_CONFIRM = 48,
+		GS_GAMEPLAY = 49,
+		GS_MOVIE = 50
 	};
 
 

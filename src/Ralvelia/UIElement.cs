@@ -345,7 +345,7 @@ namespace Ralvelia
                         if (flash && alpha > 0.5f)
                         {
                             flash = false;
-                            game.audio.PlayCue(Sounds.SND_EXTEND_01, 1f, 0f, false);
+                            game.audio.PlayCue((int)Sounds.SND_EXTEND_01, 1f, 0f, false);
                         }
 
                         if (death_timer > 0f)
@@ -2839,7 +2839,7 @@ namespace Ralvelia
             offset.x = ai[3] * ai[3] * ai[3] * SCR_SLIDE;
 
 
-            if ((int)game.game_state < (int)GameState.GS_MAIN_SELECT_SLOT_COVERING)
+            if ((int)game.game_state < (int)RGame.GameState.GS_MAIN_SELECT_SLOT_COVERING)
             {
                 game.title_pos = pos + offset;
                 game.title_scl = 0.315f;
@@ -2871,7 +2871,7 @@ namespace Ralvelia
             pos.y = RGame.UI_TOP + 24;
             pos.x = position.x - 408;
 
-            if(game.game_state != GameState.GS_MAIN_MENU)
+            if(game.game_state != RGame.GameState.GS_MAIN_MENU)
             {
                 game.mouse_menu_selection = tempmouse;
             }
