@@ -112,6 +112,12 @@ namespace Ralvelia
 			game.Draw();
 		}
 
+		// the engine is closing: options and progress are written first
+		void OnApplicationQuit()
+		{
+			game.SaveToDevice();
+		}
+
 		// end of the intro movie: the studio logo on the backdrop layer
 		public void SetGradientBarRG()
 		{

@@ -7,7 +7,8 @@ using System.Runtime.ExceptionServices;
 namespace UnityEngine
 {
 	// Host-facing side of the engine stand-in. One frame: Start (once) for each new script, Update for all,
-	// LateUpdate for all, then playing movies and audio sources move on by one frame time.
+	// LateUpdate for all, then playing movies and audio sources move on by one frame time; after the frame in which
+	// Application.Quit was called, OnApplicationQuit for all.
 	// All state is static: run one game at a time.
 	public static class EngineHost
 	{
@@ -22,6 +23,7 @@ namespace UnityEngine
 			public Action start;
 			public Action update;
 			public Action late_update;
+			public Action quit;
 		}
 
 		static readonly List<GameObject> game_objects = new List<GameObject>();
@@ -30,6 +32,7 @@ namespace UnityEngine
 		static readonly List<AudioSource> audio_sources = new List<AudioSource>();
 		static readonly List<MovieTexture> playing_movies = new List<MovieTexture>();
 
+		static bool quit_sent;
 		static HashSet<KeyCode> keys_held = new HashSet<KeyCode>();
 		static HashSet<KeyCode> keys_prev = new HashSet<KeyCode>();
 		static readonly bool[] mouse_held = new bool[3];
@@ -71,6 +74,7 @@ namespace UnityEngine
 			mousePosition = Vector3.zero;
 			joystickNames = new string[0];
 			QuitRequested = false;
+			quit_sent = false;
 			LastOpenedUrl = null;
 			FrameCount = 0;
 			Screen.Reset();
@@ -139,6 +143,17 @@ namespace UnityEngine
 			foreach (AudioSource a in audio_sources.ToArray())
 				a.Advance(FrameTime);
 
+			// a quit asked for during the frame is announced to the scripts at its end, once
+			if (QuitRequested && !quit_sent)
+			{
+				quit_sent = true;
+				foreach (Script s in now)
+				{
+					if (s.behaviour.awoken && s.quit != null)
+						s.quit();
+				}
+			}
+
 			keys_prev = new HashSet<KeyCode>(keys_held);
 			Array.Copy(mouse_held, mouse_prev, mouse_held.Length);
 			FrameCount++;
@@ -179,7 +194,8 @@ namespace UnityEngine
 					awake = FindMessage(mb, "Awake"),
 					start = FindMessage(mb, "Start"),
 					update = FindMessage(mb, "Update"),
-					late_update = FindMessage(mb, "LateUpdate")
+					late_update = FindMessage(mb, "LateUpdate"),
+					quit = FindMessage(mb, "OnApplicationQuit")
 				};
 				scripts.Add(s);
 				script_of[mb] = s;
