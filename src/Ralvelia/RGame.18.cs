@@ -414,7 +414,7 @@ public partial class RGame{
 		case 1:
 			ControllerMenu();
 
-			if(controller.PushedSelect(5)){
+			if(controller.PushedSelect(0)){
 				switch(menu_selection){
 				case 0:
 					ui_manager.DestroyType(UIElementType.HELP_MENU);

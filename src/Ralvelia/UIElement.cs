@@ -1133,7 +1133,7 @@ namespace Ralvelia
             SelectAndDrawCNItem(game.LS("GFX_RESOLUTION"), -1, pos, 1, false);
             DrawSimpleOption(pos + Vector2.right * 500, game.GFXResolutionName(), game.menu_selection == 1);
             pos.y += 88;
-            SelectAndDrawCNItem(game.LS(""), -1, pos, 2, game.opt_gfx_res_custom);
+            SelectAndDrawCNItem(game.LS("GFX_FULLSCREEN"), -1, pos, 2, game.opt_gfx_res_custom);
             DrawSimpleOption(pos + Vector2.right * 500, game.opt_gfx_fullscreen ? game.LS("MENU_ON") : game.LS("MENU_OFF"), game.menu_selection == 2);
             pos.y += 88;
             SelectAndDrawCNItem(game.LS("GFX_VSYNC"), -1, pos, 3, false);
