@@ -38,12 +38,21 @@ namespace Ralvelia
 			this.game = game;
 		}
 
+		// taken on an earlier visit: gone without a trace
 		public void UseInstant()
 		{
+			alive = false;
+			if (body != null)
+			{
+				game.phys_world.RemoveBody(body);
+				body = null;
+			}
 		}
 
+		// moved by the room's bonus: draws the arrow to it
 		public void PlayMoveEffect()
 		{
+			cb_moved = true;
 		}
 	}
 }

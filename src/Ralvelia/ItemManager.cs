@@ -8,6 +8,8 @@ namespace Ralvelia
 		public const int MAX_ITEMS = 64; // enough for the biggest room plus drops
 
 		const float DEFAULT_SIZE = 2f; // size used when a caller passes 0
+		const float DOOR_NEAR = 15f; // a door opens its panel when the girl is this close
+		const float DOOR_ANIM_SPEED = 2f; // open_anim and lock_anim change per second
 
 		public RGame game;
 		public Item[] item;
@@ -72,6 +74,24 @@ namespace Ralvelia
 							it.keys = sub_type;
 						}
 					}
+
+					// the panel: stops the girl while the door is locked (Update switches it)
+					it.body = FarseerPhysics.Factories.BodyFactory.CreateRectangle(game.phys_world, RGame.DOOR_THICK, it.size * 2f, 1f, pos.ToFVec());
+					it.body.Enabled = false;
+				}
+
+				// pickups that stay taken mark the room on the map
+				switch (t)
+				{
+					case ItemType.UPGRADE:
+					case ItemType.BOOSTER:
+					case ItemType.COLLECTIBLE_POWER:
+					case ItemType.COLLECTIBLE_HEALTH:
+					case ItemType.COLLECTIBLE_BOOSTER:
+					case ItemType.QUEST2_KEY:
+					case ItemType.MAX_ENERGY_CELL:
+						it.important_item = true;
+						break;
 				}
 
 				it.alive = true;
@@ -82,6 +102,35 @@ namespace Ralvelia
 
 		public void Update()
 		{
+			for (int i = 0; i < MAX_ITEMS; i++)
+			{
+				if (item[i].alive && item[i].type == ItemType.DOOR)
+				{
+					UpdateDoor(item[i]);
+				}
+			}
+		}
+
+		// a locked door (room_locked, or in quest2 more keys than held) stops her; an open one she
+		// walks into takes her to its room (the alt door when the level marks it 1, outside quest2)
+		void UpdateDoor(Item it)
+		{
+			Player p = game.player;
+			bool locked = game.room_locked || (game.quest2 && it.keys > game.num_keys);
+			it.body.Enabled = locked;
+
+			Vector2 d = p.position - it.position;
+			bool near = p.alive && d.magnitude < DOOR_NEAR;
+			float step = DOOR_ANIM_SPEED * RGame.FRAMETIME_ACTUAL;
+			it.lock_anim = locked ? Mathf.Min(1f, it.lock_anim + step) : Mathf.Max(0f, it.lock_anim - step);
+			if (!locked && near) { if (it.open_anim < 1f) { it.open_anim = Mathf.Min(1f, it.open_anim + step); } }
+			else { it.open_anim = Mathf.Max(0f, it.open_anim - step); }
+
+			if (!locked && p.alive && !game.room_goto_next
+				&& Mathf.Abs(d.x) < p.size + RGame.DOOR_THICK && Mathf.Abs(d.y) < it.size)
+			{
+				game.PrepareForNextRoom(it.value, !game.quest2 && it.sub_type == 1);
+			}
 		}
 
 		public void DestroyAll()

@@ -10,6 +10,8 @@ namespace Ralvelia
 		public RGame game;
 		public Line[] line;
 		public int num_lines;
+		public bool has_sky; // the level has sky lines
+		public float sky_y; // the highest point of the sky lines: the girl flies no higher
 
 		public LineManager(RGame game)
 		{
@@ -28,10 +30,26 @@ namespace Ralvelia
 				line[i].alive = false;
 			}
 			num_lines = 0;
+			has_sky = false;
 		}
 
+		// the level's sky lines (read, but dead and without a body) become its ceiling
 		public void SetSkyLine()
 		{
+			has_sky = false;
+			for (int i = 0; i < num_lines; i++)
+			{
+				if (line[i].alive)
+				{
+					continue;
+				}
+				float y = Mathf.Min(line[i].p1.y, line[i].p2.y);
+				if (!has_sky || y < sky_y)
+				{
+					sky_y = y;
+				}
+				has_sky = true;
+			}
 		}
 	}
 }

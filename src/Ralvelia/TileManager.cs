@@ -34,12 +34,26 @@ namespace Ralvelia
 			num_tiles = 0;
 		}
 
+		// url[] drawn by each layer (-1 bg2, 0 bg, 1 level back, 2 level front, 3 fg) and its tileset texture
+		static readonly int[] LAYER_URL = { 1, 2, 3, 5, 13 };
+		static readonly string[] LAYER_TEX = { "tiles_bg", "tiles_bg", "tiles_level", "tiles_level", "tiles_fg" };
+
+		// gives the layer the tileset of atlas_index, unless it has it already
 		public void LoadTexture()
 		{
+			if (atlas_index == atlas_old)
+			{
+				return;
+			}
+			game.game_manager.SetTextureByName(game.url[LAYER_URL[layer + 1]], null, null, LAYER_TEX[layer + 1] + atlas_index, false);
+			atlas_old = atlas_index;
 		}
 
+		// loads the tileset again
 		public void LoadTextureWWW()
 		{
+			atlas_old = -1;
+			LoadTexture();
 		}
 	}
 }
