@@ -6,7 +6,7 @@ using UnityEngine;
 using Ralvelia;
 
 // The host's part of starting the game: what the engine does around UnityManager, and no more.
-// dotnet run --project examples/Host -- [--frames N] [--input FILE] [--data DIR]
+// dotnet run --project examples/Host -- [--frames N] [--input FILE] [--data DIR] [--editor true]
 // Input file: one line a press, "FRAME KEY [FRAMES_HELD]" (KEY a KeyCode name, held 1 frame by default),
 // or "FRAME Mouse X Y [FRAMES_HELD]" (pointer to pixel X, Y from the bottom left; held 0 frames = just moved there).
 static class Program
@@ -16,6 +16,7 @@ static class Program
 		int frames = 600;
 		string input = null;
 		string data = Path.Combine(Path.GetTempPath(), "ralvelia-data");
+		bool editor = false; // run as in the editor: its debug keys (F3 deletes the save) work
 		for (int i = 0; i + 1 < args.Length; i += 2)
 		{
 			switch (args[i])
@@ -23,6 +24,7 @@ static class Program
 				case "--frames": frames = int.Parse(args[i + 1], CultureInfo.InvariantCulture); break;
 				case "--input": input = args[i + 1]; break;
 				case "--data": data = args[i + 1]; break;
+				case "--editor": editor = bool.Parse(args[i + 1]); break;
 				default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
 			}
 		}
@@ -51,6 +53,7 @@ static class Program
 
 		EngineHost.ResourcesRoot = FindResources();
 		EngineHost.DataPath = data;
+		EngineHost.IsEditor = editor;
 		EngineHost.SetScreenSize(1280, 720);
 		EngineHost.Logged += s => Console.WriteLine(s);
 

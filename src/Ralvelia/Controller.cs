@@ -78,6 +78,14 @@ namespace Ralvelia
 		public int menu_rb;
 		public int button_pause;
 
+		// play actions: 1 on the frame the input goes down, 2 while it stays held, else 0
+		public int button_fire_left;
+		public int button_fire_right;
+		public int button_dash;
+		public int button_weapon;
+		public int button_girl_prev;
+		public int button_girl_next;
+
 		// a select to act on this frame: pointer release, or set by code to fake one (RGame clears it)
 		public bool select_up;
 
@@ -175,6 +183,12 @@ namespace Ralvelia
 			menu_lb = Down(kc_kb_lb) || (gp && Down(kc_gp_lb)) ? 1 : 0;
 			menu_rb = Down(kc_kb_rb) || (gp && Down(kc_gp_rb)) ? 1 : 0;
 			button_pause = Down(kc_kb_pause) || (gp && Down(kc_gp_pause)) ? 1 : 0;
+			button_fire_left = Action(kc_kb_fire_left, kc_gp_fire_left, gp);
+			button_fire_right = Action(kc_kb_fire_right, kc_gp_fire_right, gp);
+			button_dash = Action(kc_kb_dash, kc_gp_dash, gp);
+			button_weapon = Action(kc_kb_weapon, kc_gp_weapon, gp);
+			button_girl_prev = Action(kc_kb_girl_prev, kc_gp_girl_prev, gp);
+			button_girl_next = Action(kc_kb_girl_next, kc_gp_girl_next, gp);
 
 			// which device was used last
 			bool pad_down = gp && AnyGamepadDown();
@@ -520,6 +534,16 @@ namespace Ralvelia
 		private static bool Down(KeyCode kc)
 		{
 			return kc != KeyCode.None && Input.GetKeyDown(kc);
+		}
+
+		// 1 on the frame the keyboard or (if allowed) gamepad binding goes down, 2 while held, else 0
+		private static int Action(KeyCode kb, KeyCode pad, bool gp)
+		{
+			if (Down(kb) || (gp && Down(pad)))
+			{
+				return 1;
+			}
+			return Held(kb) || (gp && Held(pad)) ? 2 : 0;
 		}
 
 		// 1 on the first held frame and on each repeat frame after REPEAT_DELAY, else 0

@@ -20,7 +20,8 @@ namespace Ralvelia
 			}
 		}
 
-		// takes the first free slot; returns its index, or -1 if the pool is full
+		// takes the first free slot; returns its index, or -1 if the pool is full. b: appears with the
+		// spawn effect
 		public int CreateEnemy(Vector2 pos, EnemyType t, int variant, bool b)
 		{
 			for (int i = 0; i < MAX_ENEMIES; i++)
@@ -61,24 +62,68 @@ namespace Ralvelia
 				e.debug_text3 = "";
 
 				e.alive = true;
+				e.Create(i, b);
 				return i;
 			}
 			return -1;
 		}
 
+		// a cleared room comes back with fewer robots: drops that share of them (bosses stay), spread
+		// over the room's list
 		public void RemoveSome(float fraction)
 		{
+			float share = 0f;
+			for (int i = 0; i < MAX_ENEMIES; i++)
+			{
+				if (!enemy[i].alive || enemy[i].boss > 0)
+				{
+					continue;
+				}
+				share += fraction;
+				if (share >= 1f)
+				{
+					share -= 1f;
+					enemy[i].Remove();
+				}
+			}
 		}
 
 		public void Update()
 		{
+			for (int i = 0; i < MAX_ENEMIES; i++)
+			{
+				if (enemy[i].alive)
+				{
+					enemy[i].Update();
+				}
+			}
+		}
+
+		// after each kill: the room's last robot clears it, and opens a locked room
+		public void EnemyKilled()
+		{
+			for (int i = 0; i < MAX_ENEMIES; i++)
+			{
+				if (enemy[i].alive)
+				{
+					return;
+				}
+			}
+			game.MaybeDropCollectible();
+			if (game.room_locked)
+			{
+				game.UnlockRoom();
+			}
 		}
 
 		public void DestroyAll()
 		{
 			for (int i = 0; i < MAX_ENEMIES; i++)
 			{
-				enemy[i].alive = false;
+				if (enemy[i].alive)
+				{
+					enemy[i].Remove();
+				}
 			}
 		}
 	}

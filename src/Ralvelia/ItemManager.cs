@@ -13,6 +13,7 @@ namespace Ralvelia
 
 		public RGame game;
 		public Item[] item;
+		bool console_touch; // she was on the save console last frame (a room starts with her on it)
 
 		public ItemManager(RGame game)
 		{
@@ -80,6 +81,30 @@ namespace Ralvelia
 					it.body.Enabled = false;
 				}
 
+				switch (t)
+				{
+					case ItemType.BOOSTER:
+						it.tex_index = game.GetBoosterTexture1(sub_type);
+						break;
+					case ItemType.COLLECTIBLE_BOOSTER:
+						// the room's bonus moves it through its body (MoveCollectible)
+						it.body = FarseerPhysics.Factories.BodyFactory.CreateCircle(game.phys_world, it.size, 1f, pos.ToFVec());
+						it.body.IsSensor = true;
+						break;
+					case ItemType.CB_POSSIBLE:
+						// a room not cleared before may move its booster piece here when cleared
+						if (!game.cb_completed)
+						{
+							game.cb_possible = true;
+						}
+						break;
+					case ItemType.CONSOLE:
+						// a boss room's console shows once the boss is beaten
+						it.boss_hidden = sub_type > 1 && !game.cb_completed;
+						console_touch = true;
+						break;
+				}
+
 				// pickups that stay taken mark the room on the map
 				switch (t)
 				{
@@ -109,6 +134,31 @@ namespace Ralvelia
 					UpdateDoor(item[i]);
 				}
 			}
+
+			// what she touches
+			Player p = game.player;
+			for (int i = 0; i < MAX_ITEMS; i++)
+			{
+				Item it = item[i];
+				if (p.alive && it.alive && it.type != ItemType.DOOR && (p.position - it.position).magnitude < p.size + it.size)
+				{
+					it.Use();
+				}
+			}
+
+			// the save console saves once each time she steps onto it
+			Item console = GetItemByType(ItemType.CONSOLE);
+			bool on_console = console != null && !console.boss_hidden && p.alive && (p.position - console.position).magnitude < p.size + console.size;
+			if (on_console && !console_touch)
+			{
+				game.audio.PlayCue((int)UnityCueID.ACB_CUE_SAVE, 1f, 0f);
+				if (game.diff_level == 2)
+				{
+					game.achieve_manager.AchieveAdd(17); // a save on hard
+				}
+				game.SaveGameToCurrentSlot();
+			}
+			console_touch = on_console;
 		}
 
 		// a locked door (room_locked, or in quest2 more keys than held) stops her; an open one she
@@ -180,17 +230,58 @@ namespace Ralvelia
 			return first;
 		}
 
+		// where the room's bonus moves the booster piece: the CB_POSSIBLE marker nearest to her, else
+		// where the piece already is
 		public Vector2 GetBestCBPosition()
 		{
-			return Vector2.zero;
+			Vector2 best = Vector2.zero;
+			float best_dist = -1f;
+			for (int i = 0; i < MAX_ITEMS; i++)
+			{
+				if (item[i].alive && item[i].type == ItemType.CB_POSSIBLE)
+				{
+					float d = (item[i].position - game.player.position).sqrMagnitude;
+					if (best_dist < 0f || d < best_dist)
+					{
+						best = item[i].position;
+						best_dist = d;
+					}
+				}
+			}
+			if (best_dist < 0f)
+			{
+				Item cb = GetItemByType(ItemType.COLLECTIBLE_BOOSTER);
+				if (cb != null)
+				{
+					best = cb.position;
+				}
+			}
+			return best;
 		}
 
+		// the room's trap is over: it stays done
 		public void MarkTrapComplete()
 		{
+			for (int i = 0; i < MAX_ITEMS; i++)
+			{
+				if (item[i].alive && item[i].type == ItemType.TRAP)
+				{
+					game.MarkObjectUsed(item[i].room_id);
+					item[i].UseInstant();
+				}
+			}
 		}
 
+		// the boss is beaten: the room's save console shows
 		public void UnhideSave()
 		{
+			for (int i = 0; i < MAX_ITEMS; i++)
+			{
+				if (item[i].alive && item[i].type == ItemType.CONSOLE)
+				{
+					item[i].boss_hidden = false;
+				}
+			}
 		}
 	}
 }

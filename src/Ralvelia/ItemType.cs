@@ -14,6 +14,7 @@ namespace Ralvelia
 		COLLECTIBLE_BOOSTER = 8,
 		CB_POSSIBLE = 9,
 		QUEST2_KEY = 10,
-		MAX_ENERGY_CELL = 11
+		MAX_ENERGY_CELL = 11,
+		TRAP = 12 // the room's trap: touching it locks the doors and brings its robot (sub_type: EnemyType)
 	}
 }

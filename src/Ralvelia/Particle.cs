@@ -12,5 +12,9 @@ namespace Ralvelia
 		public Color color; // alpha is the fade
 		public int tex_index; // atlas 1
 		public bool resize; // shrinks with alpha instead of fading
+
+		public Vector2 velocity; // units a second
+		public float spin; // radians a second
+		public float fade; // alpha lost a second
 	}
 }

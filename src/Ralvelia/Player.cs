@@ -11,6 +11,8 @@ namespace Ralvelia
 		const float FLY_SPEED = 20f;
 		const float WALK_FRAME_TIME = 0.15f; // seconds per step of the walk cycle
 		const float SPAWN_FX_DECAY = 2f; // spawn_fx lost per second
+		const float HP_BASE = 100f; // hp_max and pp_max before the pieces raise them
+		const float FLIGHT_BOOST = 1.5f; // FASTER_FLIGHT booster: flying speed times this
 
 		// anim_sets[0] frames (Anims/player)
 		const int FRAME_STAND = 0;
@@ -18,9 +20,37 @@ namespace Ralvelia
 		const int FRAME_WALK2 = 2;
 		const int FRAME_AIR = 3;
 
+		// combat (UpdateCombat)
+		const float FLASH_DECAY = 2f; // health_flash and power_flash lost a second
+		const float WEAPON_FLASH = 3f; // weapon_flash on a switch; the HUD names the weapon while it lasts
+		const float POWER_REGEN = 4f; // power back a second
+		const float PUNCH_REACH = 4f;
+		const float PUNCH_HEIGHT = 1.5f;
+		const float PUNCH_DMG = 10f;
+		const float PUNCH_PUSH = 25f;
+		const float PUNCH_TIME = 0.25f; // between punches
+		const float CHARGE_DELAY = 0.2f; // held this long before charging starts
+		const float CHARGE_TIME = 0.6f; // to full charge
+		const float CHARGE_FULL = 1.5f; // charge_beam at full charge (the glow's size)
+		const float CHARGED_MULT = 2.5f; // a charged punch's damage
+		const float DASH_SPEED = 60f;
+		const float DASH_TIME = 0.2f;
+		const float DASH_COOLDOWN = 0.5f;
+		const float KNOCK_TIME = 0.25f; // a hit moves her this long
+		const float SHOT_SPEED = 60f;
+		const float WEAPON_DMG = 15f;
+		const float WAVE_RANGE = 12f;
+		const float LASER_RANGE = 50f;
+		const float LASER_TIME = 0.6f;
+		const float LASER_HIT = 30f; // a laser touching her, × d_laser_damage
+		const float LASER_PUSH = 25f;
+
 		public RGame game;
 		public FarseerPhysics.Dynamics.Body body;
 		float anim_timer;
+		float punch_timer, hold_time, dash_timer, dash_cooldown, knock_timer, invuln_timer, laser_timer;
+		int hold_side; // fire button held: -1 left, 1 right, 0 none
+		Vector2 dash_vel, knock_vel;
 
 		public bool alive;
 		public bool dead;
@@ -116,6 +146,7 @@ namespace Ralvelia
 				hp_max = 100f;
 				pp_max = 100f;
 			}
+			SetMaxima();
 
 			Item console = game.item_manager.GetItemByType(ItemType.CONSOLE);
 			position = console != null ? console.position : pos;
@@ -142,6 +173,7 @@ namespace Ralvelia
 			rotation = 0f;
 			anim_timer = 0f;
 			anim_frame_out = FRAME_STAND;
+			ResetCombat();
 
 			PhysicsUserData pud = new PhysicsUserData();
 			pud.obj_type = 4;
@@ -164,6 +196,11 @@ namespace Ralvelia
 			if (CanFly())
 			{
 				v.Y = move.y * FLY_SPEED;
+				if (booster_active[(int)PPGBooster.FASTER_FLIGHT])
+				{
+					v.X *= FLIGHT_BOOST;
+					v.Y *= FLIGHT_BOOST;
+				}
 				// no higher than the sky
 				if (game.line_manager.has_sky && position.y - size < game.line_manager.sky_y && v.Y < 0f)
 				{
@@ -191,6 +228,7 @@ namespace Ralvelia
 				anim_frame_out = FRAME_STAND;
 			}
 			SetGirlFrames();
+			UpdateCombat();
 		}
 
 		// something solid just below her feet
@@ -220,17 +258,433 @@ namespace Ralvelia
 			}
 		}
 
+		// each level of RESTORE_HP / RESTORE_POWER (4 pieces) adds a quarter, as the HUD's bars grow
+		public void SetMaxima()
+		{
+			hp_max = HP_BASE * (upgrade_level[PPGUpgrade.RESTORE_HP] + 4) * 0.25f;
+			pp_max = HP_BASE * (upgrade_level[PPGUpgrade.RESTORE_POWER] + 4) * 0.25f;
+		}
+
 		public bool CanFly()
 		{
 			return upgrade_level[PPGUpgrade.ABILITY_FLY] > 0;
 		}
 
-		public void ApplyDamageExplosion(float dmg, Vector2 push)
+		// combat: after moving, once a frame while alive
+		void UpdateCombat()
 		{
+			float dt = RGame.FRAMETIME_ACTUAL;
+			health_flash = Mathf.Max(0f, health_flash - FLASH_DECAY * dt);
+			power_flash = Mathf.Max(0f, power_flash - FLASH_DECAY * dt);
+			weapon_flash = Mathf.Max(0f, weapon_flash - dt);
+			punch_timer -= dt;
+			dash_cooldown -= dt;
+			invuln_timer -= dt;
+			invulnerable = invuln_timer > 0f;
+
+			// power comes back slowly, faster with the recharge booster
+			if (power_points < pp_max)
+			{
+				power_points = Mathf.Min(pp_max, power_points + POWER_REGEN * (booster_active[(int)PPGBooster.POWER_RECHARGE] ? 2f : 1f) * dt);
+			}
+
+			// her glow colours, her hands and eyes
+			switch (girl)
+			{
+				case PPGirl.BLOSSOM: C_trail1 = game.C_laser1; C_trail2 = game.C_laser3; break;
+				case PPGirl.BUBBLES: C_trail1 = game.C_ice1; C_trail2 = game.C_ice3; break;
+				default: C_trail1 = game.C_wave1; C_trail2 = game.C_wave3; break;
+			}
+			float f = facing_right ? 1f : -1f;
+			if (weapon_current == PPGWeapon.EYE_LASER && WeaponOwned())
+			{
+				charge_pos = position + new Vector2(f * 0.2f, -0.9f);
+				charge_pos2 = position + new Vector2(f * 0.7f, -0.9f);
+			}
+			else
+			{
+				charge_pos = charge_pos2 = position + new Vector2(f * 1.4f, -0.3f);
+			}
+
+			Controller c = game.controller;
+			if (c.button_girl_next == 1)
+			{
+				SwitchGirl(1);
+			}
+			else if (c.button_girl_prev == 1)
+			{
+				SwitchGirl(-1);
+			}
+			if (c.button_weapon == 1)
+			{
+				NextWeapon();
+			}
+			if (c.button_dash == 1 && upgrade_level[PPGUpgrade.ABILITY_DASH] > 0 && dash_cooldown <= 0f)
+			{
+				Dash();
+			}
+			UpdateFire(c.button_fire_left, c.button_fire_right, dt);
+			if (laser_timer > 0f)
+			{
+				UpdateLaser(dt);
+			}
+
+			// a dash or a hit moves her instead of the controls
+			shield = false;
+			if (dash_timer > 0f)
+			{
+				dash_timer -= dt;
+				body.LinearVelocity = dash_vel.ToFVec();
+				shield = upgrade_level[PPGUpgrade.ABILITY_DASH_DEFLECT] > 0;
+				if (shield)
+				{
+					game.proj_manager.DeflectNear(position, size + 2f, dash_vel, false);
+				}
+			}
+			else if (knock_timer > 0f)
+			{
+				knock_timer -= dt;
+				Microsoft.Xna.Framework.FVector2 v = body.LinearVelocity;
+				v.X = knock_vel.x;
+				if (CanFly())
+				{
+					v.Y = knock_vel.y;
+				}
+				body.LinearVelocity = v;
+			}
 		}
 
+		// back to a calm state: a new body, after a door, a load or a continue
+		void ResetCombat()
+		{
+			invulnerable = false;
+			invuln_timer = 0f;
+			shield = false;
+			charge_beam = 0f;
+			hold_side = 0;
+			hold_time = 0f;
+			punch_timer = 0f;
+			dash_timer = 0f;
+			dash_cooldown = 0f;
+			knock_timer = 0f;
+			laser_timer = 0f;
+			health_flash = 0f;
+			power_flash = 0f;
+			game.death_filter = 0f;
+		}
+
+		// a press punches to that side; held, it charges (with ABILITY_CHARGE or a weapon); let go
+		// fully charged, it fires her weapon, or lands a charged punch
+		void UpdateFire(int left, int right, float dt)
+		{
+			if (left == 1 || right == 1)
+			{
+				hold_side = right == 1 ? 1 : -1;
+				hold_time = 0f;
+				charge_beam = 0f;
+				facing_right = hold_side > 0;
+				Punch(1f);
+				return;
+			}
+			if (hold_side == 0)
+			{
+				return;
+			}
+			if ((hold_side > 0 ? right : left) == 2)
+			{
+				hold_time += dt;
+				if (CanCharge() && hold_time > CHARGE_DELAY)
+				{
+					float rate = booster_active[(int)PPGBooster.CHARGE_BOOST] ? 1.5f : 1f;
+					charge_beam = Mathf.Min(CHARGE_FULL, charge_beam + CHARGE_FULL / CHARGE_TIME * rate * dt);
+				}
+				return;
+			}
+			facing_right = hold_side > 0;
+			if (charge_beam >= CHARGE_FULL)
+			{
+				if (WeaponOwned() && power_points >= WeaponCost())
+				{
+					FireWeapon();
+				}
+				else if (upgrade_level[PPGUpgrade.ABILITY_CHARGE] > 0)
+				{
+					punch_timer = 0f;
+					if (Punch(CHARGED_MULT))
+					{
+						game.achieve_manager.AchieveAdd(10);
+					}
+				}
+			}
+			charge_beam = 0f;
+			hold_side = 0;
+		}
+
+		bool CanCharge()
+		{
+			return upgrade_level[PPGUpgrade.ABILITY_CHARGE] > 0 || WeaponOwned();
+		}
+
+		// hits robots, props and (knocks away) shots in front of her; true if something was hit
+		bool Punch(float mult)
+		{
+			if (upgrade_level[PPGUpgrade.ABILITY_PUNCH] <= 0 || punch_timer > 0f)
+			{
+				return false;
+			}
+			punch_timer = PUNCH_TIME;
+			float f = facing_right ? 1f : -1f;
+			Vector2 dir = new Vector2(f, 0f);
+			float reach = PUNCH_REACH * (mult > 1f ? 1.5f : 1f);
+			float dmg = PUNCH_DMG * mult * (upgrade_level[PPGUpgrade.ABILITY_PUNCH] > 1 ? 1.5f : 1f) * (booster_active[(int)PPGBooster.ATTACK_BOOST] ? 1.5f : 1f);
+			bool hit = false;
+
+			for (int i = 0; i < EnemyManager.MAX_ENEMIES; i++)
+			{
+				Enemy e = game.enemy_manager.enemy[i];
+				if (e.alive && InReach(e.position, e.size, e.size, f, reach))
+				{
+					e.ApplyDamageExplosion(dmg, dir * PUNCH_PUSH, false);
+					if (e.alive && e.boss == 0 && upgrade_level[PPGUpgrade.ABILITY_BASH] > 0)
+					{
+						e.Throw(dir);
+					}
+					hit = true;
+				}
+			}
+			for (int i = 0; i < PropManager.MAX_PROPS; i++)
+			{
+				Prop p = game.prop_manager.prop[i];
+				if (p.alive && !p.gone && InReach(p.position, p.size, p.size_tall, f, reach))
+				{
+					p.ApplyDamageExplosion(dmg, dir * PUNCH_PUSH, position + dir * reach);
+					hit = true;
+				}
+			}
+			// grenades always fly back; every shot with the punch shield
+			if (game.proj_manager.DeflectNear(position + dir * (reach * 0.5f), reach, dir, upgrade_level[PPGUpgrade.ABILITY_PUNCH_DEFLECT] <= 0) > 0)
+			{
+				hit = true;
+			}
+
+			float rot = facing_right ? 0f : Mathf.PI;
+			game.pm_ring.CreateRing(position, rot - 4f * RGame.ARC_SEGMENT, reach, 0.8f * mult, 1f, 8, 6f, 5f, C_trail1, C_trail2, game.C_white, (int)AtlasIndex1.RING_GRADIENT);
+			if (hit)
+			{
+				game.pm_front.CreateBurst(position + dir * reach, 5, 15f, 0.6f, C_trail1, game.C_white, (int)AtlasIndex1.FX_STAR1, 3f);
+			}
+			return hit;
+		}
+
+		// a thing of half width w and half height h is in front of her, within reach
+		bool InReach(Vector2 pos, float w, float h, float f, float reach)
+		{
+			Vector2 d = pos - position;
+			return d.x * f > -w && Mathf.Abs(d.x) < reach + w && Mathf.Abs(d.y) < PUNCH_HEIGHT + h;
+		}
+
+		void Dash()
+		{
+			Vector2 dir = game.controller.stick_move;
+			if (dir == Vector2.zero)
+			{
+				dir = new Vector2(facing_right ? 1f : -1f, 0f);
+			}
+			dash_vel = dir.normalized * DASH_SPEED;
+			dash_timer = DASH_TIME;
+			dash_cooldown = DASH_COOLDOWN;
+			game.pm_back.CreateBurst(position, 8, 10f, 1.2f, C_trail1, C_trail2, (int)AtlasIndex1.BLOB2, 3f, true);
+		}
+
+		// the weapon of a firing mode: PPGWeapon.ENERGY, LASER or GIRL
+		static int WeaponIndex(int mode)
+		{
+			switch (mode)
+			{
+				case PPGWeapon.ENERGY_BLAST: return PPGWeapon.ENERGY;
+				case PPGWeapon.EYE_LASER: return PPGWeapon.LASER;
+			}
+			return PPGWeapon.GIRL;
+		}
+
+		// each girl's own weapon
+		int GirlWeapon()
+		{
+			switch (girl)
+			{
+				case PPGirl.BLOSSOM: return PPGWeapon.GIRL_FREEZE;
+				case PPGirl.BUBBLES: return PPGWeapon.GIRL_WAVE;
+			}
+			return PPGWeapon.GIRL_FIREBALL;
+		}
+
+		bool WeaponOwned()
+		{
+			return weapon_level[WeaponIndex(weapon_current)] > 0;
+		}
+
+		float WeaponCost()
+		{
+			float cost = WeaponIndex(weapon_current) == PPGWeapon.ENERGY ? 10f : 20f;
+			return cost * game.d_power_usage[game.diff_level];
+		}
+
+		// the next weapon she owns; the HUD names it while weapon_flash lasts
+		void NextWeapon()
+		{
+			int w = WeaponIndex(weapon_current);
+			for (int k = 1; k <= 3; k++)
+			{
+				int n = (w + k) % 3;
+				if (weapon_level[n] > 0)
+				{
+					weapon_current = n == PPGWeapon.ENERGY ? PPGWeapon.ENERGY_BLAST : n == PPGWeapon.LASER ? PPGWeapon.EYE_LASER : GirlWeapon();
+					weapon_flash = WEAPON_FLASH;
+					charge_beam = 0f;
+					return;
+				}
+			}
+		}
+
+		// the next (step 1) or previous (-1) unlocked girl: her frames, and her own weapon if the
+		// girl weapon is in hand
+		void SwitchGirl(int step)
+		{
+			if (!blossom_unlocked && !bubbles_unlocked)
+			{
+				return;
+			}
+			PPGirl[] order = { PPGirl.BUTTERCUP, PPGirl.BLOSSOM, PPGirl.BUBBLES };
+			int i = System.Array.IndexOf(order, girl);
+			do
+			{
+				i = (i + step + 3) % 3;
+			}
+			while ((order[i] == PPGirl.BLOSSOM && !blossom_unlocked) || (order[i] == PPGirl.BUBBLES && !bubbles_unlocked));
+			girl = order[i];
+			if (WeaponIndex(weapon_current) == PPGWeapon.GIRL)
+			{
+				weapon_current = GirlWeapon();
+				weapon_flash = WEAPON_FLASH;
+			}
+			SetGirlFrames();
+			spawn_fx = 0.5f;
+		}
+
+		// a full charge let go: the weapon in hand, paid for in power
+		void FireWeapon()
+		{
+			power_points -= WeaponCost();
+			power_flash = 1f;
+			Vector2 dir = new Vector2(facing_right ? 1f : -1f, 0f);
+			ProjectileManager pm = game.proj_manager;
+			switch (weapon_current)
+			{
+				case PPGWeapon.ENERGY_BLAST:
+					pm.CreateProj(ProjectileType.PLAYER_LASER, charge_pos, dir * SHOT_SPEED, WEAPON_DMG);
+					break;
+				case PPGWeapon.EYE_LASER:
+					laser_timer = LASER_TIME;
+					break;
+				case PPGWeapon.GIRL_FIREBALL:
+				{
+					int n = pm.CreateProj(ProjectileType.PLAYER_MISSILE, charge_pos, dir * SHOT_SPEED * 0.6f, WEAPON_DMG * 1.5f);
+					if (n > -1)
+					{
+						pm.proj[n].homing = 3f;
+					}
+					break;
+				}
+				case PPGWeapon.GIRL_WAVE:
+					game.EnemyExplosion(position, WAVE_RANGE, WEAPON_DMG * 1.5f, WEAPON_DMG * 0.5f, PUNCH_PUSH, true);
+					game.PropExplosion(position, WAVE_RANGE, WEAPON_DMG * 1.5f, PUNCH_PUSH);
+					game.pm_ring.CreateRing(position, 0f, 1f, 1.5f, 0f, RingManager.FULL_RING, WAVE_RANGE * 3f, 3f, C_trail1, C_trail2, game.C_white, (int)AtlasIndex1.RING_GRADIENT);
+					break;
+				case PPGWeapon.GIRL_FREEZE:
+					for (int i = -1; i <= 1; i++)
+					{
+						pm.CreateProj(ProjectileType.PLAYER_FREEZE, charge_pos, RGlobal.AngleToVector(RGlobal.VectorToAngle2(dir) + i * 0.15f) * SHOT_SPEED * 0.8f, WEAPON_DMG * 0.6f);
+					}
+					break;
+			}
+		}
+
+		// the eye laser: a ray from her eyes to the first thing in the way, which takes its damage
+		void UpdateLaser(float dt)
+		{
+			laser_timer -= dt;
+			Vector2 from = charge_pos2;
+			Vector2 to = from + new Vector2(facing_right ? LASER_RANGE : -LASER_RANGE, 0f);
+			FarseerPhysics.Dynamics.Fixture hit = null;
+			float hit_fraction = 1f;
+			game.phys_world.RayCast((fx, pt, n, fr) =>
+			{
+				PhysicsUserData pud = fx.UserData as PhysicsUserData;
+				if (pud == null ? fx.IsSensor : pud.obj_type == 4)
+				{
+					return -1f;
+				}
+				if (fr < hit_fraction)
+				{
+					hit = fx;
+					hit_fraction = fr;
+				}
+				return fr;
+			}, from.ToFVec(), to.ToFVec());
+			Vector2 end = from + (to - from) * hit_fraction;
+			if (hit != null && hit.UserData is PhysicsUserData)
+			{
+				game.ApplyDamageLaserPUD((PhysicsUserData)hit.UserData, end);
+			}
+			game.proj_manager.CreateBeam(from, end, 0.25f);
+		}
+
+		public void ApplyDamageExplosion(float dmg, Vector2 push)
+		{
+			if (!alive || invulnerable)
+			{
+				return;
+			}
+			if (booster_active[(int)PPGBooster.DAMAGE_PROTECTION])
+			{
+				dmg *= 0.5f;
+			}
+			hit_points = Mathf.Max(0f, hit_points - dmg);
+			health_flash = 1f;
+			invuln_timer = game.d_player_flash[game.diff_level];
+			invulnerable = true;
+			if (push != Vector2.zero)
+			{
+				knock_vel = push;
+				knock_timer = KNOCK_TIME;
+				body.LinearVelocity = push.ToFVec();
+			}
+			game.pm_front.CreateBurst(position, 6, 15f, 0.8f, game.C_heart0, game.C_heart2, (int)AtlasIndex1.CIRCLE_GRADIENT2, 2.5f);
+			if (hit_points <= 0f)
+			{
+				Die();
+			}
+		}
+
+		// a laser beam touched her at pos: thrown to the side away from it
 		public void ApplyDamageLaser(Vector2 pos)
 		{
+			float side = position.x != pos.x ? Mathf.Sign(position.x - pos.x) : (facing_right ? -1f : 1f);
+			ApplyDamageExplosion(LASER_HIT * game.d_laser_damage[game.diff_level], new Vector2(side * LASER_PUSH, -LASER_PUSH * 0.3f));
+		}
+
+		// out of hit points: the game stops at the death menu (Continue from the last save or Main menu)
+		void Die()
+		{
+			alive = false;
+			dead = true;
+			charge_beam = 0f;
+			laser_timer = 0f;
+			game.proj_manager.ExplosionEffect(position, 1.5f);
+			game.death_filter = 1f;
+			game.pause_state = 0;
+			game.sub_state = 6;
+			game.ui_manager.CreateUIElement(Vector2.zero, 8000, UIElementType.DEATH_MENU);
 		}
 
 		public int BoosterCollected()

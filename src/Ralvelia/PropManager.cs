@@ -54,6 +54,7 @@ namespace Ralvelia
 				p.debug_text3 = "";
 
 				p.alive = true;
+				p.Create(i);
 				return i;
 			}
 			return -1;
@@ -61,6 +62,13 @@ namespace Ralvelia
 
 		public void Update()
 		{
+			for (int i = 0; i < MAX_PROPS; i++)
+			{
+				if (prop[i].alive)
+				{
+					prop[i].Update();
+				}
+			}
 		}
 
 		public void DestroyAll()
@@ -68,6 +76,11 @@ namespace Ralvelia
 			for (int i = 0; i < MAX_PROPS; i++)
 			{
 				prop[i].alive = false;
+				if (prop[i].body != null)
+				{
+					game.phys_world.RemoveBody(prop[i].body);
+					prop[i].body = null;
+				}
 			}
 		}
 	}

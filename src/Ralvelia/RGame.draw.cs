@@ -260,6 +260,8 @@ public partial class RGame {
             
             // Listed so these items draw nothing instead of falling into the debug default.
             case ItemType.CB_POSSIBLE:
+            case ItemType.MAX_ENERGY_CELL:
+            case ItemType.TRAP:
             
                 
                 

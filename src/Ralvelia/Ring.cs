@@ -17,5 +17,10 @@ namespace Ralvelia
 		public Color color2;
 		public Color color_flash;
 		public int tex_index;
+
+		public float grow; // radius gained a second
+		public float spin; // radians a second
+		public float fade; // alpha (and share of the thickness) lost a second
+		public float flash_time; // seconds left drawn with color_flash
 	}
 }

@@ -7,10 +7,10 @@ namespace UnityEngine
 	// The running program.
 	public static class Application
 	{
-		// Never the editor here.
+		// The editor only when the host says so (EngineHost.IsEditor).
 		public static bool isEditor
 		{
-			get { return false; }
+			get { return EngineHost.IsEditor; }
 		}
 
 		// Asks the host to stop (EngineHost.QuitRequested).

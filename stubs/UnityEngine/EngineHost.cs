@@ -46,6 +46,9 @@ namespace UnityEngine
 		// Folder returned by Application.persistentDataPath (created when first asked for).
 		public static string DataPath { get; set; }
 
+		// Application.isEditor: false unless the host runs as the editor would (its debug keys work).
+		public static bool IsEditor { get; set; }
+
 		// Set by Application.Quit.
 		public static bool QuitRequested { get; internal set; }
 
@@ -58,8 +61,8 @@ namespace UnityEngine
 		// Every Debug.Log line.
 		public static event Action<string> Logged;
 
-		// Forgets all game objects, components, time, input, the quit flag and the last URL; screen back to
-		// 1280x720 and engine settings to their defaults. ResourcesRoot, DataPath and Logged listeners stay.
+		// Forgets all game objects, components, time, input, the quit flag, the editor flag and the last URL;
+		// screen back to 1280x720 and engine settings to their defaults. ResourcesRoot, DataPath and Logged listeners stay.
 		public static void Reset()
 		{
 			game_objects.Clear();
@@ -75,6 +78,7 @@ namespace UnityEngine
 			joystickNames = new string[0];
 			QuitRequested = false;
 			quit_sent = false;
+			IsEditor = false;
 			LastOpenedUrl = null;
 			FrameCount = 0;
 			Screen.Reset();

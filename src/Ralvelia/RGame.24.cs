@@ -1,0 +1,81 @@
+using UnityEngine;
+
+namespace Ralvelia
+{
+	// Bosses: the fight's start (meter, music, locked doors), the meter, and the defeat (reward, cell, save, movie)
+	public partial class RGame
+	{
+		bool boss_fight; // the room's boss has started its fight
+
+		// a boss was made: LoadLevelShell keeps the gameplay music off while boss_pct > 0
+		public void BossCreated(Enemy e)
+		{
+			boss_pct = 1f;
+			boss_fight = false;
+		}
+
+		// each frame of the boss; the first one starts the fight (a beaten boss is removed before it)
+		public void BossUpdate(Enemy e)
+		{
+			if (!boss_fight)
+			{
+				boss_fight = true;
+				room_locked = true;
+				ui_manager.CreateUIElement(Vector2.up * (UI_TOP + 28), 1000, UIElementType.BOSS_METER);
+				if (e.b_mojo)
+				{
+					PlayMusicBossFinal();
+				}
+				else
+				{
+					PlayMusicBoss();
+				}
+			}
+			boss_pct = e.hit_points / e.hp_max;
+		}
+
+		// the boss is wrecked: its reward, the room's energy cell used, a silent save, then its movie
+		// (GameplayUpdate sub_state 4; the movie's end reloads the save and shows the reward message)
+		public void BossDefeated(Enemy e)
+		{
+			boss_fight = false;
+			boss_pct = 0f;
+			ui_manager.DestroyType(UIElementType.BOSS_METER);
+
+			Item cell = item_manager.GetItemByType(ItemType.MAX_ENERGY_CELL);
+			if (cell != null)
+			{
+				MarkObjectUsed(cell.room_id);
+				cell.UseInstant();
+				UpdateRoomHasItems();
+			}
+			ClearRoomMaybe();
+
+			if (e.b_mojo)
+			{
+				beat_mojo = true;
+				achieve_manager.AchieveAdd(5);
+				movie_num = 5;
+			}
+			else
+			{
+				GiveBossUpgrade(e.boss);
+				movie_num = BossMovie(e.boss);
+			}
+			SaveGameToCurrentSlot(true);
+			sub_state = 4;
+			state_timer = 0f;
+		}
+
+		// the movie after a boss: the inverse of MovieUpdate's GiveBossMessage choice
+		public int BossMovie(int b)
+		{
+			switch (b)
+			{
+				case 1: return 1;
+				case 5: return 2;
+			}
+			return 3;
+		}
+	}
+}

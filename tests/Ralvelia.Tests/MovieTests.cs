@@ -1,0 +1,280 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Ralvelia;
+using Xunit;
+using GS = Ralvelia.RGame.GameState;
+
+namespace Ralvelia.Tests
+{
+	// movies: movie 0 on a new game, skipping, where each movie returns, a missing scene file, and the rules they rest on
+	public class MovieTests
+	{
+		// a first run to the main menu, then New game, quest 1, the offered difficulty, slot 1: movie 0 starts
+		static GameHost ToMovie0(string resources = null)
+		{
+			GameHost h = GameHost.Start();
+			if (resources != null)
+				EngineHost.ResourcesRoot = resources;
+			h.PressUntil(KeyCode.Return, GS.GS_INIT);
+			h.PressUntil(KeyCode.Return, GS.GS_GRAPHICS);
+			h.Frames(2);
+			for (int i = 0; i < 4; i++)
+				h.Frames(3, KeyCode.DownArrow);
+			h.Frames(3, KeyCode.Return);
+			h.PressUntil(KeyCode.Escape, GS.GS_MAIN_MENU);
+			h.Frames(3);
+			h.Frames(3, KeyCode.DownArrow);
+			h.PressUntil(KeyCode.Return, GS.GS_QUEST_SELECT);
+			h.Frames(3, KeyCode.DownArrow);
+			h.PressUntil(KeyCode.Return, GS.GS_DIFF_SELECT);
+			h.Frames(3);
+			h.PressUntil(KeyCode.Return, GS.GS_SAVE_SLOTS);
+			h.Frames(3, KeyCode.DownArrow);
+			h.PressUntil(KeyCode.Return, GS.GS_MOVIE);
+			return h;
+		}
+
+		// select twice: SKIP, then skip; the movie goes where it goes
+		static void Skip(GameHost h, GS to)
+		{
+			h.Frames(3, KeyCode.Return);
+			Assert.True(h.game.ui_manager.TypeExists(UIElementType.SKIP));
+			h.Frames(3, KeyCode.Return);
+			h.RunUntil(to, 10);
+		}
+
+		// voices playing this cue (clips are named after the cue id)
+		static int Playing(GameHost h, SoundEffect voice)
+		{
+			int n = 0;
+			foreach (AudioSource v in h.game.audio.voices)
+				if (v.isPlaying && v.clip != null && v.clip.name == ((int) voice).ToString())
+					n++;
+			return n;
+		}
+
+		[Fact]
+		public void NewGamePlaysMovie0SceneBySceneThenRoom00()
+		{
+			GameHost h = ToMovie0();
+			h.Frames(2);
+			Assert.True(h.game.draw_animatic);
+			Assert.Equal(3, h.game.num_scenes);
+			Assert.True(h.game.fs_fade > 0.9f); // scene 0 fades in
+
+			HashSet<int> scenes = new HashSet<int>();
+			HashSet<SoundEffect> voices = new HashSet<SoundEffect>();
+			HashSet<string> labels = new HashSet<string>();
+			for (int i = 0; i < 900 && h.game.game_state == GS.GS_MOVIE; i++)
+			{
+				MovieScene s = h.game.scenes[h.game.cur_scene];
+				scenes.Add(h.game.cur_scene);
+				foreach (MovieLine l in s.lines)
+					if (l.start < h.game.scene_timer && l.end > h.game.scene_timer)
+						labels.Add(l.label);
+				foreach (SoundEffect v in new[] { SoundEffect.VO_NARRATOR, SoundEffect.VO_MOJO, SoundEffect.VO_BUTTERCUP })
+					if (Playing(h, v) > 0)
+						voices.Add(v);
+				h.Frames(1);
+			}
+			Assert.Equal(new HashSet<int> { 0, 1, 2 }, scenes);
+			Assert.Equal(new HashSet<string> { "NARRATOR", "MOJO", "BUTTERCUP" }, labels);
+			Assert.Equal(3, voices.Count);
+
+			Assert.Equal(GS.GS_GAMEPLAY, h.game.game_state);
+			Assert.False(h.game.draw_animatic);
+			Assert.Equal(0, h.game.room_num);
+		}
+
+		[Fact]
+		public void FirstSelectShowsSkipASecondEndsTheMovie()
+		{
+			GameHost h = ToMovie0();
+			h.Frames(10);
+			h.Frames(3, KeyCode.Return);
+			Assert.True(h.game.ui_manager.TypeExists(UIElementType.SKIP));
+			Assert.Equal(GS.GS_MOVIE, h.game.game_state);
+			Assert.Equal(0, h.game.cur_scene);
+
+			h.Frames(1, KeyCode.Return);
+			Assert.Equal(2, h.game.sub_state); // ends on the next frame, black
+			Assert.Equal(1f, h.game.fs_fade);
+			h.Frames(2);
+			Assert.Equal(GS.GS_GAMEPLAY, h.game.game_state);
+			Assert.Equal(0, h.game.room_num);
+		}
+
+		// movies 1-3 come from the gameplay fade (sub 4) the boss code starts, 4 from entering room 95, 5 ends the game
+		[Fact]
+		public void EachMovieReturnsWhereTheCodeSendsIt()
+		{
+			GameHost h = ToMovie0();
+			h.Frames(10);
+			Skip(h, GS.GS_GAMEPLAY);
+			h.Frames(60); // fade in, first save
+
+			h.game.movie_num = 1;
+			h.game.sub_state = 4;
+			h.game.state_timer = 0f;
+			h.RunUntil(GS.GS_MOVIE, 90);
+			h.Frames(10);
+			Assert.Equal(2, h.game.num_scenes);
+			Skip(h, GS.GS_GAMEPLAY);
+			Assert.True(h.game.ui_manager.TypeExists(UIElementType.GOT_UPGRADE)); // Blossom's reward message
+			Assert.Equal(0, h.game.room_num); // the slot's room
+			h.Frames(60);
+
+			h.game.PrepareForNextRoom(95);
+			h.RunUntil(GS.GS_MOVIE, 90);
+			Assert.Equal(4, h.game.movie_num);
+			h.Frames(10);
+			Skip(h, GS.GS_GAMEPLAY);
+			Assert.Equal(95, h.game.room_num);
+			h.Frames(60);
+
+			h.game.movie_num = 5;
+			h.game.sub_state = 4;
+			h.game.state_timer = 0f;
+			h.RunUntil(GS.GS_MOVIE, 90);
+			h.Frames(10);
+			Assert.False(h.game.q2_unlocked);
+			Skip(h, GS.GS_MAIN_MENU);
+			Assert.True(h.game.q2_unlocked);
+			Assert.True(h.game.ui_manager.TypeExists(UIElementType.QUEST2_MESSAGE));
+		}
+
+		[Fact]
+		public void AMissingSceneFileLogsAndTheMovieEnds()
+		{
+			GameHost.Start();
+			string src = EngineHost.ResourcesRoot; // a copy without PPGScene00
+			string res = Path.Combine(Path.GetTempPath(), "ralvelia-res-" + Guid.NewGuid().ToString("N"));
+			foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+			{
+				string to = Path.Combine(res, Path.GetRelativePath(src, f));
+				Directory.CreateDirectory(Path.GetDirectoryName(to));
+				File.Copy(f, to);
+			}
+			File.Delete(Path.Combine(res, "Scenes", "PPGScene00.txt"));
+
+			List<string> log = new List<string>();
+			Action<string> listen = s => log.Add(s);
+			EngineHost.Logged += listen;
+			try
+			{
+				GameHost h = ToMovie0(res);
+				h.RunUntil(GS.GS_GAMEPLAY, 5);
+				Assert.Contains("SCENES NOT FOUND: PPGScene00", log);
+				Assert.Equal(0, h.game.room_num);
+			}
+			finally
+			{
+				EngineHost.Logged -= listen;
+				Directory.Delete(res, true);
+			}
+		}
+
+		[Fact]
+		public void LoadScenesReadsEachFieldOfEveryMovie()
+		{
+			GameHost h = GameHost.Start();
+			RGame g = h.game;
+			g.localizer.LoadLanguage("english");
+			for (int n = 5; n >= 0; n--)
+			{
+				g.LoadMovieNumber(n); // a bad voice name would throw
+				Assert.InRange(g.num_scenes, 2, 3);
+			}
+
+			MovieScene s = g.scenes[0];
+			Assert.Equal(3f, s.show_time);
+			Assert.Equal(-1, s.bg_level);
+			Assert.Equal(new Color(20 / 255f, 30 / 255f, 60 / 255f), s.color);
+			Assert.Equal(0.0005f, s.cam_grow);
+			Assert.Equal(-1, s.fx_type);
+			Assert.Equal(1f, s.fade_in);
+			Assert.Equal(0.5f, s.fade_out);
+
+			MovieLine l = s.lines[0];
+			Assert.Equal(0.3f, l.start);
+			Assert.Equal(2.8f, l.end);
+			Assert.Equal("NARRATOR", l.label);
+			Assert.Equal("Night falls over the city. Everyone is fast asleep.", l.text);
+			Assert.Equal((int) SoundEffect.VO_NARRATOR, l.voice_sound);
+			Assert.False(l.played);
+			Assert.Equal(-1f, s.lines[1].start);
+			Assert.Equal(-1, s.lines[1].voice_sound);
+			Assert.True(s.lines[1].played);
+
+			MovieProp p = g.scenes[1].props[6];
+			Assert.True(p.alive);
+			Assert.Equal((int) AtlasIndex9.RING_GRADIENT, p.tex_index);
+			Assert.Equal(160 / 255f, p.color.a);
+			Assert.Equal(new Vector2(0f, -30f), p.pos);
+			Assert.Equal(0.02f, p.spin);
+			Assert.False(g.scenes[1].props[3].alive);
+			Assert.Equal(6, g.scenes[1].fx_type);
+
+			Assert.Equal(0, g.scenes[2].bg_level);
+			MovieGirl b = g.scenes[2].girls[2]; // Buttercup, -1: facing right, frame 0
+			Assert.True(b.alive && b.facing_right);
+			Assert.Equal(0, b.anim_frame);
+			Assert.Equal(new Vector2(0.1f, 0f), b.move);
+			Assert.False(g.scenes[2].girls[0].alive);
+		}
+
+		// "MOJO-" has no fade-out and "-MOJO" no fade-in: the bar stays put at the join; an unmarked line slides in
+		[Fact]
+		public void LabelMarkersTurnOffTheLineFades()
+		{
+			GameHost h = GameHost.Start();
+			RGame g = h.game;
+			g.LoadMovieNumber(0);
+			MovieLine first = g.scenes[1].lines[0], second = g.scenes[1].lines[1];
+			Assert.Equal("MOVIE_SPEAKER_MOJO", first.label);
+			Assert.True(first.fade_start && !first.fade_end);
+			Assert.True(!second.fade_start && second.fade_end);
+
+			Assert.Equal(0f, BarOffset(g, 1, first.end - 0.01f));
+			Assert.Equal(0f, BarOffset(g, 1, second.start + 0.01f));
+			Assert.True(BarOffset(g, 1, first.start + 0.01f) > 50f);
+			Assert.True(BarOffset(g, 1, second.end - 0.01f) > 50f);
+			Assert.True(BarOffset(g, 0, g.scenes[0].lines[0].start + 0.01f) > 50f);
+		}
+
+		// how far the subtitle bar is drawn below its place
+		static float BarOffset(RGame g, int scene, float t)
+		{
+			g.SetScene(scene);
+			g.scene_timer = t;
+			UnityRenderLayer layer = g.url[RGame.qid_effectf_mesh];
+			g.StartDrawing(layer);
+			g.DrawMovieLines();
+			g.EndDrawing();
+			Assert.True(layer.quads_drawn > 0);
+			float y = (layer.MXvertices[0].y + layer.MXvertices[1].y) * 0.5f;
+			return Mathf.Round(Mathf.Abs(-g.line_posbg.y - y));
+		}
+
+		[Fact]
+		public void AVoiceIsCuedOnceAtItsStart()
+		{
+			GameHost h = GameHost.Start();
+			RGame g = h.game;
+			g.LoadMovieNumber(0);
+			g.SetScene(2); // Buttercup at 0.2 s
+			for (int i = 0; i < 11; i++)
+				g.UpdateMovie();
+			Assert.Equal(0, Playing(h, SoundEffect.VO_BUTTERCUP));
+			g.UpdateMovie();
+			g.UpdateMovie();
+			Assert.Equal(1, Playing(h, SoundEffect.VO_BUTTERCUP));
+			for (int i = 0; i < 60; i++)
+				g.UpdateMovie();
+			Assert.Equal(1, Playing(h, SoundEffect.VO_BUTTERCUP));
+			Assert.True(g.scenes[2].lines[0].played);
+		}
+	}
+}

@@ -1,0 +1,395 @@
+using System.IO;
+using UnityEngine;
+using Ralvelia;
+using Xunit;
+
+namespace Ralvelia.Tests
+{
+	// new game, save slots, saving at the console, loading, continuing after death, slot conflict,
+	// deleting the save, and the rules they rest on
+	public class SaveTests
+	{
+		// the first run on a data folder (the graphics menu), or a later one, to the main menu
+		static GameHost ToMainMenu(string data = null, bool first_run = false)
+		{
+			GameHost h = GameHost.Start(data);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_INIT);
+			if (data == null || first_run)
+			{
+				h.PressUntil(KeyCode.Return, RGame.GameState.GS_GRAPHICS);
+				h.Frames(2);
+				for (int i = 0; i < 4; i++)
+					h.Frames(3, KeyCode.DownArrow);
+				h.Frames(3, KeyCode.Return);
+				h.PressUntil(KeyCode.Escape, RGame.GameState.GS_MAIN_MENU);
+			}
+			h.RunUntil(RGame.GameState.GS_MAIN_MENU);
+			h.Frames(3);
+			return h;
+		}
+
+		// main menu: New game, quest 1, the offered difficulty, slot 1, the intro movie skipped
+		static void NewGame(GameHost h)
+		{
+			h.Frames(3, KeyCode.DownArrow);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_QUEST_SELECT);
+			h.Frames(3, KeyCode.DownArrow);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_DIFF_SELECT);
+			h.Frames(3);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_SAVE_SLOTS);
+			h.Frames(3, KeyCode.DownArrow);
+			h.Frames(3, KeyCode.Return);
+			for (int i = 0; i < 1200 && h.game.game_state != RGame.GameState.GS_GAMEPLAY; i++)
+				h.Frames(10, KeyCode.Return);
+			h.Frames(150);
+		}
+
+		// n frames with the keys held on each
+		static void Hold(int n, params KeyCode[] keys)
+		{
+			for (int i = 0; i < n; i++)
+			{
+				EngineHost.SetKeys(keys);
+				EngineHost.RunFrame();
+			}
+			EngineHost.SetKeys(new KeyCode[0]);
+		}
+
+		static void HoldUntil(KeyCode key, System.Func<bool> done)
+		{
+			for (int i = 0; i < 900 && !done(); i++)
+				Hold(1, key);
+			Assert.True(done());
+		}
+
+		// a new game in slot 1: she takes room 00's upgrade (object 3), steps onto the console, walks
+		// into room 01 and back, and steps onto the console again; returns the data folder
+		static string SavedGame(out GameHost h)
+		{
+			h = ToMainMenu();
+			NewGame(h);
+			RGame g = h.game;
+			HoldUntil(KeyCode.LeftArrow, () => g.player.upgrade_level[PPGUpgrade.ABILITY_PUNCH] == 1);
+			HoldUntil(KeyCode.RightArrow, () => g.num_saves == 2);
+			HoldUntil(KeyCode.RightArrow, () => g.room_num == 1);
+			h.Frames(40);
+			HoldUntil(KeyCode.LeftArrow, () => g.room_num == 0);
+			h.Frames(40);
+			HoldUntil(KeyCode.LeftArrow, () => g.num_saves == 3);
+			return EngineHost.DataPath;
+		}
+
+		[Fact]
+		public void NewGameRefusesLockedQuest2AndEasyInQuest2ThenStartsFreshAndSavesSilently()
+		{
+			GameHost h = ToMainMenu();
+			RGame g = h.game;
+			g.player.upgrade_level[PPGUpgrade.ABILITY_FLY] = 1; // as an earlier game leaves her
+			g.player.coll_health = 5;
+			h.Frames(3, KeyCode.DownArrow);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_QUEST_SELECT);
+			h.Frames(3, KeyCode.DownArrow);
+			h.Frames(3, KeyCode.DownArrow); // quest 2
+			h.Frames(40, KeyCode.Return);
+			Assert.Equal(RGame.GameState.GS_QUEST_SELECT, g.game_state); // locked
+			g.q2_unlocked = true; // as the last movie's end unlocks it
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_DIFF_SELECT);
+			Assert.True(g.quest2);
+			h.Frames(3);
+			h.Frames(3, KeyCode.UpArrow); // easy
+			h.Frames(40, KeyCode.Return);
+			Assert.Equal(RGame.GameState.GS_DIFF_SELECT, g.game_state); // refused in quest 2
+			h.PressUntil(KeyCode.Escape, RGame.GameState.GS_QUEST_SELECT);
+			h.Frames(3);
+			h.Frames(3, KeyCode.DownArrow); // quest 1
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_DIFF_SELECT);
+			h.Frames(3);
+			h.Frames(3, KeyCode.UpArrow); // easy
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_SAVE_SLOTS);
+			h.Frames(3, KeyCode.DownArrow);
+			h.Frames(3, KeyCode.Return);
+			for (int i = 0; i < 1200 && g.game_state != RGame.GameState.GS_GAMEPLAY; i++)
+				h.Frames(10, KeyCode.Return);
+			h.Frames(150);
+
+			Assert.Equal(0, g.room_num);
+			Assert.False(g.quest2);
+			Assert.Equal(0, g.diff_level);
+			Assert.Equal(0, g.player.upgrade_level[PPGUpgrade.ABILITY_FLY]);
+			Assert.Equal(0, g.player.coll_health);
+			Assert.Equal(1, g.num_saves);
+			Assert.False(g.ui_manager.TypeExists(UIElementType.SAVED_GAME)); // silently
+			Assert.Equal(1, g.save_slots[0].num_saves);
+			Assert.Contains("int:S0NS=1", File.ReadAllText(Path.Combine(EngineHost.DataPath, "prefs.txt")));
+		}
+
+		[Fact]
+		public void TheConsoleSavesWithAPopupAndTheSlotShowsPercentDifficultyAndArea()
+		{
+			GameHost h;
+			SavedGame(out h);
+			RGame g = h.game;
+			Assert.True(g.ui_manager.TypeExists(UIElementType.SAVED_GAME));
+			h.Frames(30);
+			Assert.Equal(3, g.num_saves); // once per touch
+			Assert.Equal(2, g.save_slots[0].rooms_visited);
+			Assert.Equal(1, g.save_slots[0].rooms_cleared); // room 01 has its robots
+			Assert.Equal("1.6%", g.GetSaveSlotPercent(0)); // (2 + 1) / 93 * 50
+			Assert.Equal("NORMAL", g.GetSaveSlotDifficulty(0));
+			Assert.Equal("CAVES", g.GetSaveSlotArea(0));
+		}
+
+		[Fact]
+		public void LoadAfterARestartRestoresRoomProgressVisitsAndUsedObjects()
+		{
+			GameHost h;
+			string data = SavedGame(out h);
+			h = ToMainMenu(data);
+			RGame g = h.game;
+			Assert.True(g.SlotUsed(0) && !g.SlotUsed(1));
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_LOAD_SLOTS);
+			h.Frames(3, KeyCode.DownArrow);
+			h.Frames(3, KeyCode.DownArrow); // slot 2 is empty
+			h.Frames(40, KeyCode.Return);
+			Assert.Equal(RGame.GameState.GS_LOAD_SLOTS, g.game_state);
+			h.Frames(3, KeyCode.UpArrow);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_GAMEPLAY);
+			h.Frames(60);
+
+			Assert.Equal(0, g.room_num);
+			Assert.Equal(1, g.diff_level);
+			Assert.False(g.quest2);
+			Assert.Equal(3, g.num_saves);
+			Assert.Equal(1, g.player.upgrade_level[PPGUpgrade.ABILITY_PUNCH]);
+			Assert.True(g.map_room[0].visited && g.map_room[0].cleared);
+			Assert.True(g.map_room[1].visited && !g.map_room[1].cleared);
+			Assert.Equal(2, g.map_visit_count);
+			foreach (Item it in g.item_manager.item)
+				Assert.False(it.alive && it.room_id == 3); // the upgrade stays taken
+			Assert.Equal(-60f, g.player.position.x, 1); // at the console
+		}
+
+		[Fact]
+		public void DeathContinueReloadsTheLastSaveAndMainMenuLeaves()
+		{
+			GameHost h = ToMainMenu();
+			NewGame(h);
+			RGame g = h.game;
+			HoldUntil(KeyCode.LeftArrow, () => g.player.upgrade_level[PPGUpgrade.ABILITY_PUNCH] == 1); // not saved
+			g.player.ApplyDamageExplosion(1000f, Vector2.zero);
+			Assert.Equal(6, g.sub_state);
+			h.Frames(2);
+			h.Frames(3, KeyCode.Return); // Continue
+			h.Frames(60);
+			Assert.Equal(RGame.GameState.GS_GAMEPLAY, g.game_state);
+			Assert.True(g.player.alive);
+			Assert.Equal(0, g.player.upgrade_level[PPGUpgrade.ABILITY_PUNCH]);
+			Assert.Equal(1, g.num_saves);
+			Assert.NotNull(g.item_manager.GetItemByType(ItemType.UPGRADE)); // back in its place
+
+			g.player.invulnerable = false;
+			g.player.ApplyDamageExplosion(1000f, Vector2.zero);
+			h.Frames(2);
+			h.Frames(3, KeyCode.DownArrow);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_MAIN_MENU);
+		}
+
+		// cloud slot 1 as a cloud would hand it back (the Cloud getters of the game keep nothing)
+		static void CloudHas(RGame g)
+		{
+			SaveSlot c = g.cloud_slots[0];
+			c.num_saves = 4;
+			c.diff_level = 2;
+			for (int i = 0; i < 3; i++)
+				c.room_data[i].visited = true;
+			c.UpdateStats();
+		}
+
+		[Fact]
+		public void SlotConflictKeepsLocalOrTakesTheCloudSlots()
+		{
+			string data = GameHost.NewDataFolder();
+			Directory.CreateDirectory(data);
+			File.WriteAllText(Path.Combine(data, "prefs.txt"), "bool:OIC=true\nint:OXRI=0\n"); // the cloud option on
+			GameHost h = ToMainMenu(data);
+			RGame g = h.game;
+			Assert.True(g.opt_icloud);
+
+			CloudHas(g);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_SLOT_CONFLICT); // Load
+			h.Frames(3, KeyCode.DownArrow); // keep local
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_LOAD_SLOTS);
+			Assert.False(g.SlotUsed(0));
+			Assert.False(g.SlotUsed(0, true));
+			h.PressUntil(KeyCode.Escape, RGame.GameState.GS_MAIN_MENU);
+			h.Frames(3);
+
+			CloudHas(g);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_SLOT_CONFLICT);
+			h.Frames(3, KeyCode.DownArrow);
+			h.Frames(3, KeyCode.DownArrow); // take cloud
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_LOAD_SLOTS);
+			Assert.True(g.SlotUsed(0));
+			Assert.Equal(3, g.save_slots[0].rooms_visited);
+			h.Frames(3, KeyCode.DownArrow);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_GAMEPLAY);
+			Assert.Equal(2, g.diff_level);
+		}
+
+		[Fact]
+		public void DeleteSaveEmptiesThePrefsAndTheNextStartHasNoUsedSlots()
+		{
+			GameHost h = ToMainMenu();
+			string data = EngineHost.DataPath;
+			NewGame(h);
+			h = ToMainMenu(data);
+			EngineHost.IsEditor = true;
+			h.Frames(3, KeyCode.DownArrow);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_QUEST_SELECT);
+			h.Frames(3, KeyCode.DownArrow);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_DIFF_SELECT);
+			h.Frames(3);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_SAVE_SLOTS);
+			h.Frames(3, KeyCode.DownArrow);
+			h.Frames(40, KeyCode.Return);
+			Assert.True(h.game.ui_manager.TypeExists(UIElementType.SAVE_SLOT_CONFIRM)); // a used slot asks
+			h.Frames(3, KeyCode.F3);
+			Assert.Equal("", File.ReadAllText(Path.Combine(data, "prefs.txt")));
+
+			h = ToMainMenu(data, true); // the first run again: no options either
+			RGame g = h.game;
+			Assert.False(g.SlotUsed(0) || g.SlotUsed(1) || g.SlotUsed(2));
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_LOAD_SLOTS);
+			h.Frames(3, KeyCode.DownArrow);
+			h.Frames(40, KeyCode.Return);
+			Assert.Equal(RGame.GameState.GS_LOAD_SLOTS, g.game_state);
+		}
+
+		[Fact]
+		public void RoomFlagsRoundTripWithTheirUsablesAndZeroMeansNothingStored()
+		{
+			SaveRoomData d = new SaveRoomData();
+			d.EncodeFlags();
+			Assert.Equal(0, d.flags);
+
+			d.visited = true;
+			d.has_items = true;
+			d.num_usables = RGame.USABLES_PER_ROOM;
+			d.EncodeFlags();
+			SaveRoomData e = new SaveRoomData();
+			e.flags = d.flags;
+			e.DecodeFlags();
+			Assert.True(e.visited && !e.cleared && e.has_items);
+			Assert.Equal(RGame.USABLES_PER_ROOM, e.num_usables);
+
+			e.flags = 2;
+			e.DecodeFlags();
+			Assert.True(!e.visited && e.cleared && !e.has_items && e.num_usables == 0);
+		}
+
+		[Fact]
+		public void CopyFromCopiesArrayContentsAndSharesNone()
+		{
+			SaveSlot a = new SaveSlot(null);
+			SaveSlot b = new SaveSlot(null);
+			a.p_upgrades[4] = 2;
+			a.p_boosters[1] = 2;
+			a.room_data[5].visited = true;
+			a.room_data[5].num_usables = 1;
+			a.room_data[5].usable_objects[0] = 7;
+			a.UpdateStats();
+			b.CopyFrom(a);
+			Assert.Equal(2, b.p_upgrades[4]);
+			Assert.Equal(7, b.room_data[5].usable_objects[0]);
+			Assert.Equal(1, b.rooms_visited);
+
+			a.p_upgrades[4] = 0;
+			a.p_boosters[1] = 0;
+			a.room_data[5].usable_objects[0] = -1;
+			Assert.Equal(2, b.p_upgrades[4]);
+			Assert.Equal(2, b.p_boosters[1]);
+			Assert.Equal(7, b.room_data[5].usable_objects[0]);
+			Assert.NotSame(a.room_data[5], b.room_data[5]);
+		}
+
+		[Fact]
+		public void UpdateStatsCountsVisitedAndClearedRoomsForThePercentOfEachQuest()
+		{
+			GameHost h = GameHost.Start();
+			RGame g = h.game;
+			SaveSlot s = g.save_slots[1];
+			for (int i = 0; i < 31; i++)
+				s.room_data[i].visited = true;
+			for (int i = 0; i < 10; i++)
+				s.room_data[i].cleared = true;
+			s.UpdateStats();
+			Assert.Equal(31, s.rooms_visited);
+			Assert.Equal(10, s.rooms_cleared);
+			Assert.Equal("22.0%", g.GetSaveSlotPercent(1)); // (31 + 10) / 93 * 50
+			s.quest2 = true;
+			Assert.Equal("26.6%", g.GetSaveSlotPercent(1)); // of 77 rooms
+		}
+
+		// every field of her progress and of the rooms goes to the file and comes back after a restart;
+		// loading resets the usables it refills and leaves the map's structure alone
+		[Fact]
+		public void ASaveIsWrittenAndReadBackAcrossARestart()
+		{
+			GameHost h = GameHost.Start();
+			string data = EngineHost.DataPath;
+			RGame g = h.game;
+			Player p = g.player;
+			g.cur_slot = 2;
+			g.room_num = 6;
+			g.diff_level = 2;
+			g.num_keys = 3;
+			g.robots_destroyed = 12;
+			g.visited_city = true;
+			g.map_room[6].visited = true;
+			g.map_room[6].has_items = true;
+			g.room_usables[6].usable_object[2] = 4;
+			g.room_usables[6].usable_used[2] = true;
+			p.weapon_level[PPGWeapon.LASER] = 1;
+			p.girl = PPGirl.BLOSSOM;
+			p.blossom_unlocked = true;
+			p.weapon_current = PPGWeapon.EYE_LASER;
+			p.coll_booster = 11;
+			p.coll_health = 3;
+			p.coll_power = 2;
+			p.booster_max = 2;
+			p.upgrade_level[PPGUpgrade.ABILITY_MAP] = 2;
+			p.booster_got[3] = true;
+			p.booster_active[3] = true;
+			p.booster_got[1] = true;
+			g.SaveGameToCurrentSlot(true);
+
+			h = GameHost.Start(data);
+			g = h.game;
+			p = g.player;
+			Vector2 center = g.map_room[1].center;
+			g.room_usables[9].usable_object[0] = 1; // left from an earlier game
+			g.save_slots[2].LoadFromSlotToCurrentGame();
+			Assert.Equal(1, g.num_saves);
+			Assert.Equal(6, g.room_num);
+			Assert.Equal(2, g.diff_level);
+			Assert.Equal(3, g.num_keys);
+			Assert.Equal(12, g.robots_destroyed);
+			Assert.True(g.visited_city && !g.visited_sewer);
+			Assert.True(g.map_room[6].visited && g.map_room[6].has_items && !g.map_room[6].cleared);
+			Assert.Equal(1, g.map_visit_count);
+			Assert.Equal(4, g.room_usables[6].usable_object[0]);
+			Assert.True(g.room_usables[6].usable_used[0]);
+			Assert.Equal(-1, g.room_usables[9].usable_object[0]);
+			Assert.True(g.map_room[1].alive);
+			Assert.Equal(center, g.map_room[1].center);
+			Assert.Equal(new[] { 0, 1, 0 }, p.weapon_level);
+			Assert.Equal(PPGirl.BLOSSOM, p.girl);
+			Assert.True(p.blossom_unlocked && !p.bubbles_unlocked);
+			Assert.Equal(PPGWeapon.EYE_LASER, p.weapon_current);
+			Assert.Equal(new[] { 11, 3, 2, 2 }, new[] { p.coll_booster, p.coll_health, p.coll_power, p.booster_max });
+			Assert.Equal(2, p.upgrade_level[PPGUpgrade.ABILITY_MAP]);
+			Assert.Equal(new[] { false, true, false, true, false }, p.booster_got);
+			Assert.Equal(new[] { false, false, false, true, false }, p.booster_active);
+		}
+	}
+}
