@@ -8,53 +8,14 @@ namespace Ralvelia.Tests
 	public class CombatTests
 	{
 		// a first run to the main menu, then New game, quest 1, the offered difficulty, slot 1, the
-		// intro movie skipped; she
-		// has the punch (as its upgrade gives it) and walks into room 01 (two robots, a crate, a
-		// barrel, a blast switch and its steel door)
+		// intro movie skipped; she has the punch (as its upgrade gives it) and walks into room 01 (two
+		// robots, a crate, a barrel, a blast switch and its steel door)
 		static GameHost ToRoom01()
 		{
-			GameHost h = GameHost.Start();
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_INIT);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_GRAPHICS);
-			h.Frames(2);
-			for (int i = 0; i < 4; i++)
-				h.Frames(3, KeyCode.DownArrow);
-			h.Frames(3, KeyCode.Return);
-			h.PressUntil(KeyCode.Escape, RGame.GameState.GS_MAIN_MENU);
-			h.Frames(3);
-			h.Frames(3, KeyCode.DownArrow);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_QUEST_SELECT);
-			h.Frames(3, KeyCode.DownArrow);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_DIFF_SELECT);
-			h.Frames(3);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_SAVE_SLOTS);
-			h.Frames(3, KeyCode.DownArrow);
-			h.Frames(3, KeyCode.Return);
-			for (int i = 0; i < 1200 && h.game.game_state != RGame.GameState.GS_GAMEPLAY; i++)
-				h.Frames(10, KeyCode.Return); // skips the intro movie
-			h.Frames(150);
+			GameHost h = GameHost.NewGame();
 			h.game.player.upgrade_level[PPGUpgrade.ABILITY_PUNCH] = 1;
-			WalkInto(h, 1, KeyCode.RightArrow);
+			h.WalkInto(1, KeyCode.RightArrow, 40);
 			return h;
-		}
-
-		// n frames with the keys held on each
-		static void Hold(int n, params KeyCode[] keys)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EngineHost.SetKeys(keys);
-				EngineHost.RunFrame();
-			}
-			EngineHost.SetKeys(new KeyCode[0]);
-		}
-
-		static void WalkInto(GameHost h, int room, KeyCode key)
-		{
-			for (int i = 0; i < 900 && h.game.room_num != room; i++)
-				Hold(1, key);
-			Assert.Equal(room, h.game.room_num);
-			h.Frames(40);
 		}
 
 		// walks toward x, punching with the key every few frames, until done or max frames
@@ -65,9 +26,9 @@ namespace Ralvelia.Tests
 			{
 				KeyCode walk = p.position.x < x - 1f ? KeyCode.RightArrow : p.position.x > x + 1f ? KeyCode.LeftArrow : KeyCode.None;
 				if (i % 8 == 0)
-					Hold(1, walk, punch);
+					h.Hold(1, walk, punch);
 				else
-					Hold(1, walk);
+					h.Hold(1, walk);
 			}
 			Assert.True(done());
 		}
@@ -139,7 +100,7 @@ namespace Ralvelia.Tests
 			p.weapon_level[PPGWeapon.ENERGY] = 1; // as the weapon upgrades give them
 			p.weapon_level[PPGWeapon.LASER] = 1;
 			g.localizer.LoadLanguage("english");
-			Hold(20, KeyCode.RightArrow); // away from the door
+			h.Hold(20, KeyCode.RightArrow); // away from the door
 			h.Frames(2, KeyCode.V);
 			Assert.Equal(PPGWeapon.EYE_LASER, p.weapon_current);
 			Assert.True(p.weapon_flash > 2.5f);
@@ -147,7 +108,7 @@ namespace Ralvelia.Tests
 
 			Prop crate = g.prop_manager.prop[0];
 			Assert.Equal(PropType.CRATE, crate.type);
-			Hold(60, KeyCode.X); // charge to the right, then let go: the beam burns the crate away
+			h.Hold(60, KeyCode.X); // charge to the right, then let go: the beam burns the crate away
 			h.Frames(40);
 			Assert.False(crate.alive);
 			Assert.True(p.power_points < p.pp_max);
@@ -159,7 +120,7 @@ namespace Ralvelia.Tests
 			{
 				// charged, let go when it comes near on her level
 				Vector2 d = hopper.position - p.position;
-				Hold(1, p.charge_beam >= 1.5f && d.y > -2.5f && d.x > 4f && d.x < 25f ? KeyCode.None : KeyCode.X);
+				h.Hold(1, p.charge_beam >= 1.5f && d.y > -2.5f && d.x > 4f && d.x < 25f ? KeyCode.None : KeyCode.X);
 			}
 			Assert.True(hopper.hit_points < hopper.hp_max);
 		}
@@ -189,8 +150,8 @@ namespace Ralvelia.Tests
 			h.Frames(90);
 			Assert.True(door.gone && door.trigger_anim == 1f);
 
-			WalkInto(h, 0, KeyCode.LeftArrow);
-			WalkInto(h, 1, KeyCode.RightArrow);
+			h.WalkInto(0, KeyCode.LeftArrow, 40);
+			h.WalkInto(1, KeyCode.RightArrow, 40);
 			int crates = 0, switches = 0;
 			foreach (Prop pr in g.prop_manager.prop)
 			{
@@ -221,8 +182,8 @@ namespace Ralvelia.Tests
 			Assert.True(g.ui_manager.TypeExists(UIElementType.TRAP_END));
 
 			// a cleared room comes back with half its robots
-			WalkInto(h, 0, KeyCode.LeftArrow);
-			WalkInto(h, 1, KeyCode.RightArrow);
+			h.WalkInto(0, KeyCode.LeftArrow, 40);
+			h.WalkInto(1, KeyCode.RightArrow, 40);
 			int alive = 0;
 			foreach (Enemy e in g.enemy_manager.enemy)
 				if (e.alive) alive++;

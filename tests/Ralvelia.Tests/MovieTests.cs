@@ -17,21 +17,8 @@ namespace Ralvelia.Tests
 			GameHost h = GameHost.Start();
 			if (resources != null)
 				EngineHost.ResourcesRoot = resources;
-			h.PressUntil(KeyCode.Return, GS.GS_INIT);
-			h.PressUntil(KeyCode.Return, GS.GS_GRAPHICS);
-			h.Frames(2);
-			for (int i = 0; i < 4; i++)
-				h.Frames(3, KeyCode.DownArrow);
-			h.Frames(3, KeyCode.Return);
-			h.PressUntil(KeyCode.Escape, GS.GS_MAIN_MENU);
-			h.Frames(3);
-			h.Frames(3, KeyCode.DownArrow);
-			h.PressUntil(KeyCode.Return, GS.GS_QUEST_SELECT);
-			h.Frames(3, KeyCode.DownArrow);
-			h.PressUntil(KeyCode.Return, GS.GS_DIFF_SELECT);
-			h.Frames(3);
-			h.PressUntil(KeyCode.Return, GS.GS_SAVE_SLOTS);
-			h.Frames(3, KeyCode.DownArrow);
+			h.SkipToMainMenu();
+			h.ToSaveSlots();
 			h.PressUntil(KeyCode.Return, GS.GS_MOVIE);
 			return h;
 		}

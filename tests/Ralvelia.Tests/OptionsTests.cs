@@ -11,22 +11,10 @@ namespace Ralvelia.Tests
 	// The options screens reached from the main menu, with keys and with the mouse, and the options kept between runs
 	public class OptionsTests
 	{
-		// first run: logos, apply in the graphics menu, then the main menu
-		static GameHost ToMainMenu(string data = null)
+		// a first run to the main menu, then Options
+		static GameHost ToOptions()
 		{
-			GameHost h = GameHost.Start(data);
-			h.PressUntil(KeyCode.Return, GS.GS_INIT);
-			h.PressUntil(KeyCode.Return, GS.GS_GRAPHICS);
-			h.Frames(2);
-			Choose(h, 4); // apply
-			h.PressUntil(KeyCode.Escape, GS.GS_MAIN_MENU);
-			h.Frames(3);
-			return h;
-		}
-
-		static GameHost ToOptions(string data = null)
-		{
-			GameHost h = ToMainMenu(data);
+			GameHost h = GameHost.ToMainMenu();
 			Choose(h, 2);
 			h.RunUntil(GS.GS_OPTIONS);
 			h.Frames(3);
@@ -277,7 +265,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void QuitConfirmNoReturnsYesQuits()
 		{
-			GameHost h = ToMainMenu();
+			GameHost h = GameHost.ToMainMenu();
 			h.PressUntil(KeyCode.Q, GS.GS_QUIT_CONFIRM);
 			h.Frames(10);
 			Click(h, 0f, 100f); // no

@@ -9,87 +9,12 @@ namespace Ralvelia.Tests
 	// screen, and the rules they rest on
 	public class PickupTests
 	{
-		// a first run to the main menu (or a start on a used data folder), then a new game
-		static GameHost NewGame(string data = null)
-		{
-			GameHost h = GameHost.Start(data);
-			if (data == null)
-			{
-				h.PressUntil(KeyCode.Return, RGame.GameState.GS_INIT);
-				h.PressUntil(KeyCode.Return, RGame.GameState.GS_GRAPHICS);
-				h.Frames(2);
-				for (int i = 0; i < 4; i++)
-					h.Frames(3, KeyCode.DownArrow);
-				h.Frames(3, KeyCode.Return);
-				h.PressUntil(KeyCode.Escape, RGame.GameState.GS_MAIN_MENU);
-			}
-			else
-			{
-				h.RunUntil(RGame.GameState.GS_MAIN_MENU, 900);
-			}
-			StartGame(h, false);
-			return h;
-		}
-
-		// from the main menu: New game, quest 1 (or 2), the offered difficulty, slot 1 (overwritten
-		// if used); she has landed in room 00
-		static void StartGame(GameHost h, bool quest2)
-		{
-			h.Frames(3);
-			h.Frames(3, KeyCode.DownArrow);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_QUEST_SELECT);
-			h.Frames(3, KeyCode.DownArrow);
-			if (quest2)
-				h.Frames(3, KeyCode.DownArrow);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_DIFF_SELECT);
-			h.Frames(3);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_SAVE_SLOTS);
-			h.Frames(3, KeyCode.DownArrow);
-			h.Frames(1, KeyCode.Return);
-			h.Frames(30);
-			if (h.game.save_slots[0].num_saves > 0 && h.game.game_state == RGame.GameState.GS_SAVE_SLOTS)
-			{
-				h.Frames(3, KeyCode.DownArrow); // overwrite
-				h.Frames(1, KeyCode.Return);
-			}
-			SkipMovies(h);
-			h.Frames(150);
-		}
-
-		// selects through any movie until play goes on (or max frames)
-		static void SkipMovies(GameHost h, int max = 900)
-		{
-			for (int i = 0; i < max && h.game.game_state != RGame.GameState.GS_GAMEPLAY; i += 10)
-				h.Frames(10, h.game.game_state == RGame.GameState.GS_MOVIE ? KeyCode.Return : KeyCode.None);
-			Assert.Equal(RGame.GameState.GS_GAMEPLAY, h.game.game_state);
-		}
-
-		// n frames with the keys held on each
-		static void Hold(int n, params KeyCode[] keys)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EngineHost.SetKeys(keys);
-				EngineHost.RunFrame();
-			}
-			EngineHost.SetKeys(new KeyCode[0]);
-		}
-
-		// walks with the key held until she is sent to room, then lets her arrive
-		static void WalkInto(GameHost h, int room, KeyCode key)
-		{
-			for (int i = 0; i < 900 && h.game.room_num != room; i++)
-				Hold(1, key);
-			Assert.Equal(room, h.game.room_num);
-			h.Frames(60);
-		}
-
 		// walks with the key held until she is past x (or max frames)
 		static void WalkTo(GameHost h, float x, KeyCode key, int max = 600)
 		{
 			Player p = h.game.player;
 			for (int i = 0; i < max && (key == KeyCode.RightArrow ? p.position.x < x : p.position.x > x); i++)
-				Hold(1, key);
+				h.Hold(1, key);
 		}
 
 		static int Alive(RGame g, ItemType t)
@@ -103,7 +28,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void PauseShowsStatusAndBoostersAndExitWithConfirmGoesToTheMainMenu()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			h.Frames(1, KeyCode.Escape);
 			h.Frames(30);
@@ -129,7 +54,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void SelectBoosterTurnsOwnedOnesOnAndOffWithinBoosterMax()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			Player p = g.player;
 			p.booster_got[0] = true;
@@ -149,7 +74,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void EachPieceCountsOnceWithItsPopupRaisesItsMaximumAndLeavesTheMap()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			Player p = g.player;
 			p.upgrade_level[PPGUpgrade.ABILITY_FLY] = 1; // over room 01's crate, as the fly upgrade gives it
@@ -157,9 +82,9 @@ namespace Ralvelia.Tests
 			g.PrepareForNextRoom(1);
 			h.Frames(60);
 			Assert.True(g.map_room[1].has_items);
-			Hold(40, KeyCode.UpArrow);
+			h.Hold(40, KeyCode.UpArrow);
 			WalkTo(h, -20f, KeyCode.RightArrow);
-			Hold(60, KeyCode.DownArrow);
+			h.Hold(60, KeyCode.DownArrow);
 			WalkTo(h, 1f, KeyCode.RightArrow);
 			Assert.Equal(4, p.HealthCollected());
 			Assert.Equal(125f, p.hp_max); // every 4th a quarter more, as the HUD's bar grows
@@ -174,15 +99,15 @@ namespace Ralvelia.Tests
 			Assert.True(g.ui_manager.TypeExists(UIElementType.BONUS_BOOSTER));
 			Item piece = g.item_manager.GetItemByType(ItemType.COLLECTIBLE_BOOSTER);
 			Assert.True(piece.cb_moved && piece.position == new Vector2(-70f, 20f));
-			Hold(90, KeyCode.UpArrow);
+			h.Hold(90, KeyCode.UpArrow);
 			WalkTo(h, -69f, KeyCode.LeftArrow);
 			Assert.Equal(1, p.BoosterCollected());
 			Assert.False(g.map_room[1].has_items);
 			Assert.True(g.IsRoomObjectUsed(9) && g.IsRoomObjectUsed(10) && g.IsRoomObjectUsed(11));
 
-			Hold(90, KeyCode.DownArrow);
-			WalkInto(h, 0, KeyCode.LeftArrow);
-			WalkInto(h, 1, KeyCode.RightArrow);
+			h.Hold(90, KeyCode.DownArrow);
+			h.WalkInto(0, KeyCode.LeftArrow);
+			h.WalkInto(1, KeyCode.RightArrow);
 			Assert.Equal(0, Alive(g, ItemType.COLLECTIBLE_HEALTH) + Alive(g, ItemType.COLLECTIBLE_POWER) + Alive(g, ItemType.COLLECTIBLE_BOOSTER));
 			Assert.Equal(4, p.HealthCollected());
 		}
@@ -190,7 +115,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void RoomSixsTrapLocksTheDoorsUntilItsRobotIsWrecked()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			g.PrepareForNextRoom(1);
 			h.Frames(60);
@@ -203,22 +128,22 @@ namespace Ralvelia.Tests
 			foreach (Enemy e in g.enemy_manager.enemy)
 				if (e.alive) robot = e;
 			Assert.Equal(EnemyType.HOPPER, robot.type);
-			Hold(120, KeyCode.RightArrow);
+			h.Hold(120, KeyCode.RightArrow);
 			Assert.Equal(6, g.room_num); // the door stays shut
 
 			robot.ApplyDamageExplosion(1000f, Vector2.zero, false);
 			Assert.False(g.room_locked);
 			Assert.True(g.ui_manager.TypeExists(UIElementType.TRAP_END));
 			Assert.True(g.IsRoomObjectUsed(7));
-			WalkInto(h, 2, KeyCode.RightArrow);
-			WalkInto(h, 6, KeyCode.LeftArrow);
+			h.WalkInto(2, KeyCode.RightArrow);
+			h.WalkInto(6, KeyCode.LeftArrow);
 			Assert.Equal(0, Alive(g, ItemType.TRAP)); // done for good
 		}
 
 		[Fact]
 		public void TheFlightAchievementShowsItsBannerAndIsKeptAcrossARestart()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			string data = EngineHost.DataPath;
 			g.PrepareForNextRoom(1);
@@ -248,7 +173,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void TheBossFightHasItsMeterAndItsDefeatGivesItsRewardMovieAndSave()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			g.PrepareForNextRoom(2);
 			h.Frames(60);
@@ -267,7 +192,7 @@ namespace Ralvelia.Tests
 			Assert.True(g.player.blossom_unlocked);
 			Assert.Equal(2, g.save_slots[g.cur_slot].p_girl_max); // saved before the movie
 			h.RunUntil(RGame.GameState.GS_MOVIE, 120);
-			SkipMovies(h);
+			h.SkipMovies();
 			h.Frames(30);
 			Assert.True(g.ui_manager.TypeExists(UIElementType.GOT_UPGRADE)); // the reward message
 			Assert.Equal(3, g.room_num);
@@ -281,7 +206,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void EachBossGivesItsRewardAndMovie()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			Player p = g.player;
 			EnemyType[] types = { EnemyType.BOSS1, EnemyType.BOSS2, EnemyType.BOSS3, EnemyType.BOSS4 };
@@ -303,7 +228,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void UpgradesInRoom06GiveTheirAbilitiesAndWeaponsUsableAtOnce()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			Player p = g.player;
 			g.PrepareForNextRoom(1);
@@ -317,7 +242,7 @@ namespace Ralvelia.Tests
 			Assert.True(g.ui_manager.TypeExists(UIElementType.COMMAND_PROMPT));
 
 			float y = p.position.y;
-			Hold(30, KeyCode.UpArrow);
+			h.Hold(30, KeyCode.UpArrow);
 			Assert.True(p.position.y < y - 5f); // flies
 			h.Frames(2, KeyCode.V);
 			Assert.Equal(PPGWeapon.EYE_LASER, p.weapon_current);
@@ -327,7 +252,7 @@ namespace Ralvelia.Tests
 			// room 58's girl upgrade
 			g.PrepareForNextRoom(58);
 			h.Frames(60);
-			Hold(150, KeyCode.DownArrow);
+			h.Hold(150, KeyCode.DownArrow);
 			WalkTo(h, 0f, KeyCode.RightArrow);
 			Assert.True(p.bubbles_unlocked);
 			h.Frames(2, KeyCode.S);
@@ -337,7 +262,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void ABoosterFoundInRoom02IsTurnedOnInThePauseScreenAndHalvesDamage()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			Player p = g.player;
 			g.PrepareForNextRoom(1);
@@ -368,14 +293,14 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void AfterTheFinalMovieQuest2UsesItsRoomsAndKeysAndTheLastKeyEndsIt()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			Assert.False(g.q2_unlocked);
 			g.PrepareForNextRoom(3);
 			h.Frames(60);
 			g.PrepareForNextRoom(95); // its first entry plays movie 4
 			h.RunUntil(RGame.GameState.GS_MOVIE, 120);
-			SkipMovies(h);
+			h.SkipMovies();
 			h.Frames(60);
 			Enemy mojo = Array.Find(g.enemy_manager.enemy, e => e.alive && e.b_mojo);
 			mojo.ApplyDamageExplosion(mojo.hp_max, Vector2.zero, false);
@@ -385,22 +310,23 @@ namespace Ralvelia.Tests
 			h.RunUntil(RGame.GameState.GS_MAIN_MENU);
 			Assert.True(g.q2_unlocked);
 
-			StartGame(h, true);
+			h.Frames(3);
+			h.StartGame(true);
 			Assert.True(g.quest2);
 			Assert.Equal(8, g.sub_state); // the quest's intro
 			h.Frames(60, KeyCode.Return);
 			Assert.Equal(1, g.sub_state);
 			Assert.Equal(1, g.room_world); // Quest2/PPG_Level_00
 
-			WalkInto(h, 3, KeyCode.LeftArrow); // a warp door
+			h.WalkInto(3, KeyCode.LeftArrow); // a warp door
 			WalkTo(h, -75f, KeyCode.LeftArrow); // five keys
 			Assert.Equal(5, g.num_keys);
 			Assert.True(g.ui_manager.TypeExists(UIElementType.GOT_KEY));
-			WalkInto(h, 0, KeyCode.RightArrow); // its warp back; four more keys
-			WalkInto(h, 1, KeyCode.RightArrow);
+			h.WalkInto(0, KeyCode.RightArrow); // its warp back; four more keys
+			h.WalkInto(1, KeyCode.RightArrow);
 			Assert.Equal(9, g.num_keys);
 			for (int i = 0; i < 600 && g.num_keys < RGame.NUM_QUEST_KEYS; i++)
-				Hold(1, KeyCode.RightArrow); // room 01's key is the tenth
+				h.Hold(1, KeyCode.RightArrow); // room 01's key is the tenth
 			Assert.Equal(8, g.sub_state);
 			Assert.True(g.ui_manager.TypeExists(UIElementType.QUEST2_ENDING));
 			Assert.True(g.achieve_manager.achieve_complete[18]);
@@ -410,7 +336,7 @@ namespace Ralvelia.Tests
 			h.Frames(2, KeyCode.Return);
 			Assert.Equal(1, g.sub_state);
 			Assert.True(g.ui_manager.TypeExists(UIElementType.QUEST2_MESSAGE));
-			WalkInto(h, 2, KeyCode.RightArrow); // its door needs a key
+			h.WalkInto(2, KeyCode.RightArrow); // its door needs a key
 		}
 	}
 }

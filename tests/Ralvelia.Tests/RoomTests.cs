@@ -8,50 +8,6 @@ namespace Ralvelia.Tests
 	// rooms: a new game's room 00, walking, doors, flight, the pause map, and the rules they rest on
 	public class RoomTests
 	{
-		// a first run to the main menu, then New game, quest 1, the offered difficulty, slot 1; she has landed in room 00
-		static GameHost NewGame()
-		{
-			GameHost h = GameHost.Start();
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_INIT);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_GRAPHICS);
-			h.Frames(2);
-			for (int i = 0; i < 4; i++)
-				h.Frames(3, KeyCode.DownArrow);
-			h.Frames(3, KeyCode.Return);
-			h.PressUntil(KeyCode.Escape, RGame.GameState.GS_MAIN_MENU);
-			h.Frames(3);
-			h.Frames(3, KeyCode.DownArrow);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_QUEST_SELECT);
-			h.Frames(3, KeyCode.DownArrow);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_DIFF_SELECT);
-			h.Frames(3);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_SAVE_SLOTS);
-			h.Frames(3, KeyCode.DownArrow);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_GAMEPLAY);
-			h.Frames(150);
-			return h;
-		}
-
-		// n frames with the keys held on each
-		static void Hold(int n, params KeyCode[] keys)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EngineHost.SetKeys(keys);
-				EngineHost.RunFrame();
-			}
-			EngineHost.SetKeys(new KeyCode[0]);
-		}
-
-		// walks with the key held until she is sent to room, then lets her arrive
-		static void WalkInto(GameHost h, int room, KeyCode key)
-		{
-			for (int i = 0; i < 900 && h.game.room_num != room; i++)
-				Hold(1, key);
-			Assert.Equal(room, h.game.room_num);
-			h.Frames(60);
-		}
-
 		static void Near(Vector2 expected, Vector2 actual, float tol = 0.05f)
 		{
 			Assert.True((expected - actual).magnitude < tol, "expected " + expected + ", got " + actual);
@@ -60,7 +16,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void NewGameLandsInRoom00AndWalksToTheWall()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			Assert.Equal(0, g.room_num);
 			Assert.Equal(4, g.tile_lf_manager.num_tiles);
@@ -68,9 +24,9 @@ namespace Ralvelia.Tests
 			Assert.Equal("tiles_level1_2", g.url[5].renderer.material.mainTexture.name);
 			Near(new Vector2(-60f, 48.75f), g.player.position); // fell from the console onto the floor
 
-			Hold(30, KeyCode.RightArrow);
+			h.Hold(30, KeyCode.RightArrow);
 			Assert.True(g.player.position.x > -51f && g.player.facing_right);
-			Hold(180, KeyCode.LeftArrow);
+			h.Hold(180, KeyCode.LeftArrow);
 			Assert.Equal(-98.75f, g.player.position.x, 2); // the wall line
 			Assert.False(g.player.facing_right);
 			Assert.True(g.player.anim_frame_out == 1 || g.player.anim_frame_out == 2); // walking
@@ -81,17 +37,17 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void DoorsLeadToTheNextRoomAndBackAndALockedDoorKeepsHerIn()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
-			WalkInto(h, 1, KeyCode.RightArrow);
+			h.WalkInto(1, KeyCode.RightArrow);
 			Near(new Vector2(-92.5f, 48.75f), g.player.position); // inside the door back to 00
 			Assert.True(g.map_room[0].visited && g.map_room[1].visited && !g.map_room[6].visited);
 
-			WalkInto(h, 0, KeyCode.LeftArrow);
+			h.WalkInto(0, KeyCode.LeftArrow);
 			Near(new Vector2(92.5f, 48.75f), g.player.position); // inside the door to 01
 
 			g.room_locked = true;
-			Hold(60, KeyCode.RightArrow);
+			h.Hold(60, KeyCode.RightArrow);
 			Assert.Equal(0, g.room_num);
 			Assert.False(g.room_goto_next);
 			Assert.True(g.player.position.x < 99f);
@@ -100,28 +56,28 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void WithFlightSheFliesUpAndDownButNotAboveTheSky()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			g.player.upgrade_level[PPGUpgrade.ABILITY_FLY] = 1; // as the upgrade item gives it
-			Hold(60, KeyCode.UpArrow);
+			h.Hold(60, KeyCode.UpArrow);
 			Near(new Vector2(-60f, 48.75f - 20f), g.player.position, 0.5f); // 20 a second
 			Assert.Equal(3, g.player.anim_frame_out);
-			Hold(30, KeyCode.DownArrow);
+			h.Hold(30, KeyCode.DownArrow);
 			Near(new Vector2(-60f, 48.75f - 10f), g.player.position, 0.5f);
 
 			g.PrepareForNextRoom(58);
 			h.Frames(60);
 			Assert.True(g.room_sky && g.line_manager.has_sky);
-			Hold(300, KeyCode.UpArrow);
+			h.Hold(300, KeyCode.UpArrow);
 			Assert.InRange(g.player.position.y, -50f + g.player.size - 0.5f, -50f + g.player.size); // the sky line, no body
 		}
 
 		[Fact]
 		public void PauseMapDrawsTheVisitedRoomsAroundHer()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
-			WalkInto(h, 1, KeyCode.RightArrow);
+			h.WalkInto(1, KeyCode.RightArrow);
 			g.player.upgrade_level[PPGUpgrade.ABILITY_MAP] = 1; // as the map upgrade gives it
 			h.Frames(1, KeyCode.Escape);
 			h.Frames(60);
@@ -136,7 +92,7 @@ namespace Ralvelia.Tests
 			Assert.True(HasQuadAt(map, (g.map_room[1].center + g.player.position) * 0.75f + g.map_center));
 			Assert.False(HasQuadAt(map, new Vector2(150f, 0f))); // room 06 not seen
 
-			Hold(30, KeyCode.LeftArrow);
+			h.Hold(30, KeyCode.LeftArrow);
 			Assert.Equal(0f, g.map_center.x, 2); // the stick scrolls the map
 		}
 
@@ -155,7 +111,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void AMissingLevelFileLogsAndTheGameGoesOn()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			string log = "";
 			Action<string> add = s => log += s + "\n";
@@ -171,7 +127,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void TheMapPlacesEachRoomByItsDoors()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			// centre = parent centre + parent's door to it - its door to the parent (x on the side walls)
 			Assert.Equal(new Vector2(200f, 0f), g.map_room[1].center);
@@ -193,7 +149,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void DoorsDecodeAltDoorsKeysAndWarps()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			g.PrepareForNextRoom(1);
 			h.Frames(60);
@@ -201,8 +157,8 @@ namespace Ralvelia.Tests
 			h.Frames(60);
 			// flying from 06's low door into its upper door to 01 (marked 1, alt) she comes out of 01's upper door to 06
 			g.player.upgrade_level[PPGUpgrade.ABILITY_FLY] = 1;
-			Hold(232, KeyCode.UpArrow);
-			Hold(30, KeyCode.LeftArrow);
+			h.Hold(232, KeyCode.UpArrow);
+			h.Hold(30, KeyCode.LeftArrow);
 			Assert.Equal(1, g.room_num);
 			Assert.True(g.alt_door);
 			h.Frames(30);
@@ -228,13 +184,13 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void LoadLevelWidensTheBordersByTenAndTheCameraStaysInside()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			// file: top -50, bottom 50, left -100, right 100
 			Assert.Equal(new[] { -60, 60, -110, 110 }, new[] { g.lvl_border_top, g.lvl_border_bottom, g.lvl_border_left, g.lvl_border_right });
 			Assert.Equal(new[] { 0, 0, 110, 60 }, new[] { g.lvl_mid_x, g.lvl_mid_y, g.lvl_width_half, g.lvl_height_half });
 
-			Hold(120, KeyCode.LeftArrow);
+			h.Hold(120, KeyCode.LeftArrow);
 			GameCamera cam = g.game_camera;
 			Assert.Equal(-110f, cam.border_tl.x, 2); // held at the left border
 			Assert.True(cam.border_br.y <= 60.01f);
@@ -244,7 +200,7 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void SheStandsOnAnEdgeAndFallsPastItsEnd()
 		{
-			GameHost h = NewGame();
+			GameHost h = GameHost.NewGame();
 			RGame g = h.game;
 			g.ClearLevel();
 			Line l = g.line_manager.line[0];
@@ -256,7 +212,7 @@ namespace Ralvelia.Tests
 			h.Frames(120);
 			Near(new Vector2(0f, -g.player.size), g.player.position);
 
-			Hold(60, KeyCode.RightArrow);
+			h.Hold(60, KeyCode.RightArrow);
 			h.Frames(60);
 			Assert.True(g.player.position.x > 10f + g.player.size);
 			Assert.True(g.player.position.y > 0f);

@@ -9,56 +9,10 @@ namespace Ralvelia.Tests
 	// deleting the save, and the rules they rest on
 	public class SaveTests
 	{
-		// the first run on a data folder (the graphics menu), or a later one, to the main menu
-		static GameHost ToMainMenu(string data = null, bool first_run = false)
-		{
-			GameHost h = GameHost.Start(data);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_INIT);
-			if (data == null || first_run)
-			{
-				h.PressUntil(KeyCode.Return, RGame.GameState.GS_GRAPHICS);
-				h.Frames(2);
-				for (int i = 0; i < 4; i++)
-					h.Frames(3, KeyCode.DownArrow);
-				h.Frames(3, KeyCode.Return);
-				h.PressUntil(KeyCode.Escape, RGame.GameState.GS_MAIN_MENU);
-			}
-			h.RunUntil(RGame.GameState.GS_MAIN_MENU);
-			h.Frames(3);
-			return h;
-		}
-
-		// main menu: New game, quest 1, the offered difficulty, slot 1, the intro movie skipped
-		static void NewGame(GameHost h)
-		{
-			h.Frames(3, KeyCode.DownArrow);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_QUEST_SELECT);
-			h.Frames(3, KeyCode.DownArrow);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_DIFF_SELECT);
-			h.Frames(3);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_SAVE_SLOTS);
-			h.Frames(3, KeyCode.DownArrow);
-			h.Frames(3, KeyCode.Return);
-			for (int i = 0; i < 1200 && h.game.game_state != RGame.GameState.GS_GAMEPLAY; i++)
-				h.Frames(10, KeyCode.Return);
-			h.Frames(150);
-		}
-
-		// n frames with the keys held on each
-		static void Hold(int n, params KeyCode[] keys)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				EngineHost.SetKeys(keys);
-				EngineHost.RunFrame();
-			}
-			EngineHost.SetKeys(new KeyCode[0]);
-		}
-
-		static void HoldUntil(KeyCode key, System.Func<bool> done)
+		static void HoldUntil(GameHost h, KeyCode key, System.Func<bool> done)
 		{
 			for (int i = 0; i < 900 && !done(); i++)
-				Hold(1, key);
+				h.Hold(1, key);
 			Assert.True(done());
 		}
 
@@ -66,23 +20,23 @@ namespace Ralvelia.Tests
 		// into room 01 and back, and steps onto the console again; returns the data folder
 		static string SavedGame(out GameHost h)
 		{
-			h = ToMainMenu();
-			NewGame(h);
+			h = GameHost.ToMainMenu();
+			h.StartGame();
 			RGame g = h.game;
-			HoldUntil(KeyCode.LeftArrow, () => g.player.upgrade_level[PPGUpgrade.ABILITY_PUNCH] == 1);
-			HoldUntil(KeyCode.RightArrow, () => g.num_saves == 2);
-			HoldUntil(KeyCode.RightArrow, () => g.room_num == 1);
+			HoldUntil(h, KeyCode.LeftArrow, () => g.player.upgrade_level[PPGUpgrade.ABILITY_PUNCH] == 1);
+			HoldUntil(h, KeyCode.RightArrow, () => g.num_saves == 2);
+			HoldUntil(h, KeyCode.RightArrow, () => g.room_num == 1);
 			h.Frames(40);
-			HoldUntil(KeyCode.LeftArrow, () => g.room_num == 0);
+			HoldUntil(h, KeyCode.LeftArrow, () => g.room_num == 0);
 			h.Frames(40);
-			HoldUntil(KeyCode.LeftArrow, () => g.num_saves == 3);
+			HoldUntil(h, KeyCode.LeftArrow, () => g.num_saves == 3);
 			return EngineHost.DataPath;
 		}
 
 		[Fact]
 		public void NewGameRefusesLockedQuest2AndEasyInQuest2ThenStartsFreshAndSavesSilently()
 		{
-			GameHost h = ToMainMenu();
+			GameHost h = GameHost.ToMainMenu();
 			RGame g = h.game;
 			g.player.upgrade_level[PPGUpgrade.ABILITY_FLY] = 1; // as an earlier game leaves her
 			g.player.coll_health = 5;
@@ -144,7 +98,7 @@ namespace Ralvelia.Tests
 		{
 			GameHost h;
 			string data = SavedGame(out h);
-			h = ToMainMenu(data);
+			h = GameHost.ToMainMenu(data);
 			RGame g = h.game;
 			Assert.True(g.SlotUsed(0) && !g.SlotUsed(1));
 			h.PressUntil(KeyCode.Return, RGame.GameState.GS_LOAD_SLOTS);
@@ -172,10 +126,10 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void DeathContinueReloadsTheLastSaveAndMainMenuLeaves()
 		{
-			GameHost h = ToMainMenu();
-			NewGame(h);
+			GameHost h = GameHost.ToMainMenu();
+			h.StartGame();
 			RGame g = h.game;
-			HoldUntil(KeyCode.LeftArrow, () => g.player.upgrade_level[PPGUpgrade.ABILITY_PUNCH] == 1); // not saved
+			HoldUntil(h, KeyCode.LeftArrow, () => g.player.upgrade_level[PPGUpgrade.ABILITY_PUNCH] == 1); // not saved
 			g.player.ApplyDamageExplosion(1000f, Vector2.zero);
 			Assert.Equal(6, g.sub_state);
 			h.Frames(2);
@@ -211,7 +165,7 @@ namespace Ralvelia.Tests
 			string data = GameHost.NewDataFolder();
 			Directory.CreateDirectory(data);
 			File.WriteAllText(Path.Combine(data, "prefs.txt"), "bool:OIC=true\nint:OXRI=0\n"); // the cloud option on
-			GameHost h = ToMainMenu(data);
+			GameHost h = GameHost.ToMainMenu(data);
 			RGame g = h.game;
 			Assert.True(g.opt_icloud);
 
@@ -239,24 +193,18 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void DeleteSaveEmptiesThePrefsAndTheNextStartHasNoUsedSlots()
 		{
-			GameHost h = ToMainMenu();
+			GameHost h = GameHost.ToMainMenu();
 			string data = EngineHost.DataPath;
-			NewGame(h);
-			h = ToMainMenu(data);
+			h.StartGame();
+			h = GameHost.ToMainMenu(data);
 			EngineHost.IsEditor = true;
-			h.Frames(3, KeyCode.DownArrow);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_QUEST_SELECT);
-			h.Frames(3, KeyCode.DownArrow);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_DIFF_SELECT);
-			h.Frames(3);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_SAVE_SLOTS);
-			h.Frames(3, KeyCode.DownArrow);
+			h.ToSaveSlots();
 			h.Frames(40, KeyCode.Return);
 			Assert.True(h.game.ui_manager.TypeExists(UIElementType.SAVE_SLOT_CONFIRM)); // a used slot asks
 			h.Frames(3, KeyCode.F3);
 			Assert.Equal("", File.ReadAllText(Path.Combine(data, "prefs.txt")));
 
-			h = ToMainMenu(data, true); // the first run again: no options either
+			h = GameHost.ToMainMenu(data, true); // the first run again: no options either
 			RGame g = h.game;
 			Assert.False(g.SlotUsed(0) || g.SlotUsed(1) || g.SlotUsed(2));
 			h.PressUntil(KeyCode.Return, RGame.GameState.GS_LOAD_SLOTS);

@@ -15,14 +15,7 @@ namespace Ralvelia.Tests
 			Assert.Equal(RGame.GameState.GS_INIT0, h.game.game_state);
 			h.Frames(1);
 			Assert.True(h.game.url[0].quads_drawn > 0); // the logo on the backdrop layer
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_INIT);
-			h.PressUntil(KeyCode.Return, RGame.GameState.GS_GRAPHICS);
-			h.Frames(2);
-			for (int i = 0; i < 4; i++)
-				h.Frames(3, KeyCode.DownArrow);
-			h.Frames(3, KeyCode.Return); // apply
-			h.PressUntil(KeyCode.Escape, RGame.GameState.GS_MAIN_MENU);
-			h.Frames(3);
+			h.SkipToMainMenu();
 
 			Assert.True(h.game.url[14].quads_drawn > 0); // menu and its backdrop on the UI layer
 			int sel = h.game.menu_selection;
