@@ -86,20 +86,6 @@ namespace FarseerPhysics.Dynamics
 			}
 		}
 
-		// Changes the velocity at once by impulse / Mass. Dynamic bodies only.
-		public void ApplyLinearImpulse(FVector2 impulse)
-		{
-			if (BodyType == BodyType.Dynamic)
-				LinearVelocity += impulse / Mass;
-		}
-
-		// Adds a force acting during the next Step only. Dynamic bodies only.
-		public void ApplyForce(FVector2 force)
-		{
-			if (BodyType == BodyType.Dynamic)
-				this.force += force;
-		}
-
 		internal void SynchronizeFixtures()
 		{
 			foreach (Fixture f in FixtureList)

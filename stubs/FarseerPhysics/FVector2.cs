@@ -9,9 +9,6 @@ namespace Microsoft.Xna.Framework
 		public float Y;
 
 		public static readonly FVector2 Zero = new FVector2(0f, 0f);
-		public static readonly FVector2 One = new FVector2(1f, 1f);
-		public static readonly FVector2 UnitX = new FVector2(1f, 0f);
-		public static readonly FVector2 UnitY = new FVector2(0f, 1f);
 
 		public FVector2(float x, float y)
 		{
@@ -45,11 +42,6 @@ namespace Microsoft.Xna.Framework
 			return a.X * b.X + a.Y * b.Y;
 		}
 
-		public static float Distance(FVector2 a, FVector2 b)
-		{
-			return (a - b).Length();
-		}
-
 		public static FVector2 operator +(FVector2 a, FVector2 b)
 		{
 			return new FVector2(a.X + b.X, a.Y + b.Y);
@@ -66,11 +58,6 @@ namespace Microsoft.Xna.Framework
 		}
 
 		public static FVector2 operator *(FVector2 a, float s)
-		{
-			return new FVector2(a.X * s, a.Y * s);
-		}
-
-		public static FVector2 operator *(float s, FVector2 a)
 		{
 			return new FVector2(a.X * s, a.Y * s);
 		}

@@ -10,9 +10,5 @@ namespace FarseerPhysics.Common
 		public Vertices()
 		{
 		}
-
-		public Vertices(IEnumerable<FVector2> points) : base(points)
-		{
-		}
 	}
 }

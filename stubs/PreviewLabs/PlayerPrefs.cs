@@ -32,19 +32,9 @@ namespace PreviewLabs
 			return Get(key, 0);
 		}
 
-		public static int GetInt(string key, int default_value)
-		{
-			return Get(key, default_value);
-		}
-
 		public static long GetLong(string key)
 		{
 			return Get(key, 0L);
-		}
-
-		public static long GetLong(string key, long default_value)
-		{
-			return Get(key, default_value);
 		}
 
 		public static float GetFloat(string key)
@@ -52,24 +42,9 @@ namespace PreviewLabs
 			return Get(key, 0f);
 		}
 
-		public static float GetFloat(string key, float default_value)
-		{
-			return Get(key, default_value);
-		}
-
 		public static bool GetBool(string key)
 		{
 			return Get(key, false);
-		}
-
-		public static bool GetBool(string key, bool default_value)
-		{
-			return Get(key, default_value);
-		}
-
-		public static string GetString(string key)
-		{
-			return Get(key, string.Empty);
 		}
 
 		public static string GetString(string key, string default_value)
@@ -100,12 +75,6 @@ namespace PreviewLabs
 		public static void SetString(string key, string value)
 		{
 			Set(key, value ?? string.Empty);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			lock (sync)
-				Store().Remove(key);
 		}
 
 		// Empties the store; the file follows on the next Flush.

@@ -43,13 +43,6 @@ namespace SteamworksManaged
 		public bool IsAvailable { get; private set; }
 		public SteamApps Apps { get; private set; }
 		public STEAMWORKS.SteamUserStats UserStats { get; private set; }
-
-		internal SteamInterface(bool available, SteamApps apps, STEAMWORKS.SteamUserStats user_stats)
-		{
-			IsAvailable = available;
-			Apps = apps;
-			UserStats = user_stats;
-		}
 	}
 
 	// What the client knows about the game as installed.
@@ -75,10 +68,6 @@ namespace STEAMWORKS
 	// The player's achievements as the client keeps them.
 	public class SteamUserStats
 	{
-		internal SteamUserStats()
-		{
-		}
-
 		// Unlocks the achievement on the client, which keeps it.
 		public void SetAchievement(string id)
 		{

@@ -64,12 +64,6 @@ namespace UnityEngine
 		{
 			get { return time; }
 		}
-
-		// Frames run before this one.
-		public static int frameCount
-		{
-			get { return EngineHost.FrameCount; }
-		}
 	}
 
 	// A display mode.
@@ -78,11 +72,6 @@ namespace UnityEngine
 		public int width { get; set; }
 		public int height { get; set; }
 		public int refreshRate { get; set; }
-
-		public override string ToString()
-		{
-			return width + " x " + height + " @ " + refreshRate + "Hz";
-		}
 	}
 
 	// The window: its size is set by the host (EngineHost.SetScreenSize) or by SetResolution.
@@ -133,12 +122,6 @@ namespace UnityEngine
 					r[i] = new Resolution { width = modes[i, 0], height = modes[i, 1], refreshRate = 60 };
 				return r;
 			}
-		}
-
-		// The current window size at 60 Hz.
-		public static Resolution currentResolution
-		{
-			get { return new Resolution { width = screen_width, height = screen_height, refreshRate = 60 }; }
 		}
 
 		internal static void Reset()

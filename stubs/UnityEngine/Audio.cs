@@ -32,7 +32,6 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 
 		// Play position in seconds.
 		public float time { get; set; }
@@ -57,17 +56,6 @@ namespace UnityEngine
 		{
 			playing = false;
 			time = 0f;
-		}
-
-		// Stops where it is.
-		public void Pause()
-		{
-			playing = false;
-		}
-
-		// A one-off sound over the current one: nothing to keep, since nothing sounds.
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-		{
 		}
 
 		// Called by EngineHost once a frame.

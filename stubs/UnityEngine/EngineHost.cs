@@ -108,12 +108,6 @@ namespace UnityEngine
 			mouse_held[1] = right;
 		}
 
-		// Names Input.GetJoystickNames returns.
-		public static void SetJoystickNames(params string[] names)
-		{
-			joystickNames = names == null ? new string[0] : (string[])names.Clone();
-		}
-
 		// Runs one frame (see the class comment), then keeps this frame's input for edge detection.
 		public static void RunFrame()
 		{
@@ -161,18 +155,6 @@ namespace UnityEngine
 			keys_prev = new HashSet<KeyCode>(keys_held);
 			Array.Copy(mouse_held, mouse_prev, mouse_held.Length);
 			FrameCount++;
-		}
-
-		// Runs up to n frames, stopping early once Application.Quit was called. Returns the frames run.
-		public static int RunFrames(int n)
-		{
-			int run = 0;
-			while (run < n && !QuitRequested)
-			{
-				RunFrame();
-				run++;
-			}
-			return run;
 		}
 
 		internal static void WriteLog(string line)
@@ -233,11 +215,6 @@ namespace UnityEngine
 			if (b >= 0 && b < mouse_held.Length)
 				return previous ? mouse_prev[b] : mouse_held[b];
 			return previous ? keys_prev.Contains(key) : keys_held.Contains(key);
-		}
-
-		internal static bool AnyHeld()
-		{
-			return keys_held.Count > 0 || mouse_held[0] || mouse_held[1] || mouse_held[2];
 		}
 
 		internal static bool AnyWentDown()

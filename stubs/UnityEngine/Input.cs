@@ -149,18 +149,6 @@ namespace UnityEngine
 			return EngineHost.KeyHeld(key, false) && !EngineHost.KeyHeld(key, true);
 		}
 
-		// Held on the previous frame and not on this one.
-		public static bool GetKeyUp(KeyCode key)
-		{
-			return !EngineHost.KeyHeld(key, false) && EngineHost.KeyHeld(key, true);
-		}
-
-		// Any key or mouse button held this frame.
-		public static bool anyKey
-		{
-			get { return EngineHost.AnyHeld(); }
-		}
-
 		// Any key or mouse button went down this frame.
 		public static bool anyKeyDown
 		{
@@ -176,11 +164,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button)
 		{
 			return GetKeyDown(MouseKey(button));
-		}
-
-		public static bool GetMouseButtonUp(int button)
-		{
-			return GetKeyUp(MouseKey(button));
 		}
 
 		static KeyCode MouseKey(int button)

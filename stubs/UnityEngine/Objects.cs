@@ -14,11 +14,6 @@ namespace UnityEngine
 			get { return object_name; }
 			set { object_name = value ?? ""; }
 		}
-
-		public override string ToString()
-		{
-			return name + " (" + GetType().FullName + ")";
-		}
 	}
 
 	// A thing in the world: a name, a transform and the components added to it.
@@ -27,11 +22,6 @@ namespace UnityEngine
 		readonly List<Component> components = new List<Component>();
 		readonly Transform object_transform;
 		bool active = true;
-
-		public GameObject()
-			: this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{
@@ -52,17 +42,6 @@ namespace UnityEngine
 		public bool activeSelf
 		{
 			get { return active; }
-		}
-
-		// Activating runs Awake of components added while inactive.
-		public void SetActive(bool value)
-		{
-			active = value;
-			if (active)
-			{
-				foreach (Component c in components.ToArray())
-					EngineHost.AwakeIfNeeded(c);
-			}
 		}
 
 		// Adds a new component; its Awake runs at once when the object is active.

@@ -7,23 +7,8 @@ namespace UnityEngine
 	// Image with a size in pixels; there are no pixels here.
 	public class Texture : Object
 	{
-		int tex_width;
-		int tex_height;
-
-		protected Texture(int width, int height)
+		protected Texture()
 		{
-			tex_width = width;
-			tex_height = height;
-		}
-
-		public virtual int width
-		{
-			get { return tex_width; }
-		}
-
-		public virtual int height
-		{
-			get { return tex_height; }
 		}
 	}
 
@@ -31,7 +16,6 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height)
-			: base(width, height)
 		{
 		}
 	}
@@ -47,23 +31,12 @@ namespace UnityEngine
 		float position;
 		bool playing;
 
-		public MovieTexture()
-			: this("", PlaceholderDuration)
-		{
-		}
-
 		// Blank movie of the given length; its sound track is a blank clip of the same length.
 		public MovieTexture(string name, float duration)
-			: base(4, 4)
 		{
 			this.name = name;
 			movie_duration = Math.Max(0f, duration);
 			sound = new AudioClip(name, movie_duration);
-		}
-
-		public float duration
-		{
-			get { return movie_duration; }
 		}
 
 		public AudioClip audioClip
@@ -89,13 +62,6 @@ namespace UnityEngine
 		public void Pause()
 		{
 			playing = false;
-		}
-
-		// Stops and rewinds.
-		public void Stop()
-		{
-			playing = false;
-			position = 0f;
 		}
 
 		// Called by EngineHost once a frame while playing.
@@ -152,13 +118,6 @@ namespace UnityEngine
 			floats[property] = value;
 		}
 
-		// 0 when never set.
-		public float GetFloat(string property)
-		{
-			float v;
-			return floats.TryGetValue(property, out v) ? v : 0f;
-		}
-
 		public void SetTexture(string property, Texture texture)
 		{
 			textures[property] = texture;
@@ -174,13 +133,6 @@ namespace UnityEngine
 		public void SetVector(string property, Vector4 value)
 		{
 			vectors[property] = value;
-		}
-
-		// Zero when never set.
-		public Vector4 GetVector(string property)
-		{
-			Vector4 v;
-			return vectors.TryGetValue(property, out v) ? v : Vector4.zero;
 		}
 	}
 
@@ -230,11 +182,6 @@ namespace UnityEngine
 		{
 		}
 
-		// No bounds are used here.
-		public void RecalculateBounds()
-		{
-		}
-
 		static T[] Copy<T>(T[] a)
 		{
 			return a == null ? new T[0] : (T[])a.Clone();
@@ -251,7 +198,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public Material material { get; set; }
-		public bool enabled { get; set; } = true;
 	}
 
 	public class MeshRenderer : Renderer

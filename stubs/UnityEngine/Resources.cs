@@ -21,11 +21,6 @@ namespace UnityEngine
 		{
 			get { return content; }
 		}
-
-		public override string ToString()
-		{
-			return content;
-		}
 	}
 
 	// Loads assets by path (relative to the resources root, no extension).
