@@ -178,7 +178,6 @@ namespace Ralvelia
 		void GiveUpgrade(UpgradeSubType st)
 		{
 			Player p = game.player;
-			string header = game.LS("GOT_UPGRADE2");
 			switch (st)
 			{
 				case UpgradeSubType.ABILITY_PUNCH:
@@ -231,18 +230,8 @@ namespace Ralvelia
 					p.weapon_level[PPGWeapon.GIRL]++;
 					game.DoCommandPrompt(CmdPrompt.WEAPON);
 					break;
-				case UpgradeSubType.GIRL_BUBBLES:
-					p.bubbles_unlocked = true;
-					header = game.LS("GOT_UPGRADE_GIRL");
-					game.DoCommandPrompt(CmdPrompt.GIRL);
-					break;
-				case UpgradeSubType.GIRL_BLOSSOM:
-					p.blossom_unlocked = true;
-					header = game.LS("GOT_UPGRADE_GIRL");
-					game.DoCommandPrompt(CmdPrompt.GIRL);
-					break;
 			}
-			game.ui_manager.CreateUIElement(Vector2.up * RGame.POPUP_Y1, 4000, UIElementType.GOT_UPGRADE, game.UpgradeName(st), game.UpgradeDesc(st), header);
+			game.ui_manager.CreateUIElement(Vector2.up * RGame.POPUP_Y1, 4000, UIElementType.GOT_UPGRADE, game.UpgradeName(st), game.UpgradeDesc(st), game.LS("GOT_UPGRADE2"));
 		}
 
 		// a piece's popup: its name, a line, and its icon (counter1)

@@ -248,15 +248,6 @@ namespace Ralvelia.Tests
 			Assert.Equal(PPGWeapon.EYE_LASER, p.weapon_current);
 			h.Frames(2, KeyCode.C);
 			Assert.True(p.body.LinearVelocity.X > 40f); // dashes
-
-			// room 58's girl upgrade
-			g.PrepareForNextRoom(58);
-			h.Frames(60);
-			h.Hold(150, KeyCode.DownArrow);
-			WalkTo(h, 0f, KeyCode.RightArrow);
-			Assert.True(p.bubbles_unlocked);
-			h.Frames(2, KeyCode.S);
-			Assert.Equal(PPGirl.BUBBLES, p.girl);
 		}
 
 		[Fact]
@@ -304,11 +295,28 @@ namespace Ralvelia.Tests
 			h.Frames(60);
 			Enemy mojo = Array.Find(g.enemy_manager.enemy, e => e.alive && e.b_mojo);
 			mojo.ApplyDamageExplosion(mojo.hp_max, Vector2.zero, false);
+			Assert.False(g.ui_manager.TypeExists(UIElementType.TRAP_END)); // 95 is a boss room
 			h.RunUntil(RGame.GameState.GS_MOVIE, 120);
 			for (int i = 0; i < 900 && g.game_state == RGame.GameState.GS_MOVIE; i += 10)
 				h.Frames(10, KeyCode.Return);
 			h.RunUntil(RGame.GameState.GS_MAIN_MENU);
 			Assert.True(g.q2_unlocked);
+
+			// the save made after the fight: at 95's console, the boss beaten for good
+			h.Frames(3);
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_LOAD_SLOTS);
+			h.Frames(3, KeyCode.DownArrow); // slot 1
+			h.PressUntil(KeyCode.Return, RGame.GameState.GS_GAMEPLAY);
+			h.Frames(60);
+			Assert.Equal(95, g.room_num);
+			Assert.Equal(-60f, g.player.position.x, 1);
+			Assert.Null(Array.Find(g.enemy_manager.enemy, e => e.alive));
+			Assert.False(g.room_locked);
+			h.Frames(1, KeyCode.Escape);
+			h.Frames(30);
+			h.Frames(30, KeyCode.Q);
+			h.Frames(1, KeyCode.Return);
+			h.RunUntil(RGame.GameState.GS_MAIN_MENU);
 
 			h.Frames(3);
 			h.StartGame(true);

@@ -116,10 +116,10 @@ namespace Ralvelia.Tests
 			string log = "";
 			Action<string> add = s => log += s + "\n";
 			EngineHost.Logged += add;
-			g.PrepareForNextRoom(50); // no such file
+			g.PrepareForNextRoom(92); // no such file
 			h.Frames(60);
 			EngineHost.Logged -= add;
-			Assert.Contains("LEVEL NOT FOUND: PPG_Level_50", log);
+			Assert.Contains("LEVEL NOT FOUND: PPG_Level_92", log);
 			Assert.Equal(RGame.GameState.GS_GAMEPLAY, g.game_state);
 			Assert.Equal(1, g.sub_state);
 		}
@@ -133,9 +133,16 @@ namespace Ralvelia.Tests
 			Assert.Equal(new Vector2(200f, 0f), g.map_room[1].center);
 			Assert.Equal(new Vector2(400f, 0f), g.map_room[6].center); // two door pairs, the last decides
 			Assert.Equal(new Vector2(-200f, -77f), g.map_room[58].center); // high door of 00 (-30), low door of 58 (47)
-			Assert.Equal(new Vector2(1000f, 0f), g.map_room[95].center);
-			Assert.True(g.map_room[0].save && !g.map_room[0].boss && g.map_room[3].boss);
-			Assert.False(g.map_room[50].alive);
+			Assert.Equal(new Vector2(2000f, -100f), g.map_room[12].center); // up the two-row room 11, by its upper door
+			Assert.True(g.map_room[0].save && !g.map_room[0].boss && g.map_room[3].boss && g.map_room[95].boss);
+			Assert.False(g.map_room[92].alive);
+
+			// Blossom's room 03 is the only way on: taken as placed, the map stops there
+			g.ResetWorld();
+			g.map_room[3].alive = true;
+			g.CreateMaps();
+			Assert.True(g.map_room[58].alive);
+			Assert.False(g.map_room[4].alive || g.map_room[56].alive || g.map_room[64].alive || g.map_room[95].alive);
 
 			// quest 2: warp doors place no room; 03 comes through 02
 			g.quest2 = true;
