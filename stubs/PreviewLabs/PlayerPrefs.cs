@@ -17,14 +17,12 @@ namespace PreviewLabs
 	{
 		const string FILE_NAME = "prefs.txt";
 
-		static readonly object sync = new object();
 		static Dictionary<string, object> values;
 		static string loaded_dir;
 
 		public static bool HasKey(string key)
 		{
-			lock (sync)
-				return Store().ContainsKey(key);
+			return Store().ContainsKey(key);
 		}
 
 		public static int GetInt(string key)
@@ -80,59 +78,39 @@ namespace PreviewLabs
 		// Empties the store; the file follows on the next Flush.
 		public static void DeleteAll()
 		{
-			lock (sync)
-				Store().Clear();
+			Store().Clear();
 		}
 
 		// Writes the whole store to the file.
 		public static void Flush()
 		{
-			lock (sync)
+			Dictionary<string, object> store = Store();
+			if (string.IsNullOrEmpty(loaded_dir))
+				return;
+			List<string> keys = new List<string>(store.Keys);
+			keys.Sort(StringComparer.Ordinal);
+			StringBuilder sb = new StringBuilder();
+			foreach (string key in keys)
 			{
-				Dictionary<string, object> store = Store();
-				if (string.IsNullOrEmpty(loaded_dir))
-					return;
-				List<string> keys = new List<string>(store.Keys);
-				keys.Sort(StringComparer.Ordinal);
-				StringBuilder sb = new StringBuilder();
-				foreach (string key in keys)
-				{
-					object v = store[key];
-					sb.Append(TypeName(v)).Append(':').Append(Escape(key)).Append('=').Append(Escape(Format(v))).Append('\n');
-				}
-				Directory.CreateDirectory(loaded_dir);
-				string path = Path.Combine(loaded_dir, FILE_NAME);
-				string tmp = path + ".tmp";
-				File.WriteAllText(tmp, sb.ToString(), new UTF8Encoding(false));
-				File.Move(tmp, path, true);
+				object v = store[key];
+				sb.Append(TypeName(v)).Append(':').Append(Escape(key)).Append('=').Append(Escape(Format(v))).Append('\n');
 			}
+			Directory.CreateDirectory(loaded_dir);
+			File.WriteAllText(Path.Combine(loaded_dir, FILE_NAME), sb.ToString(), new UTF8Encoding(false));
 		}
 
-		// A stored value of another type is converted where it can be, else the default is returned.
+		// A stored value of another type gives the default.
 		static T Get<T>(string key, T default_value)
 		{
-			lock (sync)
-			{
-				object v;
-				if (!Store().TryGetValue(key, out v))
-					return default_value;
-				if (v is T)
-					return (T)v;
-				try
-				{
-					return (T)Convert.ChangeType(v, typeof(T), CultureInfo.InvariantCulture);
-				}
-				catch (Exception)
-				{
-					return default_value;
-				}
-			}
+			object v;
+			if (Store().TryGetValue(key, out v) && v is T)
+				return (T)v;
+			return default_value;
 		}
 
 		static void Set(string key, object value)
 		{
-			lock (sync)
-				Store()[key] = value;
+			Store()[key] = value;
 		}
 
 		// The store for the current data path, loaded from its file if the path changed.
