@@ -48,17 +48,10 @@ namespace SteamworksManaged
 	// What the client knows about the game as installed.
 	public class SteamApps
 	{
-		readonly string language;
-
-		internal SteamApps(string language)
-		{
-			this.language = language;
-		}
-
-		// The language picked for the game in the client, e.g. "english", "french".
+		// The language picked for the game in the client, e.g. "english", "french"; none without a client.
 		public string GetCurrentGameLanguage()
 		{
-			return language;
+			return null;
 		}
 	}
 }

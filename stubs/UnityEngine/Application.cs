@@ -19,10 +19,9 @@ namespace UnityEngine
 			EngineHost.QuitRequested = true;
 		}
 
-		// Opens nothing; the host can read EngineHost.LastOpenedUrl.
+		// Opens nothing: there is no browser here.
 		public static void OpenURL(string url)
 		{
-			EngineHost.LastOpenedUrl = url;
 		}
 
 		// Does nothing anyone can see: there is no renderer, so there is no picture to save.

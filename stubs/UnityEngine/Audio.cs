@@ -84,10 +84,4 @@ namespace UnityEngine
 	{
 		public float cutoffFrequency { get; set; } = 5000f;
 	}
-
-	// The ears of the scene; volume is the master volume (0..1).
-	public class AudioListener : Behaviour
-	{
-		public static float volume { get; set; } = 1f;
-	}
 }

@@ -26,7 +26,6 @@ namespace UnityEngine
 			public Action quit;
 		}
 
-		static readonly List<GameObject> game_objects = new List<GameObject>();
 		static readonly List<Script> scripts = new List<Script>();
 		static readonly Dictionary<MonoBehaviour, Script> script_of = new Dictionary<MonoBehaviour, Script>();
 		static readonly List<AudioSource> audio_sources = new List<AudioSource>();
@@ -52,20 +51,16 @@ namespace UnityEngine
 		// Set by Application.Quit.
 		public static bool QuitRequested { get; internal set; }
 
-		// Last address given to Application.OpenURL (null when none).
-		public static string LastOpenedUrl { get; internal set; }
-
 		// Frames run so far (Time.frameCount).
 		public static int FrameCount { get; private set; }
 
 		// Every Debug.Log line.
 		public static event Action<string> Logged;
 
-		// Forgets all game objects, components, time, input, the quit flag, the editor flag and the last URL;
+		// Forgets all components, time, input, the quit flag and the editor flag;
 		// screen back to 1280x720 and engine settings to their defaults. ResourcesRoot, DataPath and Logged listeners stay.
 		public static void Reset()
 		{
-			game_objects.Clear();
 			scripts.Clear();
 			script_of.Clear();
 			audio_sources.Clear();
@@ -79,11 +74,9 @@ namespace UnityEngine
 			QuitRequested = false;
 			quit_sent = false;
 			IsEditor = false;
-			LastOpenedUrl = null;
 			FrameCount = 0;
 			Screen.Reset();
 			QualitySettings.vSyncCount = QualitySettings.DefaultVSyncCount;
-			AudioListener.volume = 1f;
 			Resources.Reset();
 			Random.Reseed(Random.DefaultSeed);
 		}
@@ -162,11 +155,6 @@ namespace UnityEngine
 			Action<string> listeners = Logged;
 			if (listeners != null)
 				listeners(line);
-		}
-
-		internal static void Register(GameObject go)
-		{
-			game_objects.Add(go);
 		}
 
 		internal static void Register(Component c)

@@ -275,9 +275,6 @@ namespace UnityEngine
 		}
 
 		public static float Floor(float f) { return (float)Math.Floor(f); }
-
-		// Halves round to the even neighbour.
-		public static float Round(float f) { return (float)Math.Round(f); }
 	}
 
 	// Random numbers. Seeded with a fixed value (and again by EngineHost.Reset) so runs repeat.

@@ -28,7 +28,6 @@ namespace UnityEngine
 			this.name = name;
 			object_transform = new Transform();
 			Attach(object_transform);
-			EngineHost.Register(this);
 		}
 
 		public Transform transform

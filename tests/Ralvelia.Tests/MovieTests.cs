@@ -242,7 +242,7 @@ namespace Ralvelia.Tests
 			g.EndDrawing();
 			Assert.True(layer.quads_drawn > 0);
 			float y = (layer.MXvertices[0].y + layer.MXvertices[1].y) * 0.5f;
-			return Mathf.Round(Mathf.Abs(-g.line_posbg.y - y));
+			return (float)Math.Round(Mathf.Abs(-g.line_posbg.y - y));
 		}
 
 		[Fact]
