@@ -1,5 +1,4 @@
-// Stands in for the physics library's rigid body. Bodies do not spin: Rotation only turns
-// the shapes, nothing changes it but the caller.
+// Stands in for the physics library's rigid body. Bodies do not spin.
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 
@@ -7,16 +6,13 @@ namespace FarseerPhysics.Dynamics
 {
 	public enum BodyType
 	{
-		Static = 0,    // never moves on its own
-		Kinematic = 1, // moves by its velocity, ignores gravity, is not pushed
-		Dynamic = 2,   // falls, moves, and is stopped by static and kinematic shapes
+		Static = 0,  // never moves on its own
+		Dynamic = 2, // falls, moves, and is stopped by static shapes
 	}
 
 	public class Body
 	{
 		FVector2 position;
-		float rotation;
-		internal FVector2 force;
 
 		// Null once the body has been removed from its world.
 		public World World { get; internal set; }
@@ -46,17 +42,6 @@ namespace FarseerPhysics.Dynamics
 			}
 		}
 
-		// Radians.
-		public float Rotation
-		{
-			get { return rotation; }
-			set
-			{
-				rotation = value;
-				SynchronizeFixtures();
-			}
-		}
-
 		// True when every fixture is a sensor; setting it sets all fixtures.
 		public bool IsSensor
 		{
@@ -71,18 +56,6 @@ namespace FarseerPhysics.Dynamics
 			{
 				foreach (Fixture f in FixtureList)
 					f.IsSensor = value;
-			}
-		}
-
-		// Sum of density * area over the fixtures; 1 when that is zero (edges, zero density).
-		public float Mass
-		{
-			get
-			{
-				float m = 0f;
-				foreach (Fixture f in FixtureList)
-					m += f.Shape.Density * f.Shape.Area;
-				return m > 0f ? m : 1f;
 			}
 		}
 

@@ -1,5 +1,6 @@
 // Stands in for the physics library's body factory. Every body starts Static; the caller sets
-// BodyType. The user data goes on both the body and its fixture.
+// BodyType. The user data goes on both the body and its fixture. Bodies have no mass here, so
+// density is not used.
 using FarseerPhysics.Collision.Shapes;
 using FarseerPhysics.Common;
 using FarseerPhysics.Dynamics;
@@ -21,7 +22,7 @@ namespace FarseerPhysics.Factories
 		{
 			Body body = new Body(world, userData);
 			body.Position = position;
-			new Fixture(body, new CircleShape(radius, density), userData);
+			new Fixture(body, new CircleShape(radius), userData);
 			return body;
 		}
 
@@ -37,7 +38,7 @@ namespace FarseerPhysics.Factories
 			box.Add(new FVector2(hw, -hh));
 			box.Add(new FVector2(hw, hh));
 			box.Add(new FVector2(-hw, hh));
-			new Fixture(body, new PolygonShape(box, density), userData);
+			new Fixture(body, new PolygonShape(box), userData);
 			return body;
 		}
 	}

@@ -48,12 +48,9 @@ namespace FarseerPhysics.Dynamics
 			int n = edge != null ? 2 : poly.Vertices.Count;
 			if (world_verts.Length != n)
 				world_verts = new FVector2[n];
-			float c = (float)Math.Cos(Body.Rotation);
-			float s = (float)Math.Sin(Body.Rotation);
 			for (int i = 0; i < n; i++)
 			{
-				FVector2 v = edge != null ? (i == 0 ? edge.Vertex1 : edge.Vertex2) : poly.Vertices[i];
-				FVector2 w = new FVector2(pos.X + c * v.X - s * v.Y, pos.Y + s * v.X + c * v.Y);
+				FVector2 w = pos + (edge != null ? (i == 0 ? edge.Vertex1 : edge.Vertex2) : poly.Vertices[i]);
 				world_verts[i] = w;
 				if (i == 0)
 				{

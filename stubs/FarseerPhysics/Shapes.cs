@@ -1,5 +1,5 @@
 // Stands in for the physics library's collision shapes (FarseerPhysics.Collision.Shapes).
-// Shapes are centred on their body; the body's position and rotation place them in the world.
+// Shapes are centred on their body; the body's position places them in the world.
 using System;
 using FarseerPhysics.Common;
 using Microsoft.Xna.Framework;
@@ -8,11 +8,6 @@ namespace FarseerPhysics.Collision.Shapes
 {
 	public abstract class Shape
 	{
-		// Mass per unit area; mass = density * area.
-		public float Density;
-
-		internal abstract float Area { get; }
-
 		// Half the thinnest extent: a step may move the shape this far without skipping an edge.
 		internal abstract float Thickness { get; }
 	}
@@ -21,15 +16,9 @@ namespace FarseerPhysics.Collision.Shapes
 	{
 		public float Radius;
 
-		public CircleShape(float radius, float density)
+		public CircleShape(float radius)
 		{
 			Radius = radius;
-			Density = density;
-		}
-
-		internal override float Area
-		{
-			get { return (float)Math.PI * Radius * Radius; }
 		}
 
 		internal override float Thickness
@@ -38,7 +27,7 @@ namespace FarseerPhysics.Collision.Shapes
 		}
 	}
 
-	// A line segment; has no area, so it adds no mass.
+	// A line segment.
 	public class EdgeShape : Shape
 	{
 		public FVector2 Vertex1;
@@ -48,11 +37,6 @@ namespace FarseerPhysics.Collision.Shapes
 		{
 			Vertex1 = start;
 			Vertex2 = end;
-		}
-
-		internal override float Area
-		{
-			get { return 0f; }
 		}
 
 		internal override float Thickness
@@ -66,25 +50,9 @@ namespace FarseerPhysics.Collision.Shapes
 	{
 		public Vertices Vertices;
 
-		public PolygonShape(Vertices vertices, float density)
+		public PolygonShape(Vertices vertices)
 		{
 			Vertices = vertices;
-			Density = density;
-		}
-
-		internal override float Area
-		{
-			get
-			{
-				float a = 0f;
-				for (int i = 0; i < Vertices.Count; i++)
-				{
-					FVector2 p = Vertices[i];
-					FVector2 q = Vertices[(i + 1) % Vertices.Count];
-					a += p.X * q.Y - q.X * p.Y;
-				}
-				return Math.Abs(a) * 0.5f;
-			}
 		}
 
 		internal override float Thickness

@@ -1,6 +1,6 @@
 // Stands in for the physics library's world: holds the bodies, steps them under gravity and
-// casts rays against their fixtures. Dynamic bodies are stopped by static and kinematic
-// shapes (edges, circles, boxes) but pass through each other.
+// casts rays against their fixtures. Dynamic bodies are stopped by static shapes (edges,
+// circles, boxes) but pass through each other.
 using System;
 using System.Collections.Generic;
 using FarseerPhysics.Collision;
@@ -51,18 +51,10 @@ namespace FarseerPhysics.Dynamics
 			for (int i = 0; i < BodyList.Count; i++)
 			{
 				Body b = BodyList[i];
-				FVector2 force = b.force;
-				b.force = FVector2.Zero;
 				if (!b.Enabled || b.BodyType == BodyType.Static)
 					continue;
-				if (b.BodyType == BodyType.Kinematic)
-				{
-					if (b.LinearVelocity != FVector2.Zero)
-						b.Position += b.LinearVelocity * dt;
-					continue;
-				}
 
-				FVector2 v = b.LinearVelocity + force * (dt / b.Mass);
+				FVector2 v = b.LinearVelocity;
 				if (!b.IgnoreGravity)
 					v += Gravity * dt;
 				b.LinearVelocity = v;
@@ -88,7 +80,7 @@ namespace FarseerPhysics.Dynamics
 			}
 		}
 
-		// Pushes a dynamic body out of the static and kinematic shapes it overlaps, deepest overlap
+		// Pushes a dynamic body out of the static shapes it overlaps, deepest overlap
 		// first, and drops the part of its velocity that points into them.
 		void Resolve(Body b)
 		{
