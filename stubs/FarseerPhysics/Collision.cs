@@ -1,5 +1,5 @@
-// Stands in for the physics library's collision code: bounding boxes, shape overlap and
-// ray casts against circles, edges and convex polygons.
+// Stands in for the physics library's collision code: bounding boxes, a circle's overlap with
+// edges and convex polygons, and ray casts against circles, edges and convex polygons.
 using System;
 using FarseerPhysics.Collision.Shapes;
 using FarseerPhysics.Dynamics;
@@ -25,30 +25,11 @@ namespace FarseerPhysics.Collision
 		// Overlaps shallower than this count as touching, not as contact.
 		const float SLOP = 1e-6f;
 
-		// How far, and along which unit normal, fixture a must move to stop overlapping b.
+		// How far, and along which unit normal, fixture a must move to stop overlapping b. Only
+		// dynamic bodies move, and they are circles; b is an edge or a box (static circles are sensors).
 		public static bool Penetration(Fixture a, Fixture b, out FVector2 normal, out float depth)
 		{
-			CircleShape ca = a.Shape as CircleShape;
-			CircleShape cb = b.Shape as CircleShape;
-			bool found;
-			if (ca != null && cb != null)
-			{
-				FVector2 d = a.world_center - b.world_center;
-				float dist = d.Length();
-				depth = ca.Radius + cb.Radius - dist;
-				normal = dist > 0f ? d / dist : new FVector2(0f, -1f);
-				found = true;
-			}
-			else if (ca != null)
-				found = CirclePolygon(a.world_center, ca.Radius, b.world_verts, out normal, out depth);
-			else if (cb != null)
-			{
-				found = CirclePolygon(b.world_center, cb.Radius, a.world_verts, out normal, out depth);
-				normal = -normal;
-			}
-			else
-				found = PolygonPolygon(a.world_verts, b.world_verts, out normal, out depth);
-			return found && depth > SLOP;
+			return CirclePolygon(a.world_center, ((CircleShape)a.Shape).Radius, b.world_verts, out normal, out depth) && depth > SLOP;
 		}
 
 		// Circle against a convex polygon or (two corners) a segment; normal points at the circle.
@@ -111,61 +92,6 @@ namespace FarseerPhysics.Collision
 			}
 			depth = r - dist;
 			return true;
-		}
-
-		// Separating-axis test of two convex outlines (two corners = a segment); normal points at a.
-		static bool PolygonPolygon(FVector2[] a, FVector2[] b, out FVector2 normal, out float depth)
-		{
-			normal = FVector2.Zero;
-			depth = float.MaxValue;
-			if (a.Length < 2 || b.Length < 2)
-				return false;
-			return TestAxes(a, a, b, ref normal, ref depth) && TestAxes(b, a, b, ref normal, ref depth);
-		}
-
-		// Tries the side normals of owner as separating axes, keeping the smallest push of a.
-		static bool TestAxes(FVector2[] owner, FVector2[] a, FVector2[] b, ref FVector2 normal, ref float depth)
-		{
-			int n = owner.Length;
-			int sides = n == 2 ? 1 : n;
-			for (int i = 0; i < sides; i++)
-			{
-				FVector2 e = owner[(i + 1) % n] - owner[i];
-				FVector2 axis = new FVector2(e.Y, -e.X);
-				float len = axis.Length();
-				if (len == 0f)
-					continue;
-				axis /= len;
-				float amin, amax, bmin, bmax;
-				Project(a, axis, out amin, out amax);
-				Project(b, axis, out bmin, out bmax);
-				float push_pos = bmax - amin;
-				float push_neg = amax - bmin;
-				if (push_pos <= 0f || push_neg <= 0f)
-					return false;
-				if (push_pos < depth)
-				{
-					depth = push_pos;
-					normal = axis;
-				}
-				if (push_neg < depth)
-				{
-					depth = push_neg;
-					normal = -axis;
-				}
-			}
-			return true;
-		}
-
-		static void Project(FVector2[] v, FVector2 axis, out float min, out float max)
-		{
-			min = max = FVector2.Dot(v[0], axis);
-			for (int i = 1; i < v.Length; i++)
-			{
-				float d = FVector2.Dot(v[i], axis);
-				min = Math.Min(min, d);
-				max = Math.Max(max, d);
-			}
 		}
 
 		static FVector2 ClosestOnSegment(FVector2 c, FVector2 p, FVector2 q)
