@@ -10,7 +10,7 @@ namespace Ralvelia
 		public const int NUM_PARTS = 7; // the draw code walks parts 0..6
 
 		// how a kind moves and fires
-		enum Move { WALK, HOP, FLY_CHASE, FLY_KEEP, FLY_ABOVE, DRIFT, STILL, BOUNCE }
+		enum Move { WALK, HOP, FLY_KEEP, FLY_ABOVE, DRIFT, STILL, BOUNCE }
 		enum Fire { NONE, AIMED, BURST, RING, GRENADE, HOMING, BOMB, MINE }
 
 		const float PART_SCALE = 1.15f; // parts are drawn this much larger than the body
@@ -41,7 +41,6 @@ namespace Ralvelia
 
 		public RGame game;
 		public Body body;
-		public int index; // slot in the manager
 
 		public bool alive;
 		public EnemyType type;
@@ -106,7 +105,6 @@ namespace Ralvelia
 		// kind, parts, hit points and body; b: appears with the spawn effect
 		public void Create(int n, bool b)
 		{
-			index = n;
 			face_variant = variant % 11;
 			spawn_fx = b ? 1f : 0f;
 			fire_timer = 1f + Random.Range(0f, 1f);
@@ -336,7 +334,6 @@ namespace Ralvelia
 					body.LinearVelocity = v;
 					rotation = 0f;
 					return;
-				case Move.FLY_CHASE:
 				case Move.DRIFT:
 					want = dir * spd;
 					break;

@@ -7,7 +7,6 @@ namespace Ralvelia
 	{
 		public const int MAX_LINES = 1000; // DrawCollisionLines loops to 1000
 
-		public RGame game;
 		public Line[] line;
 		public int num_lines;
 		public bool has_sky; // the level has sky lines
@@ -15,7 +14,6 @@ namespace Ralvelia
 
 		public LineManager(RGame game)
 		{
-			this.game = game;
 			line = new Line[MAX_LINES];
 			for (int i = 0; i < MAX_LINES; i++)
 			{

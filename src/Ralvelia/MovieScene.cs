@@ -9,8 +9,6 @@ namespace Ralvelia
 		public const int NUM_PROPS = 8;
 		public const int NUM_GIRLS = 3;
 
-		public RGame game;
-
 		public float show_time;
 		public int bg_level = -1; // level shown as backdrop, -1 = solid color
 		public Color color = Color.black;
@@ -29,8 +27,6 @@ namespace Ralvelia
 
 		public MovieScene(RGame game)
 		{
-			this.game = game;
-
 			lines = new MovieLine[NUM_LINES];
 			for (int i = 0; i < NUM_LINES; i++)
 			{

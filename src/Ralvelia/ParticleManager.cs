@@ -9,12 +9,10 @@ namespace Ralvelia
 
 		public int MAX_PARTICLES; // pool size given by RGame (500)
 
-		public RGame game;
 		public Particle[] particle;
 
 		public ParticleManager(RGame game, int max)
 		{
-			this.game = game;
 			MAX_PARTICLES = max;
 			particle = new Particle[max];
 			for (int i = 0; i < max; i++)

@@ -21,11 +21,9 @@ namespace Ralvelia
 
 		public RGame game;
 		public Body body;
-		public int index; // slot in the manager
 
 		public bool alive;
 		public PropType type;
-		public int variant; // value given by the level file
 		public Vector2 position;
 		public Vector2 original_pos; // where it was created (STEEL_DOOR frame)
 		public float rotation;
@@ -61,7 +59,6 @@ namespace Ralvelia
 		// size, colour, hit points and body by kind
 		public void Create(int n)
 		{
-			index = n;
 			body = null;
 			timer = 0f;
 			push_speed = 0f;

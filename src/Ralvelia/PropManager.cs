@@ -20,7 +20,7 @@ namespace Ralvelia
 			}
 		}
 
-		// takes the first free slot; returns its index, or -1 if the pool is full
+		// takes the first free slot; returns its index, or -1 if the pool is full; no prop reads the level's variant
 		public int CreateProp(Vector2 pos, PropType t, int variant)
 		{
 			for (int i = 0; i < MAX_PROPS; i++)
@@ -32,7 +32,6 @@ namespace Ralvelia
 
 				Prop p = prop[i];
 				p.type = t;
-				p.variant = variant;
 				p.position = pos;
 				p.original_pos = pos;
 				p.rotation = 0f;

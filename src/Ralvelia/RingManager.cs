@@ -10,12 +10,10 @@ namespace Ralvelia
 
 		public int MAX_RINGS; // pool size given by RGame (50)
 
-		public RGame game;
 		public Ring[] ring;
 
 		public RingManager(RGame game, int max)
 		{
-			this.game = game;
 			MAX_RINGS = max;
 			ring = new Ring[max];
 			for (int i = 0; i < max; i++)

@@ -8,14 +8,12 @@ namespace Ralvelia
 		// HUD + pause screen + popups + stacked achievement banners fit with room to spare
 		public const int MAX_UI_ELEMENTS = 64;
 
-		public RGame game;
 		public UIElement[] ui_element;
 
 		private int[] draw_order; // slot indices, reordered by sort before each Draw (no allocation)
 
 		public UIManager(RGame g)
 		{
-			game = g;
 			ui_element = new UIElement[MAX_UI_ELEMENTS];
 			draw_order = new int[MAX_UI_ELEMENTS];
 			for (int i = 0; i < MAX_UI_ELEMENTS; i++)

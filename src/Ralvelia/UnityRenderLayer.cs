@@ -16,7 +16,6 @@ namespace Ralvelia
 		public Vector2[] MXUVs;
 		public Color[] MXcolors;
 
-		public int layer_num;
 		public int steps;
 		public Mesh mesh;
 		public int quads_drawn;
@@ -30,7 +29,6 @@ namespace Ralvelia
 
 		public void InitRenderLayer(int i)
 		{
-			layer_num = i;
 			gameObject.name = "RenderLayer" + i;
 			renderer.material = new Material(material);
 			steps = 1;
