@@ -415,22 +415,27 @@ namespace Ralvelia
 			}
 		}
 
+		bool ground_hit; // GroundRay met something solid
+
 		// something solid just below
 		bool OnGround()
 		{
-			bool hit = false;
+			ground_hit = false;
 			Microsoft.Xna.Framework.FVector2 p1 = body.Position;
 			Microsoft.Xna.Framework.FVector2 p2 = p1 + new Microsoft.Xna.Framework.FVector2(0f, size + 0.2f);
-			game.phys_world.RayCast((f, pt, n, fr) =>
+			game.phys_world.RayCast(GroundRay, p1, p2);
+			return ground_hit;
+		}
+
+		// OnGround's ray: passes sensors, its own body and the characters; stops at anything else
+		float GroundRay(Fixture f, Microsoft.Xna.Framework.FVector2 pt, Microsoft.Xna.Framework.FVector2 n, float fr)
+		{
+			if (f.IsSensor || f.Body == body || f.UserData is PhysicsUserData && ((PhysicsUserData)f.UserData).obj_type != 1)
 			{
-				if (f.IsSensor || f.Body == body || f.UserData is PhysicsUserData && ((PhysicsUserData)f.UserData).obj_type != 1)
-				{
-					return -1f;
-				}
-				hit = true;
-				return 0f;
-			}, p1, p2);
-			return hit;
+				return -1f;
+			}
+			ground_hit = true;
+			return 0f;
 		}
 
 		// knocked flying by her bash: hurts the robots it hits and itself

@@ -231,19 +231,24 @@ namespace Ralvelia
 			UpdateCombat();
 		}
 
+		bool ground_hit; // GroundRay met something solid
+
 		// something solid just below her feet
 		bool OnGround()
 		{
-			bool hit = false;
+			ground_hit = false;
 			Microsoft.Xna.Framework.FVector2 p1 = body.Position;
 			Microsoft.Xna.Framework.FVector2 p2 = p1 + new Microsoft.Xna.Framework.FVector2(0f, size + 0.1f);
-			game.phys_world.RayCast((f, p, n, fr) =>
-			{
-				if (f.IsSensor) { return -1f; }
-				hit = true;
-				return 0f;
-			}, p1, p2);
-			return hit;
+			game.phys_world.RayCast(GroundRay, p1, p2);
+			return ground_hit;
+		}
+
+		// OnGround's ray: passes sensors, stops at anything else
+		float GroundRay(FarseerPhysics.Dynamics.Fixture f, Microsoft.Xna.Framework.FVector2 p, Microsoft.Xna.Framework.FVector2 n, float fr)
+		{
+			if (f.IsSensor) { return -1f; }
+			ground_hit = true;
+			return 0f;
 		}
 
 		// anim_sets[0] draws this girl's frames (movies leave another girl's there)
@@ -609,32 +614,38 @@ namespace Ralvelia
 			}
 		}
 
+		FarseerPhysics.Dynamics.Fixture laser_hit; // the nearest fixture LaserRay found
+		float laser_fraction; // how far along the ray it is
+
+		// UpdateLaser's ray: passes sensors and her own body (obj_type 4), keeps the nearest of the rest
+		float LaserRay(FarseerPhysics.Dynamics.Fixture fx, Microsoft.Xna.Framework.FVector2 pt, Microsoft.Xna.Framework.FVector2 n, float fr)
+		{
+			PhysicsUserData pud = fx.UserData as PhysicsUserData;
+			if (pud == null ? fx.IsSensor : pud.obj_type == 4)
+			{
+				return -1f;
+			}
+			if (fr < laser_fraction)
+			{
+				laser_hit = fx;
+				laser_fraction = fr;
+			}
+			return fr;
+		}
+
 		// the eye laser: a ray from her eyes to the first thing in the way, which takes its damage
 		void UpdateLaser(float dt)
 		{
 			laser_timer -= dt;
 			Vector2 from = charge_pos2;
 			Vector2 to = from + new Vector2(facing_right ? LASER_RANGE : -LASER_RANGE, 0f);
-			FarseerPhysics.Dynamics.Fixture hit = null;
-			float hit_fraction = 1f;
-			game.phys_world.RayCast((fx, pt, n, fr) =>
+			laser_hit = null;
+			laser_fraction = 1f;
+			game.phys_world.RayCast(LaserRay, from.ToFVec(), to.ToFVec());
+			Vector2 end = from + (to - from) * laser_fraction;
+			if (laser_hit != null && laser_hit.UserData is PhysicsUserData)
 			{
-				PhysicsUserData pud = fx.UserData as PhysicsUserData;
-				if (pud == null ? fx.IsSensor : pud.obj_type == 4)
-				{
-					return -1f;
-				}
-				if (fr < hit_fraction)
-				{
-					hit = fx;
-					hit_fraction = fr;
-				}
-				return fr;
-			}, from.ToFVec(), to.ToFVec());
-			Vector2 end = from + (to - from) * hit_fraction;
-			if (hit != null && hit.UserData is PhysicsUserData)
-			{
-				game.ApplyDamageLaserPUD((PhysicsUserData)hit.UserData, end);
+				game.ApplyDamageLaserPUD((PhysicsUserData)laser_hit.UserData, end);
 			}
 			game.proj_manager.CreateBeam(from, end, 0.25f);
 		}

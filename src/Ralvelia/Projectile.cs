@@ -36,6 +36,9 @@ namespace Ralvelia
 		public bool gravity; // falls (grenades)
 		public bool beam; // drawn only: the eye laser, which hits through a ray cast
 
+		Fixture ray_hit; // the nearest fixture HitRay found
+		float ray_fraction; // how far along this frame's move it is
+
 		public Projectile(RGame game)
 		{
 			this.game = game;
@@ -89,27 +92,14 @@ namespace Ralvelia
 			}
 
 			// lines, doors and props by a ray cast along this frame's move
-			Fixture hit = null;
-			float hit_fraction = 1f;
-			game.phys_world.RayCast((f, pt, n, fr) =>
-			{
-				PhysicsUserData pud = f.UserData as PhysicsUserData;
-				if (pud == null ? f.IsSensor : pud.obj_type != 1)
-				{
-					return -1f;
-				}
-				if (fr < hit_fraction)
-				{
-					hit = f;
-					hit_fraction = fr;
-				}
-				return fr;
-			}, position.ToFVec(), next.ToFVec());
+			ray_hit = null;
+			ray_fraction = 1f;
+			game.phys_world.RayCast(HitRay, position.ToFVec(), next.ToFVec());
 
-			if (hit != null)
+			if (ray_hit != null)
 			{
-				Vector2 at = position + (next - position) * hit_fraction;
-				PhysicsUserData pud = hit.UserData as PhysicsUserData;
+				Vector2 at = position + (next - position) * ray_fraction;
+				PhysicsUserData pud = ray_hit.UserData as PhysicsUserData;
 				if (pud != null && type != ProjectileType.ENEMY_MISSILE && type != ProjectileType.PLAYER_MISSILE)
 				{
 					Prop pr = game.prop_manager.prop[pud.obj_num];
@@ -132,6 +122,22 @@ namespace Ralvelia
 			{
 				alive = false;
 			}
+		}
+
+		// Update's ray: passes sensors and characters, keeps the nearest line, door or prop
+		float HitRay(Fixture f, FVector2 pt, FVector2 n, float fr)
+		{
+			PhysicsUserData pud = f.UserData as PhysicsUserData;
+			if (pud == null ? f.IsSensor : pud.obj_type != 1)
+			{
+				return -1f;
+			}
+			if (fr < ray_fraction)
+			{
+				ray_hit = f;
+				ray_fraction = fr;
+			}
+			return fr;
 		}
 
 		// turns toward the nearest enemy (her missiles) or toward her (enemy missiles)

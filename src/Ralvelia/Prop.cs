@@ -50,6 +50,7 @@ namespace Ralvelia
 
 		float timer; // barrel fuse, switch delay, laser cycle
 		float push_speed; // heavy blocks
+		bool push_blocked; // PushRay met something solid
 
 		public Prop(RGame game)
 		{
@@ -176,15 +177,18 @@ namespace Ralvelia
 		{
 			Vector2 top = position - Vector2.up * size_tall;
 			Vector2 bottom = position + Vector2.up * size_tall;
-			game.phys_world.RayCast((f, pt, n, fr) =>
+			game.phys_world.RayCast(LaserRay, top.ToFVec(), bottom.ToFVec());
+		}
+
+		// LaserHits' ray: every character it crosses takes the laser's damage there
+		float LaserRay(Fixture f, Microsoft.Xna.Framework.FVector2 pt, Microsoft.Xna.Framework.FVector2 n, float fr)
+		{
+			PhysicsUserData pud = f.UserData as PhysicsUserData;
+			if (pud != null && pud.obj_type != 1)
 			{
-				PhysicsUserData pud = f.UserData as PhysicsUserData;
-				if (pud != null && pud.obj_type != 1)
-				{
-					game.ApplyDamageLaserPUD(pud, new Vector2(pt.X, pt.Y));
-				}
-				return 1f;
-			}, top.ToFVec(), bottom.ToFVec());
+				game.ApplyDamageLaserPUD(pud, new Vector2(pt.X, pt.Y));
+			}
+			return 1f;
 		}
 
 		void SetPosition(Vector2 p)
@@ -206,30 +210,33 @@ namespace Ralvelia
 			}
 			float dx = push_speed * dt;
 			float dir = Mathf.Sign(dx);
-			bool blocked = false;
+			push_blocked = false;
 			Vector2 from = position + Vector2.right * (dir * size * 0.9f);
 			Vector2 to = position + Vector2.right * (dir * (size + Mathf.Abs(dx) + 0.05f));
 			for (int k = -1; k <= 1; k++)
 			{
 				Vector2 off = Vector2.up * (k * size * 0.9f);
-				game.phys_world.RayCast((f, pt, n, fr) =>
-				{
-					PhysicsUserData pud = f.UserData as PhysicsUserData;
-					if (f.IsSensor || f.Body == body || (pud != null && pud.obj_type != 1))
-					{
-						return -1f;
-					}
-					blocked = true;
-					return 0f;
-				}, (from + off).ToFVec(), (to + off).ToFVec());
+				game.phys_world.RayCast(PushRay, (from + off).ToFVec(), (to + off).ToFVec());
 			}
-			if (blocked)
+			if (push_blocked)
 			{
 				push_speed = 0f;
 				return;
 			}
 			SetPosition(position + Vector2.right * dx);
 			push_speed *= Mathf.Max(0f, 1f - PUSH_DRAG * dt);
+		}
+
+		// UpdatePush's rays: pass sensors, the block itself and the characters; stop at anything else
+		float PushRay(Fixture f, Microsoft.Xna.Framework.FVector2 pt, Microsoft.Xna.Framework.FVector2 n, float fr)
+		{
+			PhysicsUserData pud = f.UserData as PhysicsUserData;
+			if (f.IsSensor || f.Body == body || (pud != null && pud.obj_type != 1))
+			{
+				return -1f;
+			}
+			push_blocked = true;
+			return 0f;
 		}
 
 		public void Trigger()
