@@ -7,14 +7,18 @@ namespace Ralvelia
 	{
 		bool boss_fight; // the room's boss has started its fight
 
-		// a boss was made: LoadLevelShell keeps the gameplay music off while boss_pct > 0
+		/// <summary>
+		/// A boss was made: LoadLevelShell keeps the gameplay music off while boss_pct > 0.
+		/// </summary>
 		public void BossCreated(Enemy e)
 		{
 			boss_pct = 1f;
 			boss_fight = false;
 		}
 
-		// each frame of the boss; the first one starts the fight (a beaten boss is removed before it)
+		/// <summary>
+		/// Each frame of the boss; the first one starts the fight (a beaten boss is removed before it).
+		/// </summary>
 		public void BossUpdate(Enemy e)
 		{
 			if (!boss_fight)
@@ -34,8 +38,10 @@ namespace Ralvelia
 			boss_pct = e.hit_points / e.hp_max;
 		}
 
-		// the boss is wrecked: its reward, the room's energy cell used, a silent save, then its movie
-		// (GameplayUpdate sub_state 4; the movie's end reloads the save and shows the reward message)
+		/// <summary>
+		/// The boss is wrecked: its reward, the room's energy cell used, a silent save, then its movie
+		/// (GameplayUpdate sub_state 4; the movie's end reloads the save and shows the reward message).
+		/// </summary>
 		public void BossDefeated(Enemy e)
 		{
 			boss_fight = false;
@@ -67,7 +73,9 @@ namespace Ralvelia
 			state_timer = 0f;
 		}
 
-		// the movie after a boss: the inverse of MovieUpdate's GiveBossMessage choice
+		/// <summary>
+		/// The movie after a boss: the inverse of MovieUpdate's GiveBossMessage choice.
+		/// </summary>
 		public int BossMovie(int b)
 		{
 			switch (b)
