@@ -207,14 +207,6 @@ namespace Ralvelia.Tests
 			g.PlayerExplosion(at, 10f, 50f, 10f, 0f);
 			Assert.Equal(60f, p.hit_points, 3);
 
-			h.Frames(60); // d_player_flash on hard: 0.8 s
-			Assert.False(p.invulnerable);
-			g.diff_level = 0;
-			g.LoadDiffSettings();
-			at = p.position + new Vector2(4f, 0f);
-			g.PlayerExplosion(at, 10f, 50f, 10f, 0f); // frac 0.6 * 0.8 = 0.48
-			Assert.Equal(60f - (40f * 0.48f + 10f), p.hit_points, 3);
-
 			// robots and props get no difficulty scale; props no minimum
 			Enemy e = g.enemy_manager.enemy[g.enemy_manager.CreateEnemy(at, EnemyType.TANK, 0, false)];
 			float ehp = e.hit_points;

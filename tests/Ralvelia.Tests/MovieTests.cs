@@ -23,7 +23,8 @@ namespace Ralvelia.Tests
 			return h;
 		}
 
-		// select twice: SKIP, then skip; the movie goes where it goes
+		// skipping, on every movie EachMovieReturnsWhereTheCodeSendsIt plays: select twice (SKIP, then
+		// skip); the movie goes where it goes
 		static void Skip(GameHost h, GS to)
 		{
 			h.Frames(3, KeyCode.Return);
@@ -72,24 +73,6 @@ namespace Ralvelia.Tests
 
 			Assert.Equal(GS.GS_GAMEPLAY, h.game.game_state);
 			Assert.False(h.game.draw_animatic);
-			Assert.Equal(0, h.game.room_num);
-		}
-
-		[Fact]
-		public void FirstSelectShowsSkipASecondEndsTheMovie()
-		{
-			GameHost h = ToMovie0();
-			h.Frames(10);
-			h.Frames(3, KeyCode.Return);
-			Assert.True(h.game.ui_manager.TypeExists(UIElementType.SKIP));
-			Assert.Equal(GS.GS_MOVIE, h.game.game_state);
-			Assert.Equal(0, h.game.cur_scene);
-
-			h.Frames(1, KeyCode.Return);
-			Assert.Equal(2, h.game.sub_state); // ends on the next frame, black
-			Assert.Equal(1f, h.game.fs_fade);
-			h.Frames(2);
-			Assert.Equal(GS.GS_GAMEPLAY, h.game.game_state);
 			Assert.Equal(0, h.game.room_num);
 		}
 

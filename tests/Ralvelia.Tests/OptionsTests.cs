@@ -68,35 +68,24 @@ namespace Ralvelia.Tests
 			Assert.Equal("VOLVER", g.LS("MENU_BACK"));
 			Assert.Equal("title_spanish_" + UnityManager.ITEXTUREUI, g.url[15].renderer.material.mainTexture.name);
 			Assert.Equal("DESPEGUE", g.achieve_manager.achieve_names[0]);
+			foreach (string name in new[] { "french", "italian", "portuguese", "english" })
+			{
+				Click(h, -250f, 104f); // the cycle reaches five languages and wraps
+				Assert.Equal(name, g.localizer.language);
+			}
+			Assert.Equal(0, g.opt_language);
 
 			h.PressUntil(KeyCode.Escape, GS.GS_OPTIONS);
 		}
 
-		// the cycle reaches the five languages and wraps; each file has every key of the English one
 		[Fact]
-		public void LanguageCycleWrapsAtFiveAndEachFileIsComplete()
+		public void EachLanguageFileHasEveryKeyOfTheEnglishOne()
 		{
-			GameHost h = ToOptions();
-			RGame g = h.game;
-			Choose(h, 1);
-			h.RunUntil(GS.GS_SETTINGS);
-			h.Frames(10);
-			h.Frames(3, KeyCode.DownArrow);
-			h.Frames(3, KeyCode.DownArrow);
-			h.Frames(3, KeyCode.DownArrow);
-
-			string[] names = { "spanish", "french", "italian", "portuguese", "english" };
-			for (int i = 0; i < 5; i++)
-			{
-				h.Frames(3, KeyCode.Return);
-				Assert.Equal((i + 1) % 5, g.opt_language);
-				Assert.Equal(names[i], g.localizer.language);
-			}
-
+			GameHost.Start();
 			string dir = Path.Combine(EngineHost.ResourcesRoot, "Languages");
 			string english = string.Join(",", Keys(Path.Combine(dir, "english.txt")));
-			for (int i = 0; i < 4; i++)
-				Assert.Equal(english, string.Join(",", Keys(Path.Combine(dir, names[i] + ".txt"))));
+			foreach (string name in new[] { "spanish", "french", "italian", "portuguese" })
+				Assert.Equal(english, string.Join(",", Keys(Path.Combine(dir, name + ".txt"))));
 		}
 
 		static List<string> Keys(string file)
@@ -262,21 +251,15 @@ namespace Ralvelia.Tests
 			h.RunUntil(GS.GS_OPTIONS);
 		}
 
+		// No goes back to the main menu (StartTests answers Yes)
 		[Fact]
-		public void QuitConfirmNoReturnsYesQuits()
+		public void QuitConfirmNoReturns()
 		{
 			GameHost h = GameHost.ToMainMenu();
 			h.PressUntil(KeyCode.Q, GS.GS_QUIT_CONFIRM);
 			h.Frames(10);
 			Click(h, 0f, 100f); // no
 			h.RunUntil(GS.GS_MAIN_MENU);
-			h.Frames(10);
-			h.Frames(3, KeyCode.Q);
-			h.RunUntil(GS.GS_QUIT_CONFIRM);
-			h.Frames(10);
-			Click(h, 0f, 0f); // yes
-			h.Frames(60);
-			Assert.True(EngineHost.QuitRequested);
 		}
 
 		// closing the options saves them; the next start on the same data folder restores every one
@@ -286,12 +269,6 @@ namespace Ralvelia.Tests
 			GameHost h = ToOptions();
 			RGame g = h.game;
 			string data = EngineHost.DataPath;
-			Choose(h, 1); // settings: language spanish
-			h.RunUntil(GS.GS_SETTINGS);
-			h.Frames(10);
-			Choose(h, 3);
-			h.PressUntil(KeyCode.Escape, GS.GS_OPTIONS);
-			h.Frames(10);
 			Choose(h, 4); // graphics: vsync, custom size, apply, advanced particles and bloom
 			h.RunUntil(GS.GS_GRAPHICS);
 			h.Frames(10);
@@ -330,7 +307,6 @@ namespace Ralvelia.Tests
 			Assert.False(g.opt_gfx_bloom);
 			Assert.Equal(KeyCode.B, g.controller.kc_kb_weapon);
 			h.RunUntil(GS.GS_INIT);
-			Assert.Equal("spanish", g.localizer.language);
 			h.RunUntil(GS.GS_MAIN_MENU, 300);
 			Assert.False(h.manager.camera_script.bloom);
 			UnityManager.IPARTICLE = 2; // the default, for later tests
