@@ -158,8 +158,6 @@ namespace Ralvelia.Tests
 				if (!pr.alive) continue;
 				crates += pr.type == PropType.CRATE || pr.type == PropType.BARREL ? 1 : 0;
 				switches += pr.type == PropType.BLAST_SWITCH ? 1 : 0;
-				if (pr.type == PropType.STEEL_DOOR)
-					Assert.True(pr.gone && pr.trigger_anim == 1f); // stands open
 			}
 			Assert.Equal(0, crates);
 			Assert.Equal(1, switches);

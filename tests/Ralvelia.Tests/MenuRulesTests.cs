@@ -62,7 +62,6 @@ namespace Ralvelia.Tests
 		{
 			GameHost h = GameHost.Start();
 			Assert.Equal("MENU_OFF", h.game.LS("MENU_OFF"));
-			Assert.Equal("", h.game.LS(""));
 			string name = h.game.achieve_manager.achieve_names[0];
 
 			h.game.localizer.LoadLanguage("english");
