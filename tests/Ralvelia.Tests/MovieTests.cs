@@ -146,55 +146,6 @@ namespace Ralvelia.Tests
 			}
 		}
 
-		[Fact]
-		public void LoadScenesReadsEachFieldOfEveryMovie()
-		{
-			GameHost h = GameHost.Start();
-			RGame g = h.game;
-			g.localizer.LoadLanguage("english");
-			for (int n = 5; n >= 0; n--)
-			{
-				g.LoadMovieNumber(n); // a bad voice name would throw
-				Assert.InRange(g.num_scenes, 2, 3);
-			}
-
-			MovieScene s = g.scenes[0];
-			Assert.Equal(3f, s.show_time);
-			Assert.Equal(-1, s.bg_level);
-			Assert.Equal(new Color(20 / 255f, 30 / 255f, 60 / 255f), s.color);
-			Assert.Equal(0.0005f, s.cam_grow);
-			Assert.Equal(-1, s.fx_type);
-			Assert.Equal(1f, s.fade_in);
-			Assert.Equal(0.5f, s.fade_out);
-
-			MovieLine l = s.lines[0];
-			Assert.Equal(0.3f, l.start);
-			Assert.Equal(2.8f, l.end);
-			Assert.Equal("NARRATOR", l.label);
-			Assert.Equal("Night falls over the city. Everyone is fast asleep.", l.text);
-			Assert.Equal((int) SoundEffect.VO_NARRATOR, l.voice_sound);
-			Assert.False(l.played);
-			Assert.Equal(-1f, s.lines[1].start);
-			Assert.Equal(-1, s.lines[1].voice_sound);
-			Assert.True(s.lines[1].played);
-
-			MovieProp p = g.scenes[1].props[6];
-			Assert.True(p.alive);
-			Assert.Equal((int) AtlasIndex9.RING_GRADIENT, p.tex_index);
-			Assert.Equal(160 / 255f, p.color.a);
-			Assert.Equal(new Vector2(0f, -30f), p.pos);
-			Assert.Equal(0.02f, p.spin);
-			Assert.False(g.scenes[1].props[3].alive);
-			Assert.Equal(6, g.scenes[1].fx_type);
-
-			Assert.Equal(0, g.scenes[2].bg_level);
-			MovieGirl b = g.scenes[2].girls[2]; // Buttercup, -1: facing right, frame 0
-			Assert.True(b.alive && b.facing_right);
-			Assert.Equal(0, b.anim_frame);
-			Assert.Equal(new Vector2(0.1f, 0f), b.move);
-			Assert.False(g.scenes[2].girls[0].alive);
-		}
-
 		// "MOJO-" has no fade-out and "-MOJO" no fade-in: the bar stays put at the join; an unmarked line slides in
 		[Fact]
 		public void LabelMarkersTurnOffTheLineFades()

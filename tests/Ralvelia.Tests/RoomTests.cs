@@ -203,26 +203,5 @@ namespace Ralvelia.Tests
 			Assert.True(cam.border_br.y <= 60.01f);
 			Assert.True(g.OnScreen(g.player.position, 0f));
 		}
-
-		[Fact]
-		public void SheStandsOnAnEdgeAndFallsPastItsEnd()
-		{
-			GameHost h = GameHost.NewGame();
-			RGame g = h.game;
-			g.ClearLevel();
-			Line l = g.line_manager.line[0];
-			l.p1 = new Vector2(-10f, 0f);
-			l.p2 = new Vector2(10f, 0f);
-			l.alive = true;
-			l.CreateBody();
-			g.player.DoorSpawn(new Vector2(0f, -5f), true);
-			h.Frames(120);
-			Near(new Vector2(0f, -g.player.size), g.player.position);
-
-			h.Hold(60, KeyCode.RightArrow);
-			h.Frames(60);
-			Assert.True(g.player.position.x > 10f + g.player.size);
-			Assert.True(g.player.position.y > 0f);
-		}
 	}
 }

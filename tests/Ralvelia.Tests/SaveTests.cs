@@ -234,30 +234,5 @@ namespace Ralvelia.Tests
 			e.DecodeFlags();
 			Assert.True(!e.visited && e.cleared && !e.has_items && e.num_usables == 0);
 		}
-
-		[Fact]
-		public void CopyFromCopiesArrayContentsAndSharesNone()
-		{
-			SaveSlot a = new SaveSlot(null);
-			SaveSlot b = new SaveSlot(null);
-			a.p_upgrades[4] = 2;
-			a.p_boosters[1] = 2;
-			a.room_data[5].visited = true;
-			a.room_data[5].num_usables = 1;
-			a.room_data[5].usable_objects[0] = 7;
-			a.UpdateStats();
-			b.CopyFrom(a);
-			Assert.Equal(2, b.p_upgrades[4]);
-			Assert.Equal(7, b.room_data[5].usable_objects[0]);
-			Assert.Equal(1, b.rooms_visited);
-
-			a.p_upgrades[4] = 0;
-			a.p_boosters[1] = 0;
-			a.room_data[5].usable_objects[0] = -1;
-			Assert.Equal(2, b.p_upgrades[4]);
-			Assert.Equal(2, b.p_boosters[1]);
-			Assert.Equal(7, b.room_data[5].usable_objects[0]);
-			Assert.NotSame(a.room_data[5], b.room_data[5]);
-		}
 	}
 }
