@@ -185,7 +185,7 @@ namespace Ralvelia
 					{
 						case EnemyType.BOSS1:
 							boss = 1; b_tex = (int)AtlasIndex15.B_BLOSSOM;
-							SetPart(1, AtlasIndex15.BOSS_WHEEL1); SetPart(2, AtlasIndex15.BOSS_BLADE1); SetPart(3, AtlasIndex15.BOSS_TURRET1); SetPart(4, AtlasIndex15.BOSS_BODY1); SetPart(5, AtlasIndex15.BOSS_EYES1);
+							SetPart(1, AtlasIndex15.BOSS_WHEEL1); SetPart(6, AtlasIndex15.BOSS_BLADE1); SetPart(3, AtlasIndex15.BOSS_TURRET1); SetPart(4, AtlasIndex15.BOSS_BODY1); SetPart(5, AtlasIndex15.BOSS_EYES1);
 							break;
 						case EnemyType.BOSS2:
 							boss = 5; b_tex = (int)AtlasIndex15.B_BUBBLES;
@@ -245,6 +245,7 @@ namespace Ralvelia
 			position = new Vector2(body.Position.X, body.Position.Y);
 			damage_flash = Mathf.Max(0f, damage_flash - FLASH_DECAY * dt);
 			spawn_fx = Mathf.Max(0f, spawn_fx - SPAWN_FX_DECAY * dt);
+			invulnerable = spawn_fx > 0f; // shielded while the spawn effect plays
 			stun_timer -= dt;
 			hop_timer -= dt;
 			if (stun_timer <= 0f)

@@ -36,6 +36,8 @@ namespace Ralvelia
 				}
 			}
 			boss_pct = e.hit_points / e.hp_max;
+			e.stage = boss_pct < 0.5f ? 1 : 0; // past half its hit points: stage 1 (boss 1's flame)
+			e.b_offset = Mathf.Sin(state_timer * 2f) * 0.5f; // the final and quest-2 bosses' body bobs
 		}
 
 		/// <summary>

@@ -188,6 +188,23 @@ namespace Ralvelia.Tests
 			Assert.Equal(1, alive);
 		}
 
+		// boss 1 enters stage 1 (its part-6 flame) once its fight has taken half its hit points
+		[Fact]
+		public void BossOneReachesStageOnePartwayThroughItsFight()
+		{
+			GameHost h = GameHost.NewGame();
+			RGame g = h.game;
+			g.enemy_manager.DestroyAll();
+			Enemy boss = g.enemy_manager.enemy[g.enemy_manager.CreateEnemy(g.player.position + new Vector2(0f, -20f), EnemyType.BOSS1, 0, false)];
+			h.Frames(30);
+			Assert.True(g.room_locked && g.boss_pct == 1f);
+			Assert.Equal(0, boss.stage);
+			boss.ApplyDamageExplosion(boss.hp_max * 0.6f, Vector2.zero, false);
+			h.Frames(1);
+			Assert.True(boss.alive);
+			Assert.Equal(1, boss.stage);
+		}
+
 		[Fact]
 		public void ExplosionsFallOffWithDistanceScaleWithDifficultyAndASecondHitIsIgnored()
 		{

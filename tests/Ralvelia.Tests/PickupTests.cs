@@ -140,6 +140,27 @@ namespace Ralvelia.Tests
 			Assert.Equal(0, Alive(g, ItemType.TRAP)); // done for good
 		}
 
+		// a trap's robot comes in with its spawn effect and is shielded until the effect ends
+		[Fact]
+		public void ATrapsRobotCantBeHurtWhileItsSpawnEffectPlays()
+		{
+			GameHost h = GameHost.NewGame();
+			RGame g = h.game;
+			g.enemy_manager.DestroyAll();
+			g.item_manager.CreateItem(g.player.position, ItemType.TRAP, 0f, (int)EnemyType.HOPPER);
+			h.Frames(1);
+			Enemy robot = null;
+			foreach (Enemy e in g.enemy_manager.enemy)
+				if (e.alive) robot = e;
+			Assert.True(g.room_locked && robot.spawn_fx > 0f);
+			robot.ApplyDamageExplosion(10f, Vector2.zero, false);
+			Assert.Equal(robot.hp_max, robot.hit_points);
+			for (int i = 0; i < 120 && robot.spawn_fx > 0f; i++)
+				h.Frames(1);
+			robot.ApplyDamageExplosion(10f, Vector2.zero, false);
+			Assert.True(robot.hit_points < robot.hp_max);
+		}
+
 		[Fact]
 		public void TheFlightAchievementShowsItsBannerAndIsKeptAcrossARestart()
 		{
