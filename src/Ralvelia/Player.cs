@@ -668,7 +668,6 @@ namespace Ralvelia
 			{
 				knock_vel = push;
 				knock_timer = KNOCK_TIME;
-				body.LinearVelocity = push.ToFVec();
 			}
 			game.pm_front.CreateBurst(position, 6, 15f, 0.8f, game.C_heart0, game.C_heart2, (int)AtlasIndex1.CIRCLE_GRADIENT2, 2.5f);
 			if (hit_points <= 0f)

@@ -188,6 +188,25 @@ namespace Ralvelia.Tests
 			Assert.Equal(1, alive);
 		}
 
+		// a robot's shot (an ENEMY_MISSILE, as Enemy.Shoot fires it) that meets her low from the side
+		// pushes her away, and up only if she flies
+		[Fact]
+		public void OneRobotShotLeavesAGirlWithoutFlightOnTheGround()
+		{
+			GameHost h = GameHost.NewGame();
+			Player p = h.game.player;
+			h.game.enemy_manager.DestroyAll();
+			float y = p.position.y, top = y;
+			h.game.proj_manager.CreateProj(ProjectileType.ENEMY_MISSILE, p.position + new Vector2(4f, 0.9f), new Vector2(-25f, 0f), 10f);
+			for (int i = 0; i < 90; i++)
+			{
+				h.Frames(1);
+				top = Mathf.Min(top, p.position.y);
+			}
+			Assert.True(p.hit_points < p.hp_max);
+			Assert.True(top > y - 0.5f);
+		}
+
 		// boss 1 enters stage 1 (its part-6 flame) once its fight has taken half its hit points
 		[Fact]
 		public void BossOneReachesStageOnePartwayThroughItsFight()
