@@ -90,7 +90,7 @@ namespace Ralvelia.Tests
 			h.game.state_timer = 0f;
 			h.RunUntil(GS.GS_MOVIE, 90);
 			h.Frames(10);
-			Assert.Equal(2, h.game.num_scenes);
+			Assert.Equal(3, h.game.num_scenes);
 			Skip(h, GS.GS_GAMEPLAY);
 			Assert.True(h.game.ui_manager.TypeExists(UIElementType.GOT_UPGRADE)); // Blossom's reward message
 			Assert.Equal(0, h.game.room_num); // the slot's room
@@ -113,6 +113,33 @@ namespace Ralvelia.Tests
 			Skip(h, GS.GS_MAIN_MENU);
 			Assert.True(h.game.q2_unlocked);
 			Assert.True(h.game.ui_manager.TypeExists(UIElementType.QUEST2_MESSAGE));
+		}
+
+		// movie 1 (after boss 1) opens with fx 2, made for one second: no quad of its first scene has a
+		// negative alpha, and the effect's quad (drawn last in front) is not turned inside out
+		[Fact]
+		public void Movie1PlaysItsFirstSceneWithTheEffectsValuesInRange()
+		{
+			GameHost h = GameHost.NewGame();
+			RGame g = h.game;
+			g.movie_num = 1;
+			g.sub_state = 4; // as the boss code starts it
+			g.state_timer = 0f;
+			h.RunUntil(GS.GS_MOVIE, 90);
+			h.Frames(2);
+			Assert.Equal(2, g.scenes[0].fx_type);
+			int frames = 0;
+			for (; frames < 600 && g.cur_scene == 0; frames++)
+			{
+				foreach (int q in new[] { RGame.qid_fore_mesh, RGame.qid_effectf_mesh })
+					for (int i = 0; i < g.url[q].quads_drawn; i++)
+						Assert.True(g.url[q].MXcolors[i * 4].a >= 0f);
+				UnityRenderLayer fore = g.url[RGame.qid_fore_mesh];
+				int fx = (fore.quads_drawn - 1) * 4;
+				Assert.True(fore.MXvertices[fx + 2].x > fore.MXvertices[fx].x);
+				h.Frames(1);
+			}
+			Assert.True(frames > 50 && g.game_state == GS.GS_MOVIE);
 		}
 
 		[Fact]
