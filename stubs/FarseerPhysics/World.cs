@@ -1,6 +1,6 @@
 // Stands in for the physics library's world: holds the bodies, steps them under gravity and
-// casts rays against their fixtures. Dynamic bodies are stopped by static shapes (edges,
-// circles, boxes) but pass through each other.
+// casts rays against their fixtures. Dynamic bodies are circles, stopped by static edges and
+// boxes (not by static circles), and pass through each other.
 using System;
 using System.Collections.Generic;
 using FarseerPhysics.Collision;
