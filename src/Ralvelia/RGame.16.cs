@@ -64,7 +64,7 @@ namespace Ralvelia {
             font_info.char_infos[35].xoffset = 0;
             font_info.char_infos[35].yoffset = 13;
             font_info.char_infos[35].xadvance = 29;
-            font_info.char_infos[36].x = 228;
+            font_info.char_infos[36].x = 93;
             font_info.char_infos[36].y = 51;
             font_info.char_infos[36].width = 27;
             font_info.char_infos[36].height = 50;
@@ -636,7 +636,7 @@ namespace Ralvelia {
             font_info.char_infos[199].xadvance = 37;
             // Codes 200–203 keep the advance of code 69 (29). Only their height and yoffset
             // change, to fit the extra space above.
-            font_info.char_infos[200].x = 342;
+            font_info.char_infos[200].x = 64;
             font_info.char_infos[200].y = 51;
             font_info.char_infos[200].width = 29;
             font_info.char_infos[200].height = 50;

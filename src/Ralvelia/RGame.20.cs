@@ -678,6 +678,8 @@ namespace Ralvelia {
 			}
 
 			sr.Close();
+
+			tile_bg2_manager.LoadTexture();
 		}
 
 		public void LoadFGLayer( string file_name ) {

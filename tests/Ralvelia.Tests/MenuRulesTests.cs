@@ -72,5 +72,28 @@ namespace Ralvelia.Tests
 			h.game.localizer.LoadLanguage("no_such_language"); // keeps the texts it had
 			Assert.Equal("OFF", h.game.LS("MENU_OFF"));
 		}
+
+		// every glyph of a font lies inside its atlas, and neighbours share at most a border of a pixel or two
+		[Fact]
+		public void EachGlyphHasItsOwnPlaceInItsFontsAtlas()
+		{
+			GameHost h = GameHost.Start();
+			foreach (FontInfo f in h.game.font)
+			{
+				CharInfo[] c = f.char_infos;
+				for (int i = 0; i < c.Length; i++)
+				{
+					if (c[i].width == 0)
+						continue;
+					Assert.True(c[i].x + c[i].width <= f.char_res_w && c[i].y + c[i].height <= f.char_res_h, "glyph " + i);
+					for (int j = i + 1; j < c.Length; j++)
+					{
+						int w = System.Math.Min(c[i].x + c[i].width, c[j].x + c[j].width) - System.Math.Max(c[i].x, c[j].x);
+						int hh = System.Math.Min(c[i].y + c[i].height, c[j].y + c[j].height) - System.Math.Max(c[i].y, c[j].y);
+						Assert.True(c[j].width == 0 || System.Math.Min(w, hh) <= 2, "glyphs " + i + " and " + j);
+					}
+				}
+			}
+		}
 	}
 }

@@ -109,6 +109,18 @@ namespace Ralvelia.Tests
 		}
 
 		[Fact]
+		public void ARoomsFarBackgroundLayerGetsItsTileset()
+		{
+			GameHost h = GameHost.NewGame();
+			RGame g = h.game;
+			g.PrepareForNextRoom(3); // the room with a background-2 layer
+			h.Frames(60);
+			Assert.Equal(0, g.level_bg2_idx);
+			Assert.True(g.tile_bg2_manager.num_tiles > 0);
+			Assert.Equal("tiles_bg2_2", g.url[1].renderer.material.mainTexture.name);
+		}
+
+		[Fact]
 		public void AMissingLevelFileLogsAndTheGameGoesOn()
 		{
 			GameHost h = GameHost.NewGame();
