@@ -514,7 +514,7 @@ namespace Ralvelia{
                 if (disable_count >= 120)
                 {
                     Debug.Log("Disable FS Effects");
-                    audio.PlayCue(87, TAIL_CORNER_MIN_SQ, -0.3f, false);
+                    audio.PlayCue(87, 0.8f, -0.3f, false);
                     DisableAllFSEffects();
                     disable_count = 0;
                 }

@@ -930,7 +930,7 @@ namespace Ralvelia
 								pause_state = 8;
 								// Cancel sends the flow through state 8 so the current submenu is
 								// rebuilt. The booster tab gets back its first row.
-								menu_selection = MenuSelectDefault((pause_submenu == 2) ? NUM_QUEST_KEYS : -1);
+								menu_selection = MenuSelectDefault((pause_next_submenu == 2) ? NUM_QUEST_KEYS : -1);
 								sub_selection = 0;
 								pause_timer = 0f;
 								audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1f, 0f);

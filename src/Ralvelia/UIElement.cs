@@ -575,6 +575,8 @@ namespace Ralvelia
             SelectAndDrawCNItem(game.LS("MENU_BACK"), -1, pos, 0, false, string.Empty);
             pos.y += 88;
             SelectAndDrawCNItem(game.LS("MENU_RESET"), -1, pos, 1, false, string.Empty);
+
+            game.cur_font = game.font[0];        //use default fonts
         }
 
         public void DrawCreditsMenu()
@@ -1031,6 +1033,7 @@ namespace Ralvelia
                 {
                     if (backdrop)
                     {
+                        game.cur_font = tempFont;
                         return 0;
                     }
 
@@ -2694,7 +2697,7 @@ namespace Ralvelia
                     c1 = game.show_kb ? game.controller.kc_kb_girl_prev : game.controller.kc_gp_girl_prev;
                     s = game.LS("AX_GIRL_PREV");
                     DrawKeyButton(pos + offset, c1, game.show_kb);
-                    pos.y += 24;
+                    pos.y += CP_DOWN;
                     DrawStringSmallShadow(s, pos + offset, 0.8f, StringOffset.CENTER, game.C_ui_hi3, game.C_ui_bg3, CN_ITEM_W2);
                     pos.y -= CP_DOWN;
                     pos.x += CN_ITEM_W;
@@ -3577,15 +3580,15 @@ namespace Ralvelia
             {
                 case StringOffset.CENTER:
                     game.DrawStringAlignCenter(s, pos + Vector2.up * 2, LARGE_STRING * scale, c2, width_limit, y_scale);
-                    game.DrawStringAlignCenter(s, pos, LARGE_STRING * scale, c1);
+                    game.DrawStringAlignCenter(s, pos, LARGE_STRING * scale, c1, width_limit, y_scale);
                     break;
                 case StringOffset.RIGHT:
                     game.DrawStringAlignRight(s, pos + Vector2.up * 2, LARGE_STRING * scale, c2, width_limit, y_scale);
-                    game.DrawStringAlignRight(s, pos, LARGE_STRING * scale, c1);
+                    game.DrawStringAlignRight(s, pos, LARGE_STRING * scale, c1, width_limit, y_scale);
                     break;
                 case StringOffset.LEFT:
                     game.DrawStringAlignLeft(s, pos + Vector2.up * 2, LARGE_STRING * scale, c2, width_limit, y_scale);
-                    game.DrawStringAlignLeft(s, pos, LARGE_STRING * scale, c1);
+                    game.DrawStringAlignLeft(s, pos, LARGE_STRING * scale, c1, width_limit, y_scale);
                     break;
             }
         }
