@@ -31,17 +31,17 @@ public class AchievementManager
 		
 		game = gm;
 		
-		achieve_names = new string[19];
-		achieve_desc = new string[19];
-		achieve_goal = new long[19];
-		achieve_value = new long[19];
-		achieve_complete = new bool[19];
-		achieve_c_stat = new bool[19];
-		quest2_ok = new bool[19];
+		achieve_names = new string[(int) AchieveType.NUM_ACHIEVEMENTS];
+		achieve_desc = new string[(int) AchieveType.NUM_ACHIEVEMENTS];
+		achieve_goal = new long[(int) AchieveType.NUM_ACHIEVEMENTS];
+		achieve_value = new long[(int) AchieveType.NUM_ACHIEVEMENTS];
+		achieve_complete = new bool[(int) AchieveType.NUM_ACHIEVEMENTS];
+		achieve_c_stat = new bool[(int) AchieveType.NUM_ACHIEVEMENTS];
+		quest2_ok = new bool[(int) AchieveType.NUM_ACHIEVEMENTS];
 		
 		// Defaults for every slot (goal 10 + 10*i, debug description); the entries set below
 		// overwrite them per achievement.
-		for (int i = 0; i < 19; i++)
+		for (int i = 0; i < (int) AchieveType.NUM_ACHIEVEMENTS; i++)
 		{
 			achieve_value[i] = 0;
 			achieve_goal[i] = 10 + i * 10;
@@ -53,43 +53,43 @@ public class AchievementManager
 			quest2_ok[i] = false;
 		}
 		
-		int k = 0;
+		int k = (int) AchieveType.PROG_FLYING;
 		achieve_goal[k] = 1;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		
-		k = 1;
+		k = (int) AchieveType.PROG_SEWERS;
 		achieve_goal[k] = 1;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		
-		k = 2;
+		k = (int) AchieveType.PROG_BLOSSOM;
 		achieve_goal[k] = 1;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		
-		k = 3;
+		k = (int) AchieveType.PROG_BUBBLES;
 		achieve_goal[k] = 1;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		
-		k = 4;
+		k = (int) AchieveType.PROG_MAYOR;
 		achieve_goal[k] = 1;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		
-		k = 5;
+		k = (int) AchieveType.PROG_MOJO;
 		achieve_goal[k] = 1;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		
-		k = 10;
+		k = (int) AchieveType.VAR_CHARGED;
 		achieve_goal[k] = 1;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		quest2_ok[k] = true;
 		
-		k = 6;
+		k = (int) AchieveType.VAR_DESTROY_X_BOXES;
 		achieve_goal[k] = 100;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		// These descriptions place the goal number between two localized parts, e.g. "<DESCA> 100
@@ -97,71 +97,71 @@ public class AchievementManager
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESCA") + " " + achieve_goal[k] + " " + game.LS(((AchieveType) k).ToString() + "_DESCB");
 		quest2_ok[k] = true;
 		
-		k = 7;
+		k = (int) AchieveType.VAR_DESTROY_X_ROBOTS;
 		achieve_goal[k] = 100;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESCA") + " " + achieve_goal[k] + " " + game.LS(((AchieveType) k).ToString() + "_DESCB");
 		quest2_ok[k] = true;
 		
-		k = 8;
+		k = (int) AchieveType.VAR_DESTROY_X_ROBOTS_BASH;
 		achieve_goal[k] = 10;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESCA") + " " + achieve_goal[k] + " " + game.LS(((AchieveType) k).ToString() + "_DESCB");
 		quest2_ok[k] = true;
 		
-		k = 11;
-		achieve_goal[k] = 93;
+		k = (int) AchieveType.VAR_VISIT_ALL_ROOMS;
+		achieve_goal[k] = RGame.NUM_ROOMS;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		achieve_c_stat[k] = false;
 		
-		k = 9;
+		k = (int) AchieveType.VAR_X_ROBOTS_ALL_WEAPONS;
 		achieve_goal[k] = 10;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESCA") + " " + achieve_goal[k] + " " + game.LS(((AchieveType) k).ToString() + "_DESCB");
 		achieve_c_stat[k] = false;
 		quest2_ok[k] = true;
 		
-		k = 12;
+		k = (int) AchieveType.MST_ALL_5_BOOSTERS;
 		achieve_goal[k] = 5;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		achieve_c_stat[k] = false;
 		quest2_ok[k] = true;
 		
-		k = 15;
+		k = (int) AchieveType.MST_ALL_BOOSTER_COLLECTIBLES;
 		achieve_goal[k] = 20;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		achieve_c_stat[k] = false;
 		quest2_ok[k] = true;
 		
-		k = 16;
-		achieve_goal[k] = 93;
+		k = (int) AchieveType.MST_CLEAR_ALL_ROOMS;
+		achieve_goal[k] = RGame.NUM_ROOMS;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		achieve_c_stat[k] = false;
 		
-		k = 17;
+		k = (int) AchieveType.MST_HARD_1ST_SAVE;
 		achieve_goal[k] = 1;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		
-		k = 14;
+		k = (int) AchieveType.MST_MAX_HEALTH;
 		achieve_goal[k] = 16;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		achieve_c_stat[k] = false;
 		quest2_ok[k] = true;
 		
-		k = 13;
+		k = (int) AchieveType.MST_MAX_POWER;
 		achieve_goal[k] = 16;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
 		achieve_c_stat[k] = false;
 		quest2_ok[k] = true;
 		
-		k = 18;
+		k = (int) AchieveType.MST_QUEST2_COMPLETE;
 		achieve_goal[k] = 1;
 		achieve_names[k] = game.LS(((AchieveType) k).ToString() + "_NAME");
 		achieve_desc[k] = game.LS(((AchieveType) k).ToString() + "_DESC");
@@ -176,7 +176,7 @@ public class AchievementManager
 	/// </summary>
 	public void UpdateAchievementNames()
 	{
-		for (int i = 0; i < 19; i++)
+		for (int i = 0; i < (int) AchieveType.NUM_ACHIEVEMENTS; i++)
 		{
 			switch(i)
 			{
@@ -200,7 +200,7 @@ public class AchievementManager
 	{
 		int r = 0;
 		
-		for (int i = 0; i < 19; i++)
+		for (int i = 0; i < (int) AchieveType.NUM_ACHIEVEMENTS; i++)
 			if (achieve_complete[i])
 				r = r + 1;
 		

@@ -83,11 +83,11 @@ namespace Ralvelia
 		public void InitAnims()
 		{
 			//Load up anim frames with some default start values
-			anim_sets = new AnimSet[3];
-			for( int i=0 ; i < 3; i ++)
+			anim_sets = new AnimSet[(int)AnimTypes.NUM_ANIMTYPES];
+			for( int i=0 ; i < (int)AnimTypes.NUM_ANIMTYPES; i ++)
 				anim_sets[i] = new AnimSet(this);
 
-			anim_sets[0].LoadAnimFrames(2, 0);
+			anim_sets[0].LoadAnimFrames(2, (int)AnimTypes.PLAYER);
 			anim_sets[0].InitFramesPlayer();
 		}
 
@@ -124,16 +124,16 @@ namespace Ralvelia
 			//Line effect
 			line_posbg = new Vector2(0, 0);
 			line_pos1 = new Vector2(0, 0);
-			line_scl1 = FG_SCL;
+			line_scl1 = 16.0f;
 			line_pos2 = new Vector2(0, 0);
-			line_scl2 = FG_SCL;
+			line_scl2 = 16.0f;
 
 			cn_movie = true;
 
 			bgg_size = 250;
 			bgg_alpha = 0.5f;
 			C_bgg = Color.black;
-			C_door1 = HSBColor.ConvertToColor(  21.0f/300.0f, BG2_ALPHA,BG2_ALPHA );
+			C_door1 = HSBColor.ConvertToColor(  21.0f/300.0f, 0.35f,0.35f );
 			d_pivot = Vector2.zero;
 
 			C_player_skin =   HSBColor.ConvertToColor( 0.12f, 0.15f, 0.875f);
@@ -314,11 +314,9 @@ namespace Ralvelia
 
 			C_ui_fg0 = HSBColor.ConvertToColor( 0.58f, 0.45f, 0.5f);
 			C_ui_fg1 = HSBColor.ConvertToColor( 0.58f, 0.43f, 0.6f);
-			// Saturation reuses the STRING_OFFSET constant, so changing that constant shifts this
-			// colour too.
-			C_ui_fg2 = HSBColor.ConvertToColor( 0.58f, STRING_OFFSET, 0.7f);
+			C_ui_fg2 = HSBColor.ConvertToColor( 0.58f, 0.41f, 0.7f);
 			C_ui_fg3 = HSBColor.ConvertToColor( 0.58f, 0.4f, 0.8f);
-			C_ui_fg4 = HSBColor.ConvertToColor( 0.58f, BG2_ALPHA, 0.9f);
+			C_ui_fg4 = HSBColor.ConvertToColor( 0.58f, 0.35f, 0.9f);
 			C_ui_fg5 = HSBColor.ConvertToColor( 0.58f, 0.30f, 1.0f);
 			C_ui_fg6 = HSBColor.ConvertToColor( 0.58f, 0.15f, 1.0f);
 
@@ -397,15 +395,12 @@ namespace Ralvelia
 
 			d1_enemy_stun = new float[]{0.75f, 1.0f, 1.05f};//Stun / Heat Load
 
-			// The middle entry uses NUM_QUEST_KEYS, so changing that constant also changes the
-			// normal mine setting.
-			d1_enemy_mine = new int[]{8, NUM_QUEST_KEYS, 12};//Mine chance - also adjusts # per level
+			d1_enemy_mine = new int[]{8, 10, 12};//Mine chance - also adjusts # per level
 			d1_explosion = new float[]{0.8f, 1.05f, 1.25f};
 			d1_laser_damage = new float[]{0.25f, 0.50f, 1.0f};
 
-			// Drop chances fall as difficulty rises; the easy entry reuses BG2_ALPHA, so it moves
-			// with that constant.
-			d1_drop_health = new float[]{BG2_ALPHA, 0.30f, 0.275f};
+			// Drop chances fall as difficulty rises.
+			d1_drop_health = new float[]{0.35f, 0.30f, 0.275f};
 			d1_drop_power = new float[]{0.225f, 0.2f, 0.175f};
 
 			d1_power_usage = new float[]{0.7f, 1.0f, 1.0f};
@@ -428,11 +423,11 @@ namespace Ralvelia
 
 			d2_enemy_stun = new float[]{0.75f, 1.0f, 1.05f};//Stun / Heat Load
 
-			d2_enemy_mine = new int[]{8, NUM_QUEST_KEYS, 12};//Mine chance - also adjusts # per level
+			d2_enemy_mine = new int[]{8, 10, 12};//Mine chance - also adjusts # per level
 			d2_explosion = new float[]{0.8f, 1.05f, 1.25f};
 			d2_laser_damage = new float[]{0.25f, 0.50f, 1.0f};
 
-			d2_drop_health = new float[]{BG2_ALPHA, 0.30f, 0.275f};
+			d2_drop_health = new float[]{0.35f, 0.30f, 0.275f};
 			d2_drop_power = new float[]{0.225f, 0.2f, 0.175f};
 
 			d2_power_usage = new float[]{0.7f, 1.0f, 1.0f};

@@ -25,22 +25,22 @@ namespace Ralvelia
 			switch(room_world)
 			{
 				default: return HSBColor.ConvertToColor(0.06f, 0.40f, 0.65f);
-				case 2:  return HSBColor.ConvertToColor(0.15f, BG2_ALPHA, 0.75f);
+				case 2:  return HSBColor.ConvertToColor(0.15f, 0.35f, 0.75f);
 			}
 		}
 		public Color WorldColorBlockHeavy()
 		{
 			switch(room_world)
 			{
-				default: return HSBColor.ConvertToColor(0.00f, 0.10f, BG2_ALPHA);
-				case 2:  return HSBColor.ConvertToColor(0.15f, 0.15f, BG2_ALPHA);
+				default: return HSBColor.ConvertToColor(0.00f, 0.10f, 0.35f);
+				case 2:  return HSBColor.ConvertToColor(0.15f, 0.15f, 0.35f);
 			}
 		}
 		public Color WorldColorCrate()
 		{
 			switch(room_world)
 			{
-				default: return HSBColor.ConvertToColor(0.06f, BG2_ALPHA, 0.45f);
+				default: return HSBColor.ConvertToColor(0.06f, 0.35f, 0.45f);
 				case 2:  return HSBColor.ConvertToColor(0.13f, 0.30f, 0.65f);
 				case 3:  return HSBColor.ConvertToColor(0.03f, 0.30f, 0.45f);
 				case 4:  return HSBColor.ConvertToColor(0.70f, 0.05f, 0.85f);
@@ -354,11 +354,11 @@ namespace Ralvelia
 				{
 					Prop p = prop_manager.prop[i];
 					Vector2 v = p.position - pos;
-					float normesq = v.sqrMagnitude;
-					if (normesq < dist_closest)
+					float dist_sq = v.sqrMagnitude;
+					if (dist_sq < dist_closest)
 					{
 						chosen_prop = i;
-						dist_closest = normesq;
+						dist_closest = dist_sq;
 					}
 				}
 			}
@@ -419,8 +419,8 @@ namespace Ralvelia
 			{
 				if (prop_manager.prop[i].alive)
 				{
-					Prop blkp = prop_manager.prop[i];
-					Vector2 offset = blkp.position - v;
+					Prop prop = prop_manager.prop[i];
+					Vector2 offset = prop.position - v;
 					float radius = offset.magnitude;
 					if (radius < range)
 					{
@@ -428,7 +428,7 @@ namespace Ralvelia
 						// range.
 						float frac = (range - radius) / range;
 						offset.Normalize();
-						blkp.ApplyDamageExplosion(dmg * frac, offset * (push * frac), blkp.position);
+						prop.ApplyDamageExplosion(dmg * frac, offset * (push * frac), prop.position);
 					}
 				}
 			}
@@ -436,11 +436,11 @@ namespace Ralvelia
 		
 		public Vector2 ClosestEnemyPosition(Vector2 v, float range)
 		{
-			int cz = -1;
+			int closest = -1;
 			// Starting at range means only enemies strictly closer than range count. Vector2.zero
 			// comes back when none qualify, so callers cannot tell "none" from an enemy at the
 			// origin.
-			float cz_dist = range;
+			float closest_dist = range;
 			for (int i=0; i<EnemyManager.MAX_ENEMIES; i++)
 			{
 				if (enemy_manager.enemy[i].alive)
@@ -448,16 +448,16 @@ namespace Ralvelia
 					Enemy enemy_active = enemy_manager.enemy[i];
 					Vector2 offset = enemy_active.position - v;
 					float radius = offset.magnitude;
-					if (radius < cz_dist)
+					if (radius < closest_dist)
 					{
-						cz = i;
-						cz_dist = radius;
+						closest = i;
+						closest_dist = radius;
 					}
 				}
 			}
-			if (cz > -1)
+			if (closest > -1)
 			{
-				return enemy_manager.enemy[cz].position;
+				return enemy_manager.enemy[closest].position;
 			}
 			return Vector2.zero;
 		}
@@ -472,40 +472,40 @@ namespace Ralvelia
 		{
 			// The chance depends on your health/pp
 			
-			float dc_health = d_drop_health[diff_level];
-			float dc_power = d_drop_power[diff_level];
+			float health_chance = d_drop_health[diff_level];
+			float power_chance = d_drop_power[diff_level];
 			
 			// Add a bonus if health is less than 30
 			if (player.hit_points < 30.0f)
 			{
 				// The low-health bonus shrinks with difficulty: +0.20 at level 0, +0.10 at level
 				// 1, none at level 2, and it goes negative if a level above 2 is ever used.
-				dc_health += ((2 - diff_level) * 0.10f);
+				health_chance += (((int)DLevel.HARD - diff_level) * 0.10f);
 			}
 			
 			// And a smaller bonus if power is 0
 			if (player.power_points < 1.0f)
 			{
-				dc_power += ((2 - diff_level) * 0.05f);
+				power_chance += (((int)DLevel.HARD - diff_level) * 0.05f);
 			}
 			
 			bool gave_item = false;
 			
 			// Health is tried first; a power drop is only rolled when the health roll fails or
 			// health is full, so one call drops at most one item.
-			if (player.hit_points < player.hp_max && UnityEngine.Random.Range(0.0f, 1.0f) < dc_health)
+			if (player.hit_points < player.hp_max && UnityEngine.Random.Range(0.0f, 1.0f) < health_chance)
 			{
-				// The tiers run from lowest health up: at or below 40% of max, then up to the
-				// TAIL_CORNER_MIN_SQ fraction, then a 50% chance at any other missing health.
+				// The tiers run from lowest health up: at or below 40% of max, then up to 80%,
+				// then a 50% chance at any other missing health.
 				if (player.hit_points <= player.hp_max * 0.40f)
 				{
 					// Delayed mini icon chance
-					if (UnityEngine.Random.Range(0.0f, 1.0f) < MENU_MINI_DELAY)
+					if (UnityEngine.Random.Range(0.0f, 1.0f) < 0.25f)
 						item_manager.CreateItem(pos, ItemType.HEALTH_UP, 0.0f, 1);
 					else item_manager.CreateItem(pos, ItemType.HEALTH_UP, 0.0f, 0);
 					gave_item = true;
 				}
-				else if (player.hit_points <= player.hp_max * TAIL_CORNER_MIN_SQ)
+				else if (player.hit_points <= player.hp_max * 0.80f)
 				{
 					// 5% chance to drop a mini
 					if (UnityEngine.Random.Range(0.0f, 1.0f) < 0.05f)
@@ -519,14 +519,14 @@ namespace Ralvelia
 					gave_item = true;
 				}
 			}
-			else if (player.power_points < player.pp_max && UnityEngine.Random.Range(0.0f, 1.0f) < dc_power)
+			else if (player.power_points < player.pp_max && UnityEngine.Random.Range(0.0f, 1.0f) < power_chance)
 			{
 				// The power tiers use strict "<" at 30% and 70%, unlike the "<=" in the health
 				// tiers.
 				if (player.power_points < player.pp_max * 0.30f)
 				{
 					// Delayed mini icon chance
-					if (UnityEngine.Random.Range(0.0f, 1.0f) < MENU_MINI_DELAY)
+					if (UnityEngine.Random.Range(0.0f, 1.0f) < 0.25f)
 						item_manager.CreateItem(pos, ItemType.POWER_UP, 0.0f, 1);
 					else item_manager.CreateItem(pos, ItemType.POWER_UP, 0.0f, 0);
 					gave_item = true;
@@ -604,13 +604,13 @@ namespace Ralvelia
 		{
 			switch(player.weapon_current)
 			{
-				case PPGWeapon.ENERGY_BLAST:	return 41;
-				case PPGWeapon.EYE_LASER:		return 39;
-				case PPGWeapon.GIRL_WAVE:		return 40;
-				case PPGWeapon.GIRL_FIREBALL:	return 38;
-				case PPGWeapon.GIRL_FREEZE:		return 37;
+				case PPGWeapon.ENERGY_BLAST:	return (int)AtlasIndex0.UI_WEAPON_ENERGY;
+				case PPGWeapon.EYE_LASER:		return (int)AtlasIndex0.UI_WEAPON_LASER;
+				case PPGWeapon.GIRL_WAVE:		return (int)AtlasIndex0.UI_WEAPON_WAVE;
+				case PPGWeapon.GIRL_FIREBALL:	return (int)AtlasIndex0.UI_WEAPON_FIREBALL;
+				case PPGWeapon.GIRL_FREEZE:		return (int)AtlasIndex0.UI_WEAPON_SNOW;
 			}
-			return 41;
+			return (int)AtlasIndex0.UI_WEAPON_ENERGY;
 		}
 		
 		public string GetWeaponName()
@@ -630,26 +630,26 @@ namespace Ralvelia
 		{
 			switch (sub_type)
 			{
-				case 2: return NUM_ROOMS2;
-				case 0:	return 80;
-				case 1:	return 76;
-				case 3:	return 79;
-				case 4:	return 78;
+				case (int)PPGBooster.ATTACK_BOOST: return (int)AtlasIndex1.BOOST_ATTACK;
+				case (int)PPGBooster.DAMAGE_PROTECTION:	return (int)AtlasIndex1.BOOST_SHIELD;
+				case (int)PPGBooster.FASTER_FLIGHT:	return (int)AtlasIndex1.BOOST_FLIGHT;
+				case (int)PPGBooster.CHARGE_BOOST:	return (int)AtlasIndex1.BOOST_CHARGE;
+				case (int)PPGBooster.POWER_RECHARGE:	return (int)AtlasIndex1.BOOST_POWER;
 			}
-			return 52;
+			return (int)AtlasIndex1.BOOSTER1;
 		}
 		
 		public int GetBoosterTexture0(int sub_type)
 		{
 			switch (sub_type)
 			{
-				case 2: return 33;
-				case 0:	return 36;
-				case 1:	return 32;
-				case 3:	return 35;
-				case 4:	return 34;
+				case (int)PPGBooster.ATTACK_BOOST: return (int)AtlasIndex0.BOOST_ATTACK;
+				case (int)PPGBooster.DAMAGE_PROTECTION:	return (int)AtlasIndex0.BOOST_SHIELD;
+				case (int)PPGBooster.FASTER_FLIGHT:	return (int)AtlasIndex0.BOOST_FLIGHT;
+				case (int)PPGBooster.CHARGE_BOOST:	return (int)AtlasIndex0.BOOST_CHARGE;
+				case (int)PPGBooster.POWER_RECHARGE:	return (int)AtlasIndex0.BOOST_POWER;
 			}
-			return 31;
+			return (int)AtlasIndex0.BOOSTER1;
 		}	
 		
 		public string BoosterName(PPGBooster pb)
@@ -736,17 +736,17 @@ namespace Ralvelia
 			{
 				switch(player.girl)
 				{
-					case PPGirl.BUBBLES: return 85;
-					case PPGirl.BLOSSOM: return (player.bubbles_unlocked) ? 84 : 85;
-					default: return 83;
+					case PPGirl.BUBBLES: return (int)AtlasIndex0.UI_GIRL_BUTTERCUP_CLASSIC;
+					case PPGirl.BLOSSOM: return (player.bubbles_unlocked) ? (int)AtlasIndex0.UI_GIRL_BUBBLES_CLASSIC : (int)AtlasIndex0.UI_GIRL_BUTTERCUP_CLASSIC;
+					default: return (int)AtlasIndex0.UI_GIRL_BLOSSOM_CLASSIC;
 				}
 				
 			}
 			switch(player.girl)
 			{
-				case PPGirl.BUBBLES: return 42;
-				case PPGirl.BLOSSOM: return (player.bubbles_unlocked) ? 43 : 42;
-				default: return 44;
+				case PPGirl.BUBBLES: return (int)AtlasIndex0.UI_GIRL_BUTTERCUP;
+				case PPGirl.BLOSSOM: return (player.bubbles_unlocked) ? (int)AtlasIndex0.UI_GIRL_BUBBLES : (int)AtlasIndex0.UI_GIRL_BUTTERCUP;
+				default: return (int)AtlasIndex0.UI_GIRL_BLOSSOM;
 			}
 		}
 		
@@ -756,16 +756,16 @@ namespace Ralvelia
 			{
 				switch(girl)
 				{
-					case PPGirl.BUBBLES:	return 84;
-					case PPGirl.BLOSSOM:	return 83;
-					default: 				return 85;
+					case PPGirl.BUBBLES:	return (int)AtlasIndex0.UI_GIRL_BUBBLES_CLASSIC;
+					case PPGirl.BLOSSOM:	return (int)AtlasIndex0.UI_GIRL_BLOSSOM_CLASSIC;
+					default: 				return (int)AtlasIndex0.UI_GIRL_BUTTERCUP_CLASSIC;
 				}
 			}
 			switch(girl)
 			{
-				case PPGirl.BUBBLES:	return 43;
-				case PPGirl.BLOSSOM:	return 44;
-				default: 				return 42;
+				case PPGirl.BUBBLES:	return (int)AtlasIndex0.UI_GIRL_BUBBLES;
+				case PPGirl.BLOSSOM:	return (int)AtlasIndex0.UI_GIRL_BLOSSOM;
+				default: 				return (int)AtlasIndex0.UI_GIRL_BUTTERCUP;
 			}
 		}
 		
@@ -776,7 +776,7 @@ namespace Ralvelia
 				case 1: player.blossom_unlocked = true;	break;
 				// Boss numbers other than 1, 2 and 5 give nothing here; GiveBossMessage still
 				// shows a popup with the ABILITY_BASH text for them.
-				case 2:	player.upgrade_level[(int)BossReward.YELLOW] = player.upgrade_level[(int)BossReward.YELLOW] + 1;	break;
+				case 2:	player.upgrade_level[PPGUpgrade.ABILITY_MAP] = player.upgrade_level[PPGUpgrade.ABILITY_MAP] + 1;	break;
 				case 5:	player.bubbles_unlocked = true;						break;
 			}
 		}
@@ -788,7 +788,7 @@ namespace Ralvelia
 			switch (b)
 			{
 				case 1:
-					achieve_manager.AchieveAdd(2);
+					achieve_manager.AchieveAdd((int)AchieveType.PROG_BLOSSOM);
 					UST = UpgradeSubType.GIRL_BLOSSOM;
 					DoCommandPrompt(CmdPrompt.GIRL);
 					DoHelpPopup(HelpPopup.HELP_GIRL);
@@ -796,14 +796,14 @@ namespace Ralvelia
 				case 2:
 					// The level was already raised by GiveBossUpgrade, so a value above 1 means
 					// this reward was collected before.
-					if (player.upgrade_level[(int)BossReward.YELLOW] > 1)	// if you already got YELLOW, it means you combo'd it!
-						achieve_manager.AchieveAdd(4);
+					if (player.upgrade_level[PPGUpgrade.ABILITY_MAP] > 1)	// if you already got the map, it means you combo'd it!
+						achieve_manager.AchieveAdd((int)AchieveType.PROG_MAYOR);
 					get_str = LS("GOT_UPGRADE2");
 					UST = UpgradeSubType.ABILITY_MAP2;
 				break;
 				case 5:
 					Debug.Log("BUBBLES ACHIEVEMENT GET!");
-					achieve_manager.AchieveAdd(3);
+					achieve_manager.AchieveAdd((int)AchieveType.PROG_BUBBLES);
 					UST = UpgradeSubType.GIRL_BUBBLES;
 					DoCommandPrompt(CmdPrompt.GIRL);
 				break;
@@ -883,9 +883,9 @@ namespace Ralvelia
 				case KeyCode.JoystickButton8: return "L.CLICK";
 				case KeyCode.JoystickButton9: return "R.CLICK";
 			}
-			// This relies on JoystickButton0 being KeyCode 330, so buttons get 1-based numbers:
-			// JoystickButton10 shows as "11".
-			return ((int)kc - (int)330 + 1).ToString();
+			// Buttons are counted from JoystickButton0 and get 1-based numbers: JoystickButton10
+			// shows as "11".
+			return ((int)kc - (int)KeyCode.JoystickButton0 + 1).ToString();
 		}
 
 		public string KeyCodeName(KeyCode kc)
@@ -895,7 +895,7 @@ namespace Ralvelia
 			if (kc >= KeyCode.JoystickButton0 && kc <= KeyCode.JoystickButton19)
 			{
 				return using_360 ? KC360Name(kc)
-								: ((int)kc - (int)330 + 1).ToString();
+								: ((int)kc - (int)KeyCode.JoystickButton0 + 1).ToString();
 			}
 			
 			switch(kc)
@@ -933,18 +933,18 @@ namespace Ralvelia
 		public string HelpPopupDesc(HelpPopup hp) { return LS(hp.ToString() + "_DESC"); }
 		public void DoCommandPrompt(CmdPrompt cp)
 		{
-			// The prompt is always shown on difficulty 0, and on other levels only until
-			// achievement 5 is complete.
-			if (diff_level == 0 || (!achieve_manager.achieve_complete[5]))
+			// The prompt is always shown on easy, and on other levels only until the
+			// PROG_MOJO achievement is complete.
+			if (diff_level == (int)DLevel.EASY || (!achieve_manager.achieve_complete[(int)AchieveType.PROG_MOJO]))
 				ui_manager.CreateUIElement(Vector2.up * POPUP_Y3, 4000, UIElementType.COMMAND_PROMPT, string.Empty, string.Empty, (int)cp);
 		}
 
 		
 		public void MaybeShowMapReminder()
 		{
-			// Once achievement 2 is complete the reminder is turned off for good through
-			// has_seen_map.
-			if (achieve_manager.achieve_complete[2])
+			// Once the PROG_BLOSSOM achievement is complete the reminder is turned off for good
+			// through has_seen_map.
+			if (achieve_manager.achieve_complete[(int)AchieveType.PROG_BLOSSOM])
 			{
 				has_seen_map = true;
 				return;
@@ -952,15 +952,15 @@ namespace Ralvelia
 			
 			if (!has_seen_map)
 			{
-				// The reminder fires only when the YELLOW reward and the entry after it are each
-				// at exactly level 1.
-				if (player.upgrade_level[(int)BossReward.YELLOW] == 1 && player.upgrade_level[(int)BossReward.YELLOW + 1] == 1)
+				// The reminder fires only when the map and dash abilities are each at exactly
+				// level 1.
+				if (player.upgrade_level[PPGUpgrade.ABILITY_MAP] == 1 && player.upgrade_level[PPGUpgrade.ABILITY_DASH] == 1)
 				{
 					HelpPopup hp = HelpPopup.HELP_MAP;
-					int eff = ui_manager.CreateUIElement(Vector2.up * POPUP_Y2, 4000, UIElementType.HELP_POPUP, LS("AX_LOST"), LS("AX_LOST2"));
+					int ui_num = ui_manager.CreateUIElement(Vector2.up * POPUP_Y2, 4000, UIElementType.HELP_POPUP, LS("AX_LOST"), LS("AX_LOST2"));
 					// The element index is used without a -1 check, unlike in GameDialogPopup.
-					ui_manager.ui_element[eff].delay_timer -= 6.0f;
-					ui_manager.ui_element[eff].death_timer -= 7.0f;
+					ui_manager.ui_element[ui_num].delay_timer -= 6.0f;
+					ui_manager.ui_element[ui_num].death_timer -= 7.0f;
 					DoCommandPrompt(CmdPrompt.PAUSE);
 				}
 			}
