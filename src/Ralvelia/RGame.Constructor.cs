@@ -62,8 +62,7 @@ namespace Ralvelia
 				// ach_ids is indexed by the same id as the name and description tables, so the
 				// three must stay in the same order and length; an id past ach_ids throws here
 				// only when the platform is active.
-				string plat_id = ach_ids[id];
-				Stats.SetAchievement(plat_id);
+				Stats.SetAchievement(ach_ids[id]);
 			}
 			// Banners stack: each new one takes the current achieve_timer as its delay
 			// (anim_state3), then the timer moves on by 5.5, just over the 5 second lifetime, so

@@ -191,10 +191,9 @@ namespace Ralvelia
 			}
 			else
 			{
-				int cur_room = save_slots[slot].room_num;
 				// room_num is used as an index into map_room and must be in range for a non-quest2
 				// slot.
-				return WorldName(map_room[cur_room].world);
+				return WorldName(map_room[save_slots[slot].room_num].world);
 			}
 		}
 		
@@ -291,8 +290,7 @@ namespace Ralvelia
 		// Camera BG
 		public void SetCameraBGColor(Color c, float fade = 1.0f)
 		{
-			Color c2 = Color.Lerp(game_manager.camera_script.sky2_camera.backgroundColor, c, fade);
-			game_manager.camera_script.sky2_camera.backgroundColor = c2;
+			game_manager.camera_script.sky2_camera.backgroundColor = Color.Lerp(game_manager.camera_script.sky2_camera.backgroundColor, c, fade);
 		}
 		
 		// CV = "Create Vectors"
@@ -956,7 +954,6 @@ namespace Ralvelia
 				// level 1.
 				if (player.upgrade_level[PPGUpgrade.ABILITY_MAP] == 1 && player.upgrade_level[PPGUpgrade.ABILITY_DASH] == 1)
 				{
-					HelpPopup hp = HelpPopup.HELP_MAP;
 					int ui_num = ui_manager.CreateUIElement(Vector2.up * POPUP_Y2, 4000, UIElementType.HELP_POPUP, LS("AX_LOST"), LS("AX_LOST2"));
 					// The element index is used without a -1 check, unlike in GameDialogPopup.
 					ui_manager.ui_element[ui_num].delay_timer -= 6.0f;
