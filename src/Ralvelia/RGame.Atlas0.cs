@@ -18,46 +18,42 @@ namespace Ralvelia
             // and height of zero.
             atlas.coordinates = new AtlasCoord[89];
 
-            // Slots 0, 1, 4, 5 and 6 take their width and height from MAX_ROOMS. Changing that
-            // constant resizes these rectangles too, not just room counts.
             atlas.coordinates[0].left = 1681;
             atlas.coordinates[0].top = 511;
-            atlas.coordinates[0].width = MAX_ROOMS;
-            atlas.coordinates[0].height = MAX_ROOMS;
+            atlas.coordinates[0].width = 128;
+            atlas.coordinates[0].height = 128;
 
             // Rectangles are packed with a one-pixel gap. Slot 1 starts at top 515 because slot 7
             // above it spans rows 1 to 512.
             atlas.coordinates[1].left = 1;
             atlas.coordinates[1].top = 515;
-            atlas.coordinates[1].width = MAX_ROOMS;
-            atlas.coordinates[1].height = MAX_ROOMS;
+            atlas.coordinates[1].width = 128;
+            atlas.coordinates[1].height = 128;
 
             atlas.coordinates[2].left = 1789;
             atlas.coordinates[2].top = 1;
             atlas.coordinates[2].width = 192;
             atlas.coordinates[2].height = 192;
 
-            // Slot 3's size comes from ARC360_SEGMENTS, so changing that constant changes the area
-            // read from the sheet here.
             atlas.coordinates[3].left = 1367;
             atlas.coordinates[3].top = 574;
-            atlas.coordinates[3].width = ARC360_SEGMENTS;
-            atlas.coordinates[3].height = ARC360_SEGMENTS;
+            atlas.coordinates[3].width = 32;
+            atlas.coordinates[3].height = 32;
 
             atlas.coordinates[4].left = 261;
             atlas.coordinates[4].top = 515;
-            atlas.coordinates[4].width = MAX_ROOMS;
-            atlas.coordinates[4].height = MAX_ROOMS;
+            atlas.coordinates[4].width = 128;
+            atlas.coordinates[4].height = 128;
 
             atlas.coordinates[5].left = 1811;
             atlas.coordinates[5].top = 511;
-            atlas.coordinates[5].width = MAX_ROOMS;
-            atlas.coordinates[5].height = MAX_ROOMS;
+            atlas.coordinates[5].width = 128;
+            atlas.coordinates[5].height = 128;
 
             atlas.coordinates[6].left = 131;
             atlas.coordinates[6].top = 515;
-            atlas.coordinates[6].width = MAX_ROOMS;
-            atlas.coordinates[6].height = MAX_ROOMS;
+            atlas.coordinates[6].width = 128;
+            atlas.coordinates[6].height = 128;
 
             // Slot 7 is the largest square and fills the top-left corner. It spans left 1 to 512,
             // and slot 82 starts at 515 beside it.
@@ -76,12 +72,10 @@ namespace Ralvelia
             atlas.coordinates[9].width = 149;
             atlas.coordinates[9].height = 149;
 
-            // NUM_QUEST_KEYS is used as an index in the place of slot 10. If its value ever
-            // differs from 10, slot 10 stays zeroed and another slot's rectangle is replaced.
-            atlas.coordinates[NUM_QUEST_KEYS].left = 1789;
-            atlas.coordinates[NUM_QUEST_KEYS].top = 360;
-            atlas.coordinates[NUM_QUEST_KEYS].width = 149;
-            atlas.coordinates[NUM_QUEST_KEYS].height = 149;
+            atlas.coordinates[10].left = 1789;
+            atlas.coordinates[10].top = 360;
+            atlas.coordinates[10].width = 149;
+            atlas.coordinates[10].height = 149;
 
             atlas.coordinates[11].left = 1117;
             atlas.coordinates[11].top = 371;
@@ -108,12 +102,10 @@ namespace Ralvelia
             atlas.coordinates[15].width = 72;
             atlas.coordinates[15].height = 52;
 
-            // MAX_SCENES is used as an index in the place of slot 16, with the same effect as the
-            // index above if its value moves.
-            atlas.coordinates[MAX_SCENES].left = 1965;
-            atlas.coordinates[MAX_SCENES].top = 816;
-            atlas.coordinates[MAX_SCENES].width = 67;
-            atlas.coordinates[MAX_SCENES].height = 49;
+            atlas.coordinates[16].left = 1965;
+            atlas.coordinates[16].top = 816;
+            atlas.coordinates[16].width = 67;
+            atlas.coordinates[16].height = 49;
 
             atlas.coordinates[17].left = 611;
             atlas.coordinates[17].top = 827;
@@ -130,12 +122,10 @@ namespace Ralvelia
             atlas.coordinates[19].width = 68;
             atlas.coordinates[19].height = 56;
 
-            // NUM_ATLASES is used as an index in the place of slot 20. Its rectangle is taller
-            // than it is wide: 36 by 57.
-            atlas.coordinates[NUM_ATLASES].left = 1073;
-            atlas.coordinates[NUM_ATLASES].top = 402;
-            atlas.coordinates[NUM_ATLASES].width = 36;
-            atlas.coordinates[NUM_ATLASES].height = 57;
+            atlas.coordinates[20].left = 1073;
+            atlas.coordinates[20].top = 402;
+            atlas.coordinates[20].width = 36;
+            atlas.coordinates[20].height = 57;
 
             atlas.coordinates[21].left = 1983;
             atlas.coordinates[21].top = 131;
@@ -192,12 +182,10 @@ namespace Ralvelia
             atlas.coordinates[31].width = 129;
             atlas.coordinates[31].height = 129;
 
-            // ARC360_SEGMENTS is used as an index in the place of slot 32 here, and also as a size
-            // in slots 3 and 75.
-            atlas.coordinates[ARC360_SEGMENTS].left = 1444;
-            atlas.coordinates[ARC360_SEGMENTS].top = 733;
-            atlas.coordinates[ARC360_SEGMENTS].width = 100;
-            atlas.coordinates[ARC360_SEGMENTS].height = 100;
+            atlas.coordinates[32].left = 1444;
+            atlas.coordinates[32].top = 733;
+            atlas.coordinates[32].width = 100;
+            atlas.coordinates[32].height = 100;
 
             atlas.coordinates[33].left = 1342;
             atlas.coordinates[33].top = 733;
@@ -356,12 +344,11 @@ namespace Ralvelia
             atlas.coordinates[63].width = 300;
             atlas.coordinates[63].height = 300;
 
-            // ARC360_SEGMENTS2 is used as an index in the place of slot 64. Slots 64, 65 and 70
-            // share the 63-pixel size.
-            atlas.coordinates[ARC360_SEGMENTS2].left = 1983;
-            atlas.coordinates[ARC360_SEGMENTS2].top = 66;
-            atlas.coordinates[ARC360_SEGMENTS2].width = 63;
-            atlas.coordinates[ARC360_SEGMENTS2].height = 63;
+            // Slots 64, 65 and 70 share the 63-pixel size.
+            atlas.coordinates[64].left = 1983;
+            atlas.coordinates[64].top = 66;
+            atlas.coordinates[64].width = 63;
+            atlas.coordinates[64].height = 63;
 
             atlas.coordinates[65].left = 1983;
             atlas.coordinates[65].top = 1;
@@ -413,24 +400,21 @@ namespace Ralvelia
             atlas.coordinates[74].width = 176;
             atlas.coordinates[74].height = 118;
 
-            // Slot 75 is 256 wide, and its height comes from ARC360_SEGMENTS. Its bottom is top
-            // 854 plus that constant, which must stay within the sheet height of 1024.
             atlas.coordinates[75].left = 1516;
             atlas.coordinates[75].top = 854;
             atlas.coordinates[75].width = 256;
-            atlas.coordinates[75].height = ARC360_SEGMENTS;
+            atlas.coordinates[75].height = 32;
 
             atlas.coordinates[76].left = 1049;
             atlas.coordinates[76].top = 761;
             atlas.coordinates[76].width = 120;
             atlas.coordinates[76].height = 92;
 
-            // NUM_ROOMS2 is used as an index in the place of slot 77, which starts a run of
-            // 40-pixel squares through slot 80.
-            atlas.coordinates[NUM_ROOMS2].left = 1073;
-            atlas.coordinates[NUM_ROOMS2].top = 461;
-            atlas.coordinates[NUM_ROOMS2].width = 40;
-            atlas.coordinates[NUM_ROOMS2].height = 40;
+            // Slot 77 starts a run of 40-pixel squares through slot 80.
+            atlas.coordinates[77].left = 1073;
+            atlas.coordinates[77].top = 461;
+            atlas.coordinates[77].width = 40;
+            atlas.coordinates[77].height = 40;
 
             atlas.coordinates[78].left = 1474;
             atlas.coordinates[78].top = 835;

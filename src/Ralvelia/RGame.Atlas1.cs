@@ -26,101 +26,88 @@ namespace Ralvelia
             // nulls and this line would throw.
             atlas.coordinates[0].left = 802;
             atlas.coordinates[0].top = 326;
-            // MAX_ROOMS is used here only as a pixel size. Changing that constant for its own
-            // purpose resizes every image that uses it.
-            atlas.coordinates[0].width = MAX_ROOMS;
-            atlas.coordinates[0].height = MAX_ROOMS;
+            atlas.coordinates[0].width = 128;
+            atlas.coordinates[0].height = 128;
             atlas.coordinates[1].left = 1408;
             atlas.coordinates[1].top = 394;
-            atlas.coordinates[1].width = MAX_ROOMS;
-            atlas.coordinates[1].height = MAX_ROOMS;
+            atlas.coordinates[1].width = 128;
+            atlas.coordinates[1].height = 128;
             atlas.coordinates[2].left = 1994;
             atlas.coordinates[2].top = 261;
-            // ARC360_SEGMENTS must not exceed 2048 − 1994 = 54, or this image runs past the right
-            // edge of the sheet.
-            atlas.coordinates[2].width = ARC360_SEGMENTS;
-            atlas.coordinates[2].height = MAX_ROOMS;
+            atlas.coordinates[2].width = 32;
+            atlas.coordinates[2].height = 128;
             atlas.coordinates[3].left = 1492;
             atlas.coordinates[3].top = 678;
-            atlas.coordinates[3].width = MAX_ROOMS;
-            atlas.coordinates[3].height = ARC360_SEGMENTS;
+            atlas.coordinates[3].width = 128;
+            atlas.coordinates[3].height = 32;
             atlas.coordinates[4].left = 544;
             atlas.coordinates[4].top = 679;
-            atlas.coordinates[4].width = MAX_ROOMS;
-            atlas.coordinates[4].height = ARC360_SEGMENTS;
+            atlas.coordinates[4].width = 128;
+            atlas.coordinates[4].height = 32;
             atlas.coordinates[5].left = 1124;
             atlas.coordinates[5].top = 680;
-            atlas.coordinates[5].width = MAX_ROOMS;
-            atlas.coordinates[5].height = ARC360_SEGMENTS;
+            atlas.coordinates[5].width = 128;
+            atlas.coordinates[5].height = 32;
             atlas.coordinates[6].left = 674;
             atlas.coordinates[6].top = 679;
-            atlas.coordinates[6].width = MAX_ROOMS;
-            atlas.coordinates[6].height = ARC360_SEGMENTS;
+            atlas.coordinates[6].width = 128;
+            atlas.coordinates[6].height = 32;
             atlas.coordinates[7].left = 1994;
             atlas.coordinates[7].top = 131;
-            atlas.coordinates[7].width = ARC360_SEGMENTS;
-            atlas.coordinates[7].height = MAX_ROOMS;
-            // This slot starts at 1997, so the same width constant is limited further, to 2048 −
-            // 1997 = 51.
+            atlas.coordinates[7].width = 32;
+            atlas.coordinates[7].height = 128;
             atlas.coordinates[8].left = 1997;
             atlas.coordinates[8].top = 391;
-            atlas.coordinates[8].width = ARC360_SEGMENTS;
-            atlas.coordinates[8].height = MAX_ROOMS;
+            atlas.coordinates[8].width = 32;
+            atlas.coordinates[8].height = 128;
             atlas.coordinates[9].left = 1994;
             atlas.coordinates[9].top = 1;
-            atlas.coordinates[9].width = ARC360_SEGMENTS;
-            atlas.coordinates[9].height = MAX_ROOMS;
-            // The slot number comes from the value of NUM_QUEST_KEYS, not from a literal. If that
-            // constant changes, this rectangle moves to another slot. It then overwrites what that
-            // slot held, or leaves this one at zero.
-            atlas.coordinates[NUM_QUEST_KEYS].left = 1963;
-            atlas.coordinates[NUM_QUEST_KEYS].top = 391;
-            atlas.coordinates[NUM_QUEST_KEYS].width = ARC360_SEGMENTS;
-            atlas.coordinates[NUM_QUEST_KEYS].height = MAX_ROOMS;
+            atlas.coordinates[9].width = 32;
+            atlas.coordinates[9].height = 128;
+            atlas.coordinates[10].left = 1963;
+            atlas.coordinates[10].top = 391;
+            atlas.coordinates[10].width = 32;
+            atlas.coordinates[10].height = 128;
             atlas.coordinates[11].left = 1538;
             atlas.coordinates[11].top = 394;
-            atlas.coordinates[11].width = MAX_ROOMS;
-            atlas.coordinates[11].height = MAX_ROOMS;
+            atlas.coordinates[11].width = 128;
+            atlas.coordinates[11].height = 128;
             atlas.coordinates[12].left = 1062;
             atlas.coordinates[12].top = 427;
-            atlas.coordinates[12].width = MAX_ROOMS;
-            atlas.coordinates[12].height = MAX_ROOMS;
+            atlas.coordinates[12].width = 128;
+            atlas.coordinates[12].height = 128;
             atlas.coordinates[13].left = 932;
             atlas.coordinates[13].top = 427;
-            atlas.coordinates[13].width = MAX_ROOMS;
-            atlas.coordinates[13].height = MAX_ROOMS;
+            atlas.coordinates[13].width = 128;
+            atlas.coordinates[13].height = 128;
             atlas.coordinates[14].left = 1213;
             atlas.coordinates[14].top = 397;
-            atlas.coordinates[14].width = MAX_ROOMS;
-            atlas.coordinates[14].height = MAX_ROOMS;
+            atlas.coordinates[14].width = 128;
+            atlas.coordinates[14].height = 128;
             atlas.coordinates[15].left = 515;
             atlas.coordinates[15].top = 331;
-            atlas.coordinates[15].width = MAX_ROOMS;
-            atlas.coordinates[15].height = MAX_ROOMS;
-            // This slot is chosen by MAX_SCENES, with the same risk. Its 192 × 192 size is given
-            // as literals, so it does not follow any constant.
-            atlas.coordinates[MAX_SCENES].left = 822;
-            atlas.coordinates[MAX_SCENES].top = 1;
-            atlas.coordinates[MAX_SCENES].width = 192;
-            atlas.coordinates[MAX_SCENES].height = 192;
+            atlas.coordinates[15].width = 128;
+            atlas.coordinates[15].height = 128;
+            atlas.coordinates[16].left = 822;
+            atlas.coordinates[16].top = 1;
+            atlas.coordinates[16].width = 192;
+            atlas.coordinates[16].height = 192;
             atlas.coordinates[17].left = 132;
             atlas.coordinates[17].top = 671;
-            atlas.coordinates[17].width = ARC360_SEGMENTS;
-            atlas.coordinates[17].height = ARC360_SEGMENTS;
+            atlas.coordinates[17].width = 32;
+            atlas.coordinates[17].height = 32;
             atlas.coordinates[18].left = 646;
             atlas.coordinates[18].top = 327;
-            atlas.coordinates[18].width = MAX_ROOMS;
-            atlas.coordinates[18].height = MAX_ROOMS;
+            atlas.coordinates[18].width = 128;
+            atlas.coordinates[18].height = 128;
             atlas.coordinates[19].left = 1829;
             atlas.coordinates[19].top = 393;
-            atlas.coordinates[19].width = MAX_ROOMS;
-            atlas.coordinates[19].height = MAX_ROOMS;
-            // This slot is chosen by NUM_ATLASES. That constant also sets the width of several
-            // small images further down, so one change affects both the slot and those sizes.
-            atlas.coordinates[NUM_ATLASES].left = 1699;
-            atlas.coordinates[NUM_ATLASES].top = 393;
-            atlas.coordinates[NUM_ATLASES].width = MAX_ROOMS;
-            atlas.coordinates[NUM_ATLASES].height = MAX_ROOMS;
+            atlas.coordinates[19].width = 128;
+            atlas.coordinates[19].height = 128;
+            atlas.coordinates[20].left = 1699;
+            atlas.coordinates[20].top = 393;
+            atlas.coordinates[20].width = 128;
+            atlas.coordinates[20].height = 128;
             atlas.coordinates[21].left = 953;
             atlas.coordinates[21].top = 195;
             atlas.coordinates[21].width = 49;
@@ -169,24 +156,22 @@ namespace Ralvelia
             atlas.coordinates[31].top = 709;
             atlas.coordinates[31].width = 113;
             atlas.coordinates[31].height = 24;
-            // ARC360_SEGMENTS selects this slot and also sets widths and heights elsewhere in the
-            // sheet. Changing it both moves this entry and resizes those images.
-            atlas.coordinates[ARC360_SEGMENTS].left = 116;
-            atlas.coordinates[ARC360_SEGMENTS].top = 705;
-            atlas.coordinates[ARC360_SEGMENTS].width = 113;
-            atlas.coordinates[ARC360_SEGMENTS].height = 24;
+            atlas.coordinates[32].left = 116;
+            atlas.coordinates[32].top = 705;
+            atlas.coordinates[32].width = 113;
+            atlas.coordinates[32].height = 24;
             atlas.coordinates[33].left = 1278;
             atlas.coordinates[33].top = 267;
-            atlas.coordinates[33].width = MAX_ROOMS;
-            atlas.coordinates[33].height = MAX_ROOMS;
+            atlas.coordinates[33].width = 128;
+            atlas.coordinates[33].height = 128;
             atlas.coordinates[34].left = 1569;
             atlas.coordinates[34].top = 264;
-            atlas.coordinates[34].width = MAX_ROOMS;
-            atlas.coordinates[34].height = MAX_ROOMS;
+            atlas.coordinates[34].width = 128;
+            atlas.coordinates[34].height = 128;
             atlas.coordinates[35].left = 1439;
             atlas.coordinates[35].top = 264;
-            atlas.coordinates[35].width = MAX_ROOMS;
-            atlas.coordinates[35].height = MAX_ROOMS;
+            atlas.coordinates[35].width = 128;
+            atlas.coordinates[35].height = 128;
             // This is the largest image, 512 × 512 in the top-left corner. The next column starts
             // at 1 + 512 + 2 = 515, which is where images 113, 47 and 15 begin.
             atlas.coordinates[36].left = 1;
@@ -212,23 +197,21 @@ namespace Ralvelia
             atlas.coordinates[41].left = 829;
             atlas.coordinates[41].top = 659;
             atlas.coordinates[41].width = 256;
-            // ARC360_SEGMENTS2 sets this height and also the slot written further down, so both
-            // shift together.
-            atlas.coordinates[41].height = ARC360_SEGMENTS2;
+            atlas.coordinates[41].height = 64;
             // This image ends at 1705 + 256 = 1961. The column holding images 104 and 108 starts
             // at 1963, after the usual 2-pixel gap.
             atlas.coordinates[42].left = 1705;
             atlas.coordinates[42].top = 263;
             atlas.coordinates[42].width = 256;
-            atlas.coordinates[42].height = MAX_ROOMS;
+            atlas.coordinates[42].height = 128;
             atlas.coordinates[43].left = 1863;
             atlas.coordinates[43].top = 132;
             atlas.coordinates[43].width = 129;
             atlas.coordinates[43].height = 129;
             atlas.coordinates[44].left = 953;
             atlas.coordinates[44].top = 297;
-            atlas.coordinates[44].width = MAX_ROOMS;
-            atlas.coordinates[44].height = MAX_ROOMS;
+            atlas.coordinates[44].width = 128;
+            atlas.coordinates[44].height = 128;
             atlas.coordinates[45].left = 1732;
             atlas.coordinates[45].top = 1;
             atlas.coordinates[45].width = 129;
@@ -251,8 +234,8 @@ namespace Ralvelia
             atlas.coordinates[49].height = 129;
             atlas.coordinates[50].left = 1083;
             atlas.coordinates[50].top = 297;
-            atlas.coordinates[50].width = MAX_ROOMS;
-            atlas.coordinates[50].height = MAX_ROOMS;
+            atlas.coordinates[50].width = 128;
+            atlas.coordinates[50].height = 128;
             atlas.coordinates[51].left = 1443;
             atlas.coordinates[51].top = 133;
             atlas.coordinates[51].width = 129;
@@ -305,12 +288,10 @@ namespace Ralvelia
             atlas.coordinates[63].top = 714;
             atlas.coordinates[63].width = 99;
             atlas.coordinates[63].height = 17;
-            // The slot number here comes from ARC360_SEGMENTS2, which is also the height of image
-            // 41. Any change to it moves this bar and resizes that image.
-            atlas.coordinates[ARC360_SEGMENTS2].left = 643;
-            atlas.coordinates[ARC360_SEGMENTS2].top = 713;
-            atlas.coordinates[ARC360_SEGMENTS2].width = 99;
-            atlas.coordinates[ARC360_SEGMENTS2].height = 17;
+            atlas.coordinates[64].left = 643;
+            atlas.coordinates[64].top = 713;
+            atlas.coordinates[64].width = 99;
+            atlas.coordinates[64].height = 17;
             // The 99 × 17 bars are stacked with the same 2-pixel gap: image 62 ends at 699 + 17 =
             // 716, and this one starts at 718.
             atlas.coordinates[65].left = 441;
@@ -361,12 +342,10 @@ namespace Ralvelia
             atlas.coordinates[76].top = 557;
             atlas.coordinates[76].width = 100;
             atlas.coordinates[76].height = 100;
-            // This slot is chosen by NUM_ROOMS2. The other 100 × 100 images around it use literal
-            // slots, so only this one moves if the constant changes.
-            atlas.coordinates[NUM_ROOMS2].left = 633;
-            atlas.coordinates[NUM_ROOMS2].top = 577;
-            atlas.coordinates[NUM_ROOMS2].width = 100;
-            atlas.coordinates[NUM_ROOMS2].height = 100;
+            atlas.coordinates[77].left = 633;
+            atlas.coordinates[77].top = 577;
+            atlas.coordinates[77].width = 100;
+            atlas.coordinates[77].height = 100;
             atlas.coordinates[78].left = 933;
             atlas.coordinates[78].top = 557;
             atlas.coordinates[78].width = 100;
@@ -427,11 +406,11 @@ namespace Ralvelia
             atlas.coordinates[92].top = 579;
             atlas.coordinates[92].width = 43;
             atlas.coordinates[92].height = 39;
-            // This slot is chosen by NUM_ROOMS and sits just below image 90: 297 + 43 + 2 = 342.
-            atlas.coordinates[NUM_ROOMS].left = 1213;
-            atlas.coordinates[NUM_ROOMS].top = 342;
-            atlas.coordinates[NUM_ROOMS].width = 43;
-            atlas.coordinates[NUM_ROOMS].height = 43;
+            // Slot 93 sits just below image 90: 297 + 43 + 2 = 342.
+            atlas.coordinates[93].left = 1213;
+            atlas.coordinates[93].top = 342;
+            atlas.coordinates[93].width = 43;
+            atlas.coordinates[93].height = 43;
             atlas.coordinates[94].left = 589;
             atlas.coordinates[94].top = 579;
             atlas.coordinates[94].width = 41;
@@ -454,9 +433,7 @@ namespace Ralvelia
             atlas.coordinates[98].height = 40;
             atlas.coordinates[99].left = 1278;
             atlas.coordinates[99].top = 155;
-            // NUM_ATLASES is used as a width here and for images 102, 104, 105, 107 and 108. Its
-            // value must fit between these images and their right-hand neighbours.
-            atlas.coordinates[99].width = NUM_ATLASES;
+            atlas.coordinates[99].width = 20;
             atlas.coordinates[99].height = 42;
             // This is the rightmost image, ending at 2028 + 13 = 2041, within the 2048-pixel
             // width. Moving it right by more than 7 pixels pushes it past the edge.
@@ -470,7 +447,7 @@ namespace Ralvelia
             atlas.coordinates[101].height = 41;
             atlas.coordinates[102].left = 646;
             atlas.coordinates[102].top = 198;
-            atlas.coordinates[102].width = NUM_ATLASES;
+            atlas.coordinates[102].width = 20;
             atlas.coordinates[102].height = 42;
             atlas.coordinates[103].left = 1408;
             atlas.coordinates[103].top = 310;
@@ -478,11 +455,11 @@ namespace Ralvelia
             atlas.coordinates[103].height = 40;
             atlas.coordinates[104].left = 1963;
             atlas.coordinates[104].top = 263;
-            atlas.coordinates[104].width = NUM_ATLASES;
+            atlas.coordinates[104].width = 20;
             atlas.coordinates[104].height = 41;
             atlas.coordinates[105].left = 1408;
             atlas.coordinates[105].top = 267;
-            atlas.coordinates[105].width = NUM_ATLASES;
+            atlas.coordinates[105].width = 20;
             atlas.coordinates[105].height = 41;
             atlas.coordinates[106].left = 646;
             atlas.coordinates[106].top = 285;
@@ -490,11 +467,11 @@ namespace Ralvelia
             atlas.coordinates[106].height = 40;
             atlas.coordinates[107].left = 1278;
             atlas.coordinates[107].top = 199;
-            atlas.coordinates[107].width = NUM_ATLASES;
+            atlas.coordinates[107].width = 20;
             atlas.coordinates[107].height = 42;
             atlas.coordinates[108].left = 1963;
             atlas.coordinates[108].top = 306;
-            atlas.coordinates[108].width = NUM_ATLASES;
+            atlas.coordinates[108].width = 20;
             atlas.coordinates[108].height = 41;
             atlas.coordinates[109].left = 735;
             atlas.coordinates[109].top = 579;

@@ -39,11 +39,8 @@ namespace Ralvelia {
 			atlas.coordinates[3].left = 1338;
 			atlas.coordinates[3].top = 773;
 			atlas.coordinates[3].width = 191;
-			// This height comes from ARC360_SEGMENTS2 rather than a literal. Changing that
-			// constant resizes sprites 3, 6 and 28 here and in InitAtlas18, while their positions
-			// stay fixed. Sprite 3 has 66 rows before sprite 4's top at 839 in the columns they
-			// share.
-			atlas.coordinates[3].height = ARC360_SEGMENTS2;
+			// Sprite 3 has 66 rows before sprite 4's top at 839 in the columns they share.
+			atlas.coordinates[3].height = 64;
 			atlas.coordinates[4].left = 1395;
 			atlas.coordinates[4].top = 839;
 			atlas.coordinates[4].width = 169;
@@ -55,7 +52,7 @@ namespace Ralvelia {
 			atlas.coordinates[6].left = 1531;
 			atlas.coordinates[6].top = 773;
 			atlas.coordinates[6].width = 139;
-			atlas.coordinates[6].height = ARC360_SEGMENTS2;
+			atlas.coordinates[6].height = 64;
 			atlas.coordinates[7].left = 1816;
 			atlas.coordinates[7].top = 689;
 			atlas.coordinates[7].width = 115;
@@ -143,7 +140,7 @@ namespace Ralvelia {
 			atlas.coordinates[28].left = 1093;
 			atlas.coordinates[28].top = 781;
 			atlas.coordinates[28].width = 115;
-			atlas.coordinates[28].height = ARC360_SEGMENTS2;
+			atlas.coordinates[28].height = 64;
 			atlas.coordinates[29].left = 1193;
 			atlas.coordinates[29].top = 897;
 			atlas.coordinates[29].width = 163;
@@ -177,9 +174,7 @@ namespace Ralvelia {
 			atlas.coordinates[35].height = 70;
 			atlas.coordinates[36].left = 1969;
 			atlas.coordinates[36].top = 156;
-			// This width comes from NUM_ROOMS2. Changing that constant also changes sprite 36 in
-			// InitAtlas18 and sprite 29 in InitAtlas2, without moving any of them.
-			atlas.coordinates[36].width = NUM_ROOMS2;
+			atlas.coordinates[36].width = 77;
 			atlas.coordinates[36].height = 66;
 			atlas.coordinates[37].left = 1876;
 			atlas.coordinates[37].top = 605;
@@ -261,9 +256,7 @@ namespace Ralvelia {
 			atlas.coordinates[3].left = 1270;
 			atlas.coordinates[3].top = 677;
 			atlas.coordinates[3].width = 191;
-			// Uses the same ARC360_SEGMENTS2 height as sprites 3, 6 and 28 of InitAtlas17, so both
-			// layouts change together when that constant does.
-			atlas.coordinates[3].height = ARC360_SEGMENTS2;
+			atlas.coordinates[3].height = 64;
 			atlas.coordinates[4].left = 924;
 			atlas.coordinates[4].top = 703;
 			atlas.coordinates[4].width = 169;
@@ -275,7 +268,7 @@ namespace Ralvelia {
 			atlas.coordinates[6].left = 1103;
 			atlas.coordinates[6].top = 687;
 			atlas.coordinates[6].width = 139;
-			atlas.coordinates[6].height = ARC360_SEGMENTS2;
+			atlas.coordinates[6].height = 64;
 			atlas.coordinates[7].left = 1;
 			atlas.coordinates[7].top = 595;
 			atlas.coordinates[7].width = 115;
@@ -363,7 +356,7 @@ namespace Ralvelia {
 			atlas.coordinates[28].left = 273;
 			atlas.coordinates[28].top = 665;
 			atlas.coordinates[28].width = 115;
-			atlas.coordinates[28].height = ARC360_SEGMENTS2;
+			atlas.coordinates[28].height = 64;
 			atlas.coordinates[29].left = 988;
 			atlas.coordinates[29].top = 761;
 			atlas.coordinates[29].width = 163;
@@ -394,7 +387,7 @@ namespace Ralvelia {
 			atlas.coordinates[35].height = 70;
 			atlas.coordinates[36].left = 293;
 			atlas.coordinates[36].top = 595;
-			atlas.coordinates[36].width = NUM_ROOMS2;
+			atlas.coordinates[36].width = 77;
 			atlas.coordinates[36].height = 66;
 			atlas.coordinates[37].left = 1413;
 			atlas.coordinates[37].top = 593;
@@ -496,36 +489,34 @@ namespace Ralvelia {
 			atlas.coordinates[9].height = 866;
 			atlas.coordinates[10].left = 685;
 			atlas.coordinates[10].top = 1248;
-			// Sprites 10, 11 and 13 to 16 take both width and height from MAX_ROOMS, so they are
-			// square and all resize together when that constant changes. Their positions do not
-			// move with it. Sprite 15 at top 1118 and this sprite at top 1248 share left 685,
-			// which leaves 130 rows for sprite 15.
-			atlas.coordinates[10].width = MAX_ROOMS;
-			atlas.coordinates[10].height = MAX_ROOMS;
+			// Sprite 15 at top 1118 and this sprite at top 1248 share left 685, which leaves 130
+			// rows for sprite 15.
+			atlas.coordinates[10].width = 128;
+			atlas.coordinates[10].height = 128;
 			atlas.coordinates[11].left = 1758;
 			atlas.coordinates[11].top = 1240;
-			atlas.coordinates[11].width = MAX_ROOMS;
-			atlas.coordinates[11].height = MAX_ROOMS;
+			atlas.coordinates[11].width = 128;
+			atlas.coordinates[11].height = 128;
 			atlas.coordinates[12].left = 543;
 			atlas.coordinates[12].top = 924;
 			atlas.coordinates[12].width = 192;
 			atlas.coordinates[12].height = 192;
 			atlas.coordinates[13].left = 543;
 			atlas.coordinates[13].top = 1252;
-			atlas.coordinates[13].width = MAX_ROOMS;
-			atlas.coordinates[13].height = MAX_ROOMS;
+			atlas.coordinates[13].width = 128;
+			atlas.coordinates[13].height = 128;
 			atlas.coordinates[14].left = 1888;
 			atlas.coordinates[14].top = 1240;
-			atlas.coordinates[14].width = MAX_ROOMS;
-			atlas.coordinates[14].height = MAX_ROOMS;
+			atlas.coordinates[14].width = 128;
+			atlas.coordinates[14].height = 128;
 			atlas.coordinates[15].left = 685;
 			atlas.coordinates[15].top = 1118;
-			atlas.coordinates[15].width = MAX_ROOMS;
-			atlas.coordinates[15].height = MAX_ROOMS;
+			atlas.coordinates[15].width = 128;
+			atlas.coordinates[15].height = 128;
 			atlas.coordinates[16].left = 1628;
 			atlas.coordinates[16].top = 1149;
-			atlas.coordinates[16].width = MAX_ROOMS;
-			atlas.coordinates[16].height = MAX_ROOMS;
+			atlas.coordinates[16].width = 128;
+			atlas.coordinates[16].height = 128;
 			atlas.coordinates[17].left = 1628;
 			atlas.coordinates[17].top = 869;
 			atlas.coordinates[17].width = 160;
@@ -583,10 +574,7 @@ namespace Ralvelia {
 			atlas.coordinates[7].left = 223;
 			atlas.coordinates[7].top = 375;
 			atlas.coordinates[7].width = 53;
-			// The height here comes from ARC360_SEGMENTS, a different constant from the
-			// ARC360_SEGMENTS2 used by InitAtlas17 and InitAtlas18. Each constant changes only the
-			// sheets that use it.
-			atlas.coordinates[7].height = ARC360_SEGMENTS;
+			atlas.coordinates[7].height = 32;
 			atlas.coordinates[8].left = 847;
 			atlas.coordinates[8].top = 374;
 			atlas.coordinates[8].width = 49;
@@ -673,9 +661,7 @@ namespace Ralvelia {
 			atlas.coordinates[28].height = 28;
 			atlas.coordinates[29].left = 432;
 			atlas.coordinates[29].top = 436;
-			// Shares NUM_ROOMS2 with sprite 36 of InitAtlas17 and InitAtlas18, so a change to that
-			// constant resizes all three.
-			atlas.coordinates[29].width = NUM_ROOMS2;
+			atlas.coordinates[29].width = 77;
 			atlas.coordinates[29].height = 18;
 			atlas.coordinates[30].left = 203;
 			atlas.coordinates[30].top = 411;

@@ -643,8 +643,8 @@ namespace Ralvelia
 				// These defaults apply to every layer first. Each case below then overrides only
 				// what that layer needs.
 				url[i].material = game_manager.default_material;
-				url[i].X_QUADS_MIN = MAX_SCENES;
-				url[i].X_QUADS_STEP = MAX_SCENES;
+				url[i].X_QUADS_MIN = 16;
+				url[i].X_QUADS_STEP = 16;
 				url[i].X_STEPS = 1;
 				
 				switch ( i )
@@ -664,8 +664,8 @@ namespace Ralvelia
 				case 13:
 					// Layers 1, 2 and 13 share a quad count, but they differ in the layer setup
 					// call and in X_STEPS.
-					url[i].X_QUADS_MIN = ARC360_SEGMENTS2;
-					url[i].X_QUADS_STEP = ARC360_SEGMENTS2;
+					url[i].X_QUADS_MIN = 64;
+					url[i].X_QUADS_STEP = 64;
 					url[i].atlas_index = -1;
 					if ( i == 1 )
 					{
@@ -687,15 +687,15 @@ namespace Ralvelia
 				// Layers 3 and 5 are set up identically. UpdateDetailShaders later swaps their
 				// material as a pair.
 				case 5:
-					url[i].X_QUADS_MIN = ARC360_SEGMENTS2;
-					url[i].X_QUADS_STEP = ARC360_SEGMENTS2;
+					url[i].X_QUADS_MIN = 64;
+					url[i].X_QUADS_STEP = 64;
 					url[i].X_STEPS = 5;
 					url[i].atlas_index = -1;
 					url[i].SetMain2Layer();
 					break;
 				case 4:
-					url[i].X_QUADS_MIN = MAX_SCENES;
-					url[i].X_QUADS_STEP = MAX_SCENES;
+					url[i].X_QUADS_MIN = 16;
+					url[i].X_QUADS_STEP = 16;
 					url[i].X_STEPS = 2;
 					url[i].atlas_index = 1;	// doors
 					url[i].SetMain2Layer();
@@ -704,16 +704,16 @@ namespace Ralvelia
 				// Layers 6 and 11 make no Set*Layer call, and neither do 7 to 10 or 12. These
 				// layers keep whatever layer mode the script object already had.
 				case 11:
-					url[i].X_QUADS_MIN = MAX_ROOMS;
-					url[i].X_QUADS_STEP = MAX_ROOMS;
-					url[i].X_STEPS = NUM_QUEST_KEYS;
+					url[i].X_QUADS_MIN = 128;
+					url[i].X_QUADS_STEP = 128;
+					url[i].X_STEPS = 10;
 					url[i].atlas_index = 1;
 					break;
 				case 8:
 				case 9:
 				case 10:
-					url[i].X_QUADS_MIN = ARC360_SEGMENTS;
-					url[i].X_QUADS_STEP = ARC360_SEGMENTS;
+					url[i].X_QUADS_MIN = 32;
+					url[i].X_QUADS_STEP = 32;
 					url[i].X_STEPS = 1;
 					// This maps layer 8 to atlas 2, layer 9 to atlas 3 and layer 10 to atlas 4.
 					// DrawGame selects one of these three layers for the player depending on
@@ -721,21 +721,21 @@ namespace Ralvelia
 					url[i].atlas_index = 2 + ( i - 8 );
 					break;
 				case 12:
-					url[i].X_QUADS_MIN = MAX_SCENES;
-					url[i].X_QUADS_STEP = MAX_SCENES;
+					url[i].X_QUADS_MIN = 16;
+					url[i].X_QUADS_STEP = 16;
 					url[i].X_STEPS = 1;
 					url[i].atlas_index = 9;
 					break;
 				case 7:
-					url[i].X_QUADS_MIN = MAX_ROOMS;
-					url[i].X_QUADS_STEP = MAX_ROOMS;
+					url[i].X_QUADS_MIN = 128;
+					url[i].X_QUADS_STEP = 128;
 					url[i].X_STEPS = 8;
 					url[i].atlas_index = 5;
 					break;
 				case 14:
-					url[i].X_QUADS_MIN = MAX_ROOMS;
-					url[i].X_QUADS_STEP = MAX_ROOMS;
-					url[i].X_STEPS = MAX_SCENES;
+					url[i].X_QUADS_MIN = 128;
+					url[i].X_QUADS_STEP = 128;
+					url[i].X_STEPS = 16;
 					url[i].atlas_index = 0;	// overlay
 					url[i].SetOverlayLayer();
 					break;
@@ -747,9 +747,9 @@ namespace Ralvelia
 					url[i].SetOverlayLayer();
 					break;
 				case 16:
-					url[i].X_QUADS_MIN = MAX_ROOMS;
-					url[i].X_QUADS_STEP = MAX_ROOMS;
-					url[i].X_STEPS = MAX_SCENES;
+					url[i].X_QUADS_MIN = 128;
+					url[i].X_QUADS_STEP = 128;
+					url[i].X_STEPS = 16;
 					url[i].atlas_index = 0;	// minimap
 					url[i].SetMapLayer();
 					break;
@@ -769,29 +769,29 @@ namespace Ralvelia
 		{
 			// A material change sets this flag, so every call here leads to a full level reload.
 			level_full_reload = true;
-			int gd = UnityManager.IDETAIL;
+			int detail = UnityManager.IDETAIL;
 			if ( opt_classic )
-				gd = 0;
+				detail = 0;
 			
-			switch ( gd )
+			switch ( detail )
 			{
 			case 0:
-				url[ 3].SetNewMaterial( game_manager.default_material );
-				url[ 5].SetNewMaterial( game_manager.default_material );
-				url[ 2].SetNewMaterial( game_manager.default_material );
-				url[13].SetNewMaterial( game_manager.default_material );
+				url[qid_lb_mesh].SetNewMaterial( game_manager.default_material );
+				url[qid_lf_mesh].SetNewMaterial( game_manager.default_material );
+				url[qid_bg_back_mesh].SetNewMaterial( game_manager.default_material );
+				url[qid_fg_mesh].SetNewMaterial( game_manager.default_material );
 				break;
 			case 1:
-				url[ 3].SetNewMaterial( game_manager.level_material );
-				url[ 5].SetNewMaterial( game_manager.level_material );
-				url[ 2].SetNewMaterial( game_manager.default_material );
-				url[13].SetNewMaterial( game_manager.levelui_material );
+				url[qid_lb_mesh].SetNewMaterial( game_manager.level_material );
+				url[qid_lf_mesh].SetNewMaterial( game_manager.level_material );
+				url[qid_bg_back_mesh].SetNewMaterial( game_manager.default_material );
+				url[qid_fg_mesh].SetNewMaterial( game_manager.levelui_material );
 				break;
 			default:
-				url[ 3].SetNewMaterial( game_manager.level_material );
-				url[ 5].SetNewMaterial( game_manager.level_material );
-				url[ 2].SetNewMaterial( game_manager.levelui_material );
-				url[13].SetNewMaterial( game_manager.levelui_material );
+				url[qid_lb_mesh].SetNewMaterial( game_manager.level_material );
+				url[qid_lf_mesh].SetNewMaterial( game_manager.level_material );
+				url[qid_bg_back_mesh].SetNewMaterial( game_manager.levelui_material );
+				url[qid_fg_mesh].SetNewMaterial( game_manager.levelui_material );
 				break;
 			}
 			// The background colour is applied again after the material swap.
@@ -892,7 +892,7 @@ namespace Ralvelia
 			
 			//	Sky layer
 			
-			StartDrawing( url[ 0] );
+			StartDrawing( url[qid_bg_mesh] );
 			// While draw_rg is positive, the sky layer shows DrawRG during GS_INIT and DrawCN
 			// otherwise, instead of the gradient.
 			if ( draw_rg > 0.0f )
@@ -915,7 +915,7 @@ namespace Ralvelia
 			
 			//	Secondary BG layer
 			
-			StartDrawing( url[ 1] );
+			StartDrawing( url[qid_bg_fore_mesh] );
 			if ( !hide_bg )
 			{
 				// The two background tile layers draw without the room check that guards the level
@@ -926,14 +926,14 @@ namespace Ralvelia
 
 			//	Main BG layer
 			
-			StartDrawing( url[ 2] );
+			StartDrawing( url[qid_bg_back_mesh] );
 			if ( !hide_bg )
 			{
 				DrawBGLayerTiles();
 			}
 			EndDrawing();
 			
-			StartDrawing( url[ 3] );
+			StartDrawing( url[qid_lb_mesh] );
 			// Level tiles are guarded by room_num > -1, like the gradient.
 			if ( !hide_bg && room_num > -1 )
 			{
@@ -941,19 +941,19 @@ namespace Ralvelia
 			}
 			EndDrawing();
 			
-			StartDrawing( url[ 4] );
+			StartDrawing( url[qid_lc_mesh] );
 			// Doors are drawn regardless of hide_bg and room_num.
 			DrawDoors();
 			EndDrawing();
 			
-			StartDrawing( url[ 5] );
+			StartDrawing( url[qid_lf_mesh] );
 			if ( !hide_bg && room_num > -1 )
 			{
 				DrawLevelTiles();
 			}
 			EndDrawing();
 			
-			StartDrawing( url[ 6] );
+			StartDrawing( url[qid_effect_mesh] );
 			// font[1] stays current through the item, enemy, player and overlay layers, until the
 			// UI layer switches to font[0].
 			cur_font = font[1];
@@ -962,7 +962,7 @@ namespace Ralvelia
 			DrawProps();
 			EndDrawing();
 			
-			StartDrawing( url[ 7] );
+			StartDrawing( url[qid_effectb_mesh] );
 			
 			DrawEnemyParts();
 			
@@ -970,46 +970,46 @@ namespace Ralvelia
 			
 			// Only one of the three player layers gets content, chosen by player.girl. Layer 10 is
 			// started before layers 8 and 9.
-			StartDrawing( url[10] );
+			StartDrawing( url[qid_player3_mesh] );
 			if ( player.girl == PPGirl.BUTTERCUP )
 			{
 				DrawPlayer();
 			}
 			EndDrawing();
 			
-			StartDrawing( url[ 8] );
+			StartDrawing( url[qid_player_mesh] );
 			if ( player.girl == PPGirl.BLOSSOM )
 			{
 				DrawPlayer();
 			}
 			EndDrawing();
 			
-			StartDrawing( url[ 9] );
+			StartDrawing( url[qid_player2_mesh] );
 			if ( player.girl == PPGirl.BUBBLES )
 			{
 				DrawPlayer();
 			}
 			EndDrawing();
 			
-			StartDrawing( url[11] );
+			StartDrawing( url[qid_particleb_mesh] );
 			DrawPlayerOverlay();
 			DrawParticlesFront();
 			DrawProjectiles();
 			EndDrawing();
 			
 			// Layer 12 is opened and closed with nothing drawn into it.
-			StartDrawing( url[12] );
+			StartDrawing( url[qid_fore_mesh] );
 			EndDrawing();
 			
 			//	UI BG
 			
-			StartDrawing( url[13] );
+			StartDrawing( url[qid_fg_mesh] );
 			DrawFGLayerTiles();
 			EndDrawing();
 
 			//	UI
 			
-			StartDrawing( url[14] );
+			StartDrawing( url[qid_effectf_mesh] );
 			cur_font = font[0];
 			
 			// The black fade quad covers the 640×480 screen at fs_fade opacity. It is drawn before
@@ -1030,13 +1030,13 @@ namespace Ralvelia
 			
 			//	Full screen
 			
-			StartDrawing( url[15] );
+			StartDrawing( url[qid_stripes_mesh] );
 			DrawTitle();
 			EndDrawing();
 			
 			//	Minimap
 
-			StartDrawing( url[16] );
+			StartDrawing( url[qid_overlays_mesh] );
 			// The font is set again here because DrawTitle runs on the layer in between.
 			cur_font = font[0];
 			DrawMap();

@@ -154,7 +154,7 @@ namespace Ralvelia
 			MovieProp p;
 
 			// All 8 slots are checked, and dead props in between do not end the loop.
-			for (int i = 0; i < 8; i++)
+			for (int i = 0; i < MovieScene.NUM_PROPS; i++)
 			{
 				p = scenes[cur_scene].props[i];
 
@@ -249,7 +249,7 @@ namespace Ralvelia
 					c = Color.Lerp(C_bad9, C_bad6, opt_flash_allowed ? Random.Range(0.00f, 1.00f) : 0.5f);
 					a = Random.Range(0.9f, 1.0f);
 
-					s = (4 + scene_timer * LINE_FADE) * Random.Range(0.95f, 1.0f);
+					s = (4 + scene_timer * 0.2f) * Random.Range(0.95f, 1.0f);
 
 					DrawQuadUI(scenes[cur_scene].props[1].pos, s, s, c, a, 15);
 
@@ -305,7 +305,7 @@ namespace Ralvelia
 						c = Color.Lerp(C_fire1, C_fire3, opt_flash_allowed ? Random.Range(0.00f, 1.00f) : 0.5f);
 						a = Random.Range(0.8f, 1.0f) * Mathf.Clamp01(2 - scene_timer);
 
-						s = (-7 + scene_timer * GRID_SZ) * Random.Range(0.98f, 1.0f);
+						s = (-7 + scene_timer * 10f) * Random.Range(0.98f, 1.0f);
 
 						DrawQuadUI(scenes[cur_scene].props[6].pos, s, s, c, a, 14);
 					}
@@ -401,7 +401,7 @@ namespace Ralvelia
 			Color c = opt_classic? C_black : C_ui_fg0;
 			c.a = opt_classic? 0.5f : 1f;
 
-			for (int i = 0; i < 8; i++)
+			for (int i = 0; i < MovieScene.NUM_LINES; i++)
 			{
 				l = scenes[cur_scene].lines[i];
 
@@ -450,7 +450,7 @@ namespace Ralvelia
 		{
 			Line l;
 
-			for (int i = 0; i < 1000; i++)
+			for (int i = 0; i < LineManager.MAX_LINES; i++)
 			{
 				if (line_manager.line[i].alive)
 				{
@@ -545,7 +545,7 @@ namespace Ralvelia
 		public void DrawBG2LayerTiles()
 		{
 			Tile t;
-			Vector2 offset = game_camera.screen_center * LINE_FADE + game_camera.shake * 0.5f;
+			Vector2 offset = game_camera.screen_center * 0.2f + game_camera.shake * 0.5f;
 			
 			// Store initial quad location
 			int start_q = quadIndex;
@@ -559,7 +559,7 @@ namespace Ralvelia
 				}
 			}
 
-			PreviousQuadsModify(start_q, offset, 0, 8, BG2_ALPHA);
+			PreviousQuadsModify(start_q, offset, 0, BG2_SCL, BG2_ALPHA);
 		}
 
 		public void DrawBGLayerTiles()
@@ -583,9 +583,9 @@ namespace Ralvelia
 				top = (lvl_border_top - game_camera.screen_center.y + 20) * 0.75f - vert_off + Mathf.Max(0, game_camera.shake.y * 0.8f);
 			}
 
-			float final_y;
+			float tile_x;
 			// The background scrolls at half the camera speed and follows 0.8 of the shake.
-			float final_x = game_camera.screen_center.x * 0.5f + game_camera.shake.x * 0.8f;
+			float scroll_x = game_camera.screen_center.x * 0.5f + game_camera.shake.x * 0.8f;
 
 			for (int i = 0; i < tile_bg_manager.MAX_TILES; i++)
 			{
@@ -593,27 +593,26 @@ namespace Ralvelia
 				{
 					t = tile_bg_manager.tiles[i];
 
-					final_y = t.px * GRID_SZ - final_x;
-					// final_y holds a horizontal position. A tile past either edge is moved by one
-					// full layer width (GRID_SZ × bg_width), and only once, so the layer repeats
-					// sideways.
-					if (final_y > BG_RIGHT) final_y -= GRID_SZ * bg_width;
-					else if (final_y < BG_LEFT) final_y += GRID_SZ * bg_width;
+					tile_x = t.px * GRID_SZ - scroll_x;
+					// A tile past either edge is moved by one full layer width (GRID_SZ × bg_width), and
+					// only once, so the layer repeats sideways.
+					if (tile_x > BG_RIGHT) tile_x -= GRID_SZ * bg_width;
+					else if (tile_x < BG_LEFT) tile_x += GRID_SZ * bg_width;
 
 					// Rows with py >= 0 are placed from the top edge, and negative rows from the
 					// bottom edge.
-					if (t.py >= 0) DrawLevelTile(final_y, t.py * GRID_SZ + top, t.tx * TILE_SZ, t.ty * TILE_SZ, t.rot, t.flip, 1f);
-					else DrawLevelTile(final_y, t.py * GRID_SZ + btm, t.tx * TILE_SZ, t.ty * TILE_SZ, t.rot, t.flip, 1f);
+					if (t.py >= 0) DrawLevelTile(tile_x, t.py * GRID_SZ + top, t.tx * TILE_SZ, t.ty * TILE_SZ, t.rot, t.flip, 1f);
+					else DrawLevelTile(tile_x, t.py * GRID_SZ + btm, t.tx * TILE_SZ, t.ty * TILE_SZ, t.rot, t.flip, 1f);
 				}
 			}
 
 			// Set new screen offset
 			url[qid_bg_back_mesh].renderer.material.SetVector("_ScreenOffset",
-                        new Vector4(final_x / 16, (btm) / 16, 0, 0));
+                        new Vector4(scroll_x / 16, (btm) / 16, 0, 0));
 
 			// This applies only to the quads drawn in this method, because start_q was taken
 			// before the loop.
-			PreviousQuadsScale(start_q, Vector2.zero, 8.0f);
+			PreviousQuadsScale(start_q, Vector2.zero, BG_SCL);
 		}
 
 		// Draw fg_mesh
@@ -630,9 +629,9 @@ namespace Ralvelia
 			float btm = (lvl_border_bottom - game_camera.limit_br.y) * 0.75f + vert_off + Mathf.Max(0, game_camera.shake.y * -0.4f);
 			float top = (lvl_border_top - game_camera.limit_tl.y) * 0.75f - vert_off + Mathf.Min(0, game_camera.shake.y * -0.4f);
 
-			float final_y;
+			float tile_x;
 			// The foreground scrolls one-to-one with the camera and moves against the shake.
-			float final_x = game_camera.screen_center.x * 1f - game_camera.shake.x * 0.4f;
+			float scroll_x = game_camera.screen_center.x * 1f - game_camera.shake.x * 0.4f;
 			
 			for (int i = 0; i < tile_fg_manager.MAX_TILES; i++)
 			{
@@ -640,18 +639,18 @@ namespace Ralvelia
 				{
 					t = tile_fg_manager.tiles[i];
 					
-					final_y = t.px * GRID_SZ - final_x;
-					if (final_y > FG_RIGHT) final_y -= GRID_SZ * fg_width;
-					else if (final_y < FG_LEFT) final_y += GRID_SZ * fg_width;
+					tile_x = t.px * GRID_SZ - scroll_x;
+					if (tile_x > FG_RIGHT) tile_x -= GRID_SZ * fg_width;
+					else if (tile_x < FG_LEFT) tile_x += GRID_SZ * fg_width;
 					
-					if (t.py >= 0) DrawLevelTile(final_y, t.py * GRID_SZ + top, t.tx * TILE_SZ, t.ty * TILE_SZ, t.rot, t.flip, 1f);
-					else DrawLevelTile(final_y, t.py * GRID_SZ + btm, t.tx * TILE_SZ, t.ty * TILE_SZ, t.rot, t.flip, 1f);
+					if (t.py >= 0) DrawLevelTile(tile_x, t.py * GRID_SZ + top, t.tx * TILE_SZ, t.ty * TILE_SZ, t.rot, t.flip, 1f);
+					else DrawLevelTile(tile_x, t.py * GRID_SZ + btm, t.tx * TILE_SZ, t.ty * TILE_SZ, t.rot, t.flip, 1f);
 				}
 			}
 			
 			// Set new screen offset
 			url[qid_fg_mesh].renderer.material.SetVector("_ScreenOffset",
-			                                             new Vector4(final_x * 0.0185f, btm * 0.0185f, 0, 0));
+			                                             new Vector4(scroll_x * 0.0185f, btm * 0.0185f, 0, 0));
 			
 			PreviousQuadsScale(start_q, Vector2.zero, FG_SCL);
 		}
@@ -692,7 +691,7 @@ namespace Ralvelia
 							if (p.laser_timer > 0)
 							{
 								ca = Color.Lerp(C_bad2, C_bad4, Random.Range(0.00f, 1.00f));
-								DrawQuadUI(p.position, Random.Range(0.4f, 0.5f), p.size_tall, ca, Random.Range(0.2f, 0.5f) * (1 - p.laser_timer), 5);
+								DrawQuadUI(p.position, Random.Range(0.4f, 0.5f), p.size_tall, ca, Random.Range(0.2f, 0.5f) * (1 - p.laser_timer), (int)AtlasIndex1.BOX_GRADIENT_LEFTRIGHT3);
 							}
 
 							if (!p.gone)
@@ -704,17 +703,17 @@ namespace Ralvelia
 								ca = Color.Lerp(C_bad7, C_bad2, Random.Range(0.00f, 1.00f));
 								if (p.damage_flash > 0) ca = Color.Lerp(ca, C_ice2, Random.Range(0.3f, 0.5f + 0.5f * p.damage_flash));
 
-								DrawQuadUI(p.position, s, p.size_tall, ca, Random.Range(0.5f, 0.8f) * (1 - p.flicker * 0.5f), 6);
+								DrawQuadUI(p.position, s, p.size_tall, ca, Random.Range(0.5f, 0.8f) * (1 - p.flicker * 0.5f), (int)AtlasIndex1.BOX_GRADIENT_LEFTRIGHT4);
 
 								ca = Color.Lerp(C_bad4, C_bad1, Random.Range(0.00f, 1.00f));
 								if (p.damage_flash > 0) ca = Color.Lerp(ca, C_ice4, Random.Range(0.3f, 0.5f + 0.5f * p.damage_flash));
 
-								DrawQuadUI(p.position, s * 0.7f, p.size_tall, ca, Random.Range(0.6f, 0.9f) * (1 - p.flicker * 0.5f), 4);
+								DrawQuadUI(p.position, s * 0.7f, p.size_tall, ca, Random.Range(0.6f, 0.9f) * (1 - p.flicker * 0.5f), (int)AtlasIndex1.BOX_GRADIENT_LEFTRIGHT2);
 
 								ca = Color.Lerp(C_bad1, C_bad7, Random.Range(0.00f, 1.00f));
 								if (p.damage_flash > 0) ca = Color.Lerp(ca, C_ice3, Random.Range(0.3f, 0.5f + 0.5f * p.damage_flash));
 								
-								DrawQuadUI(p.position, sm * p.size * 2 + p.trigger_anim, p.size_tall, ca, Random.Range(0.4f, 0.8f) * (1.1f - p.trigger_anim), 3);
+								DrawQuadUI(p.position, sm * p.size * 2 + p.trigger_anim, p.size_tall, ca, Random.Range(0.4f, 0.8f) * (1.1f - p.trigger_anim), (int)AtlasIndex1.BOX_GRADIENT_LEFTRIGHT);
 							}
 
 							s = 0.75f;
@@ -723,8 +722,8 @@ namespace Ralvelia
 							// The caps are drawn in the prop's own colour, without the damage
 							// tint.
 							c = p.color;
-							DrawQuadUI(p.position + o, 4.5f, s + 0.1f, c, 1, opt_classic ? 121 : 62);
-							DrawQuadUIRotated(p.position - o, 4.5f, s + 0.1f, Mathf.PI, c, 1, opt_classic ? 121 : 62);
+							DrawQuadUI(p.position + o, 4.5f, s + 0.1f, c, 1, opt_classic ? (int)AtlasIndex1.CLASSIC_BASE_LASER1 : (int)AtlasIndex1.BASE_LASER1);
+							DrawQuadUIRotated(p.position - o, 4.5f, s + 0.1f, Mathf.PI, c, 1, opt_classic ? (int)AtlasIndex1.CLASSIC_BASE_LASER1 : (int)AtlasIndex1.BASE_LASER1);
 
 							break;
 
@@ -735,31 +734,31 @@ namespace Ralvelia
 								s = p.size * (1 - p.trigger_anim * p.trigger_anim);
 
 								ca = Color.Lerp(C_lightning0, C_lightning3, Random.Range(0.00f, 1.00f));
-								DrawQuadUI(p.position, s, p.size_tall, ca, Random.Range(0.5f, 0.8f), 6);
+								DrawQuadUI(p.position, s, p.size_tall, ca, Random.Range(0.5f, 0.8f), (int)AtlasIndex1.BOX_GRADIENT_LEFTRIGHT4);
 
 								ca = Color.Lerp(C_lightning1, C_lightning4, Random.Range(0.00f, 1.00f));
-								DrawQuadUI(p.position, s * 0.7f, p.size_tall, ca, Random.Range(0.6f, 0.9f), 4);
+								DrawQuadUI(p.position, s * 0.7f, p.size_tall, ca, Random.Range(0.6f, 0.9f), (int)AtlasIndex1.BOX_GRADIENT_LEFTRIGHT2);
 
 								ca = Color.Lerp(C_lightning3, C_lightning4, Random.Range(0.00f, 1.00f));
-								DrawQuadUI(p.position, p.size + 0.3f + p.trigger_anim, p.size_tall, ca, Random.Range(0.4f, 0.8f) * (1.1f - p.trigger_anim), 3);
+								DrawQuadUI(p.position, p.size + 0.3f + p.trigger_anim, p.size_tall, ca, Random.Range(0.4f, 0.8f) * (1.1f - p.trigger_anim), (int)AtlasIndex1.BOX_GRADIENT_LEFTRIGHT);
 							}
 
 							s = 0.75f;
 							o = Vector2.up * (p.size_tall - s + 0.03f);
 
 							// Unlike the laser caps, c here still carries any damage tint.
-							DrawQuadUI(p.position + o, p.size * 1.5f, s + 0.1f, c, 1, opt_classic ? 123 : 65);
-							DrawQuadUI(p.position - o, p.size * 1.5f, s + 0.1f, c, 1, opt_classic ? 122 : ARC360_SEGMENTS2);
+							DrawQuadUI(p.position + o, p.size * 1.5f, s + 0.1f, c, 1, opt_classic ? (int)AtlasIndex1.CLASSIC_BASE_ENERGY1 : (int)AtlasIndex1.BASE_ENERGY1);
+							DrawQuadUI(p.position - o, p.size * 1.5f, s + 0.1f, c, 1, opt_classic ? (int)AtlasIndex1.CLASSIC_BASE_ENERGY2 : (int)AtlasIndex1.BASE_ENERGY2);
 
 							// The red indicator shows only while the door is at rest. It
 							// overwrites c after the caps are drawn.
 							if (p.trigger_anim < 0.01f)
 							{ 
 								c = Color.Lerp(C_red, C_red_dark, pulse_out);
-								DrawQuadUI(p.position - o, 0.5f, 0.5f, c, 1, 34);
+								DrawQuadUI(p.position - o, 0.5f, 0.5f, c, 1, (int)AtlasIndex1.CIRCLE_GRADIENT5);
 
 								c = C_red;
-								DrawQuadUI(p.position - o, 1.25f, 1.25f, c, Random.Range(0.7f, 0.8f), 13);
+								DrawQuadUI(p.position - o, 1.25f, 1.25f, c, Random.Range(0.7f, 0.8f), (int)AtlasIndex1.CIRCLE_GRADIENT1);
 							}
 							break;
 
@@ -767,16 +766,16 @@ namespace Ralvelia
 
 							// The frame stays at original_pos while the door quad follows
 							// position.
-							DrawQuadUI(p.original_pos - Vector2.up * 19f, p.size * 1.25f, p.size_tall, c, 1, opt_classic ? 113 : 61);
-							DrawQuadUI(p.position, p.size, p.size_tall, c, 1, opt_classic ? 112 : 60);
+							DrawQuadUI(p.original_pos - Vector2.up * 19f, p.size * 1.25f, p.size_tall, c, 1, opt_classic ? (int)AtlasIndex1.CLASSIC_DOOR_BG1 : (int)AtlasIndex1.DOOR_BG1);
+							DrawQuadUI(p.position, p.size, p.size_tall, c, 1, opt_classic ? (int)AtlasIndex1.CLASSIC_DOOR_FG1 : (int)AtlasIndex1.DOOR_FG1);
 
 							if (p.trigger_anim < 0.01f)
 							{
 								c = Color.Lerp(C_red, C_red_dark, pulse_out);
-								DrawQuadUI(p.original_pos - Vector2.up *  28f, 0.5f, 0.5f, c, 1, 34);
+								DrawQuadUI(p.original_pos - Vector2.up *  28f, 0.5f, 0.5f, c, 1, (int)AtlasIndex1.CIRCLE_GRADIENT5);
 
 								c = C_red;
-								DrawQuadUI(p.original_pos - Vector2.up *  28f, 1.25f, 1.25f, c, Random.Range(0.7f, 0.8f), 13);
+								DrawQuadUI(p.original_pos - Vector2.up *  28f, 1.25f, 1.25f, c, Random.Range(0.7f, 0.8f), (int)AtlasIndex1.CIRCLE_GRADIENT1);
 							}
 							break;
 
@@ -784,56 +783,56 @@ namespace Ralvelia
 
 							if (opt_classic)
 							{
-								DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c, 1, room_world < 2 ? 114 : 115);
+								DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c, 1, room_world < 2 ? (int)AtlasIndex1.CLASSIC_CRATE2 : (int)AtlasIndex1.CLASSIC_CRATE1);
 								// Multiplying a Color by 0.5 also halves its alpha component.
-								DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c * 0.5f, 0.3f, 82);
+								DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c * 0.5f, 0.3f, (int)AtlasIndex1.BLOCK_ICE2);
 							}
 							else
 							{
-								DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c, 1, room_world < 2 ? 66 : 58);
-								DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c * 0.5f, 0.3f, 82);
+								DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c, 1, room_world < 2 ? (int)AtlasIndex1.CRATE2 : (int)AtlasIndex1.CRATE1);
+								DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c * 0.5f, 0.3f, (int)AtlasIndex1.BLOCK_ICE2);
 							}
 							
 							break;
 
 						case PropType.LIGHT_BLOCK:
 
-							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c, 1, opt_classic ? 117 : 56);
-							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c * 0.5f, 0.5f, 82);
+							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c, 1, opt_classic ? (int)AtlasIndex1.CLASSIC_BLOCK_LIGHT : (int)AtlasIndex1.BLOCK_LIGHT);
+							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c * 0.5f, 0.5f, (int)AtlasIndex1.BLOCK_ICE2);
 							
 							break;
 
 						case PropType.HEAVY_BLOCK:
 
-							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, C_trail, 1, 55);
-							DrawQuadUIRotated(p.position, p.size * 0.95f, p.size * 0.95f, p.rotation, c, 1, opt_classic ? 118 : 55);
+							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, C_trail, 1, (int)AtlasIndex1.BLOCK_HEAVY);
+							DrawQuadUIRotated(p.position, p.size * 0.95f, p.size * 0.95f, p.rotation, c, 1, opt_classic ? (int)AtlasIndex1.CLASSIC_BLOCK_HEAVY : (int)AtlasIndex1.BLOCK_HEAVY);
 							// The pulsing highlight is drawn only outside classic mode.
-							if (!opt_classic) DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, C_white, pulse_out * 0.02f + 0.1f, 81);
+							if (!opt_classic) DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, C_white, pulse_out * 0.02f + 0.1f, (int)AtlasIndex1.BLOCK_HEAVY2);
 							break;
 
 						case PropType.ICE_BLOCK:
 
-							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, C_blue, 0.7f, 82);
-							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c, 0.75f, opt_classic ? 116 : 54);
-							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation + Mathf.PI, C_blue_light, 0.4f, 82);
+							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, C_blue, 0.7f, (int)AtlasIndex1.BLOCK_ICE2);
+							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c, 0.75f, opt_classic ? (int)AtlasIndex1.CLASSIC_BLOCK_ICE : (int)AtlasIndex1.BLOCK_ICE);
+							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation + Mathf.PI, C_blue_light, 0.4f, (int)AtlasIndex1.BLOCK_ICE2);
 							break;
 
 						case PropType.BARREL:
 
 							if (p.dying) c = Color.Lerp(c, C_fire2, Random.Range(0.3f, 1.0f));
 
-							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c, 1, 57);
+							DrawQuadUIRotated(p.position, p.size, p.size, p.rotation, c, 1, (int)AtlasIndex1.BARREL1);
 							break;
 
 						case PropType.BLAST_SWITCH:
 
-							DrawQuadUI(p.position, p.size, p.size, c, 1, opt_classic ? 119 : 59);
+							DrawQuadUI(p.position, p.size, p.size, c, 1, opt_classic ? (int)AtlasIndex1.CLASSIC_BLAST_SWITCH1 : (int)AtlasIndex1.BLAST_SWITCH1);
 
 							c = Color.Lerp(C_red, C_red_dark, pulse_out);
-							DrawQuadUI(p.position, p.size * 0.3f, p.size * 0.3f, c, 1, 34);
+							DrawQuadUI(p.position, p.size * 0.3f, p.size * 0.3f, c, 1, (int)AtlasIndex1.CIRCLE_GRADIENT5);
 
 							c = C_red;
-							DrawQuadUI(p.position, p.size * 0.7f, p.size * 0.7f, c, Random.Range(0.7f, 0.8f), 13);
+							DrawQuadUI(p.position, p.size * 0.7f, p.size * 0.7f, c, Random.Range(0.7f, 0.8f), (int)AtlasIndex1.CIRCLE_GRADIENT1);
 							break;
 					}
 

@@ -26,7 +26,7 @@ namespace Ralvelia
 			{
 				// Precondition: every character code in s must be a valid index into the current
 				// font's tables.
-				char_ascii = (int)s [letter];
+				char_ascii = s [letter];
 				// This pass only measures. It moves the pen left by the full drawn width so the
 				// last glyph ends at position.x. Example: advances 5 and 3 at scale 1 move it 16
 				// left, and the drawing loop adds the same 16 back.
@@ -37,7 +37,7 @@ namespace Ralvelia
 
 			for (int letter = 0; letter < s.Length; letter++)
 			{
-				char_ascii = (int)s [letter];
+				char_ascii = s [letter];
 				// Spaces get no quad, and once the mesh is full further glyphs are dropped
 				// silently. Both still advance the pen, so the measured width is always that of
 				// the whole string.
@@ -92,8 +92,8 @@ namespace Ralvelia
 			// never below y_scale.
 			if (width_limit>0 && (position.x - start_x)>width_limit)
 			{
-				float b = (position.x - start_x);
-				float new_scale = width_limit / b;
+				float text_width = (position.x - start_x);
+				float new_scale = width_limit / text_width;
 				float new_y_scale = Mathf.Max ( new_scale , y_scale);
 				// start_index is the first quad this call wrote, and start_position is the anchor
 				// before the STRING_OFFSET shift.
@@ -114,7 +114,7 @@ namespace Ralvelia
 			//calculate length of string first
 			for (int letter = 0; letter < s.Length; letter++)
 			{
-				char_ascii = (int)s [letter];
+				char_ascii = s [letter];
 				// This moves left by only half the width (no ×2 here, unlike the drawing loop),
 				// which centres the string on position.x. Example: advances 5 and 3 at scale 1
 				// move the pen 8 left, drawing ends 8 right of the anchor, and the measured width
@@ -126,7 +126,7 @@ namespace Ralvelia
 
 			for (int letter = 0; letter < s.Length; letter++)
 			{
-				char_ascii = (int)s [letter];
+				char_ascii = s [letter];
 				if (s[letter] != ' ' && quadIndex<numTotalQuads)
 				{
 					//points in the sprite triangle
@@ -165,8 +165,8 @@ namespace Ralvelia
 
 			if (width_limit>0 && (position.x - start_x)>width_limit)
 			{
-				float b = (position.x - start_x);
-				float new_scale = width_limit / b;
+				float text_width = (position.x - start_x);
+				float new_scale = width_limit / text_width;
 				float new_y_scale = Mathf.Max ( new_scale , y_scale);
 				PreviousQuadsScale (start_index , start_position , new_scale , new_y_scale);
 			}
@@ -185,19 +185,19 @@ namespace Ralvelia
 				// Rotation is in radians. Because y is negated, the corners turn by -rotation in
 				// mesh coordinates. Example: with rotation π/2, vertex 0 lands at (position.x -
 				// scale.y, -position.y + scale.x).
-				float a = Mathf.Sin (rotation);
-				float b = Mathf.Cos (rotation);
+				float rot_sin = Mathf.Sin (rotation);
+				float rot_cos = Mathf.Cos (rotation);
 				//points in the sprite triangle
 				int i = quadIndex * 4;
-				vertices[i].x = position.x - b*scale.x - a*scale.y;
-				vertices[i+1].x = position.x - b*scale.x + a*scale.y;
-				vertices[i+2].x = position.x + b*scale.x + a*scale.y;
-				vertices[i+3].x = position.x + b*scale.x - a*scale.y;
+				vertices[i].x = position.x - rot_cos*scale.x - rot_sin*scale.y;
+				vertices[i+1].x = position.x - rot_cos*scale.x + rot_sin*scale.y;
+				vertices[i+2].x = position.x + rot_cos*scale.x + rot_sin*scale.y;
+				vertices[i+3].x = position.x + rot_cos*scale.x - rot_sin*scale.y;
 				
-				vertices[i].y = -position.y - b*scale.y + a*scale.x;
-				vertices[i+1].y = -position.y + b*scale.y + a*scale.x;
-				vertices[i+2].y = -position.y + b*scale.y - a*scale.x;
-				vertices[i+3].y = -position.y - b*scale.y - a*scale.x;
+				vertices[i].y = -position.y - rot_cos*scale.y + rot_sin*scale.x;
+				vertices[i+1].y = -position.y + rot_cos*scale.y + rot_sin*scale.x;
+				vertices[i+2].y = -position.y + rot_cos*scale.y - rot_sin*scale.x;
+				vertices[i+3].y = -position.y - rot_cos*scale.y - rot_sin*scale.x;
 				
 				vertices[i].z = vertices[i+1].z = vertices[i+2].z =vertices[i+3].z = z_offset;
 
@@ -229,19 +229,19 @@ namespace Ralvelia
 			
 			if( quadIndex<numTotalQuads)
 			{
-				float a = Mathf.Sin (rotation);
-				float b = Mathf.Cos (rotation);
+				float rot_sin = Mathf.Sin (rotation);
+				float rot_cos = Mathf.Cos (rotation);
 				//points in the sprite triangle
 				int i = quadIndex * 4;
-				vertices[i].x = position.x - b*scale.x - a*scale.y;
-				vertices[i+1].x = position.x - b*scale.x + a*scale.y;
-				vertices[i+2].x = position.x + b*scale.x + a*scale.y;
-				vertices[i+3].x = position.x + b*scale.x - a*scale.y;
+				vertices[i].x = position.x - rot_cos*scale.x - rot_sin*scale.y;
+				vertices[i+1].x = position.x - rot_cos*scale.x + rot_sin*scale.y;
+				vertices[i+2].x = position.x + rot_cos*scale.x + rot_sin*scale.y;
+				vertices[i+3].x = position.x + rot_cos*scale.x - rot_sin*scale.y;
 				
-				vertices[i].y = -position.y - b*scale.y + a*scale.x;
-				vertices[i+1].y = -position.y + b*scale.y + a*scale.x;
-				vertices[i+2].y = -position.y + b*scale.y - a*scale.x;
-				vertices[i+3].y = -position.y - b*scale.y - a*scale.x;
+				vertices[i].y = -position.y - rot_cos*scale.y + rot_sin*scale.x;
+				vertices[i+1].y = -position.y + rot_cos*scale.y + rot_sin*scale.x;
+				vertices[i+2].y = -position.y + rot_cos*scale.y - rot_sin*scale.x;
+				vertices[i+3].y = -position.y - rot_cos*scale.y - rot_sin*scale.x;
 				
 				vertices[i].z = vertices[i+1].z = vertices[i+2].z =vertices[i+3].z = z_offset ;
 
@@ -286,21 +286,21 @@ namespace Ralvelia
 			
 			if( quadIndex<numTotalQuads)
 			{
-				float a = Mathf.Sin (rotation);
-				float b = Mathf.Cos (rotation);
+				float rot_sin = Mathf.Sin (rotation);
+				float rot_cos = Mathf.Cos (rotation);
 				//points in the sprite triangle
 				int i = quadIndex * 4;
-				vertices[i].x = position.x - b*scale.x - a*scale.y;
+				vertices[i].x = position.x - rot_cos*scale.x - rot_sin*scale.y;
 				// Vertices 1 and 2 have no scale.y term, so the edge between them passes through
 				// position. The anchor is the midpoint of that edge, and rotation pivots there.
-				vertices[i+1].x = position.x - b*scale.x;
-				vertices[i+2].x = position.x + b*scale.x;
-				vertices[i+3].x = position.x + b*scale.x - a*scale.y;
+				vertices[i+1].x = position.x - rot_cos*scale.x;
+				vertices[i+2].x = position.x + rot_cos*scale.x;
+				vertices[i+3].x = position.x + rot_cos*scale.x - rot_sin*scale.y;
 				
-				vertices[i].y = -position.y - b*scale.y + a*scale.x;
-				vertices[i+1].y = -position.y + a*scale.x;
-				vertices[i+2].y = -position.y - a*scale.x;
-				vertices[i+3].y = -position.y - b*scale.y - a*scale.x;
+				vertices[i].y = -position.y - rot_cos*scale.y + rot_sin*scale.x;
+				vertices[i+1].y = -position.y + rot_sin*scale.x;
+				vertices[i+2].y = -position.y - rot_sin*scale.x;
+				vertices[i+3].y = -position.y - rot_cos*scale.y - rot_sin*scale.x;
 				
 				vertices[i].z = vertices[i+1].z = vertices[i+2].z =vertices[i+3].z = z_offset ;
 
@@ -346,19 +346,19 @@ namespace Ralvelia
 			rotation += Mathf.PI;
 			if( quadIndex<numTotalQuads)
 			{
-				float a = Mathf.Sin (rotation);
-				float b = Mathf.Cos (rotation);
+				float rot_sin = Mathf.Sin (rotation);
+				float rot_cos = Mathf.Cos (rotation);
 				//points in the sprite triangle
 				int i = quadIndex * 4;
-				vertices[i].x = position.x - b*scale.x - a*scale.y;
-				vertices[i+1].x = position.x - b*scale.x;
-				vertices[i+2].x = position.x + b*scale.x;
-				vertices[i+3].x = position.x + b*scale.x - a*scale.y;
+				vertices[i].x = position.x - rot_cos*scale.x - rot_sin*scale.y;
+				vertices[i+1].x = position.x - rot_cos*scale.x;
+				vertices[i+2].x = position.x + rot_cos*scale.x;
+				vertices[i+3].x = position.x + rot_cos*scale.x - rot_sin*scale.y;
 				
-				vertices[i].y = -position.y - b*scale.y + a*scale.x;
-				vertices[i+1].y = -position.y + a*scale.x;
-				vertices[i+2].y = -position.y - a*scale.x;
-				vertices[i+3].y = -position.y - b*scale.y - a*scale.x;
+				vertices[i].y = -position.y - rot_cos*scale.y + rot_sin*scale.x;
+				vertices[i+1].y = -position.y + rot_sin*scale.x;
+				vertices[i+2].y = -position.y - rot_sin*scale.x;
+				vertices[i+3].y = -position.y - rot_cos*scale.y - rot_sin*scale.x;
 				
 				vertices[i].z = vertices[i+1].z = vertices[i+2].z =vertices[i+3].z = z_offset;
 
@@ -533,19 +533,19 @@ namespace Ralvelia
 			if( quadIndex<numTotalQuads)
 			{
 				c.a = a;
-				float s = Mathf.Sin (rotation);
-				float k = Mathf.Cos (rotation);
+				float rot_sin = Mathf.Sin (rotation);
+				float rot_cos = Mathf.Cos (rotation);
 				//points in the sprite triangle
 				int i = quadIndex * 4;
-				vertices[i].x = position.x - k*w - s*h;
-				vertices[i+1].x = position.x - k*w + s*h;
-				vertices[i+2].x = position.x + k*w + s*h;
-				vertices[i+3].x = position.x + k*w - s*h;
+				vertices[i].x = position.x - rot_cos*w - rot_sin*h;
+				vertices[i+1].x = position.x - rot_cos*w + rot_sin*h;
+				vertices[i+2].x = position.x + rot_cos*w + rot_sin*h;
+				vertices[i+3].x = position.x + rot_cos*w - rot_sin*h;
 				
-				vertices[i].y = -position.y - k*h + s*w;
-				vertices[i+1].y = -position.y + k*h + s*w;
-				vertices[i+2].y = -position.y + k*h - s*w;
-				vertices[i+3].y = -position.y - k*h - s*w;
+				vertices[i].y = -position.y - rot_cos*h + rot_sin*w;
+				vertices[i+1].y = -position.y + rot_cos*h + rot_sin*w;
+				vertices[i+2].y = -position.y + rot_cos*h - rot_sin*w;
+				vertices[i+3].y = -position.y - rot_cos*h - rot_sin*w;
 				
 				vertices[i].z = vertices[i+1].z = vertices[i+2].z =vertices[i+3].z = z_offset ;
 
@@ -576,19 +576,19 @@ namespace Ralvelia
 		{
 			if( quadIndex<numTotalQuads)
 			{
-				float a = Mathf.Sin (rotation);
-				float b = Mathf.Cos (rotation);
+				float rot_sin = Mathf.Sin (rotation);
+				float rot_cos = Mathf.Cos (rotation);
 				//points in the sprite triangle
 				int i = quadIndex * 4;
-				vertices[i].x = position.x - b*scale.x - a*scale.y;
-				vertices[i+1].x = position.x - b*scale.x + a*scale.y;
-				vertices[i+2].x = position.x + b*scale.x + a*scale.y;
-				vertices[i+3].x = position.x + b*scale.x - a*scale.y;
+				vertices[i].x = position.x - rot_cos*scale.x - rot_sin*scale.y;
+				vertices[i+1].x = position.x - rot_cos*scale.x + rot_sin*scale.y;
+				vertices[i+2].x = position.x + rot_cos*scale.x + rot_sin*scale.y;
+				vertices[i+3].x = position.x + rot_cos*scale.x - rot_sin*scale.y;
 				
-				vertices[i].y = -position.y - b*scale.y + a*scale.x;
-				vertices[i+1].y = -position.y + b*scale.y + a*scale.x;
-				vertices[i+2].y = -position.y + b*scale.y - a*scale.x;
-				vertices[i+3].y = -position.y - b*scale.y - a*scale.x;
+				vertices[i].y = -position.y - rot_cos*scale.y + rot_sin*scale.x;
+				vertices[i+1].y = -position.y + rot_cos*scale.y + rot_sin*scale.x;
+				vertices[i+2].y = -position.y + rot_cos*scale.y - rot_sin*scale.x;
+				vertices[i+3].y = -position.y - rot_cos*scale.y - rot_sin*scale.x;
 				
 				vertices[i].z = vertices[i+1].z = vertices[i+2].z =vertices[i+3].z = z_offset ;
 
@@ -631,19 +631,19 @@ namespace Ralvelia
 		{
 			if( quadIndex<numTotalQuads)
 			{
-				float a = Mathf.Sin (rotation);
-				float b = Mathf.Cos (rotation);
+				float rot_sin = Mathf.Sin (rotation);
+				float rot_cos = Mathf.Cos (rotation);
 				//points in the sprite triangle
 				int i = quadIndex * 4;
-				vertices[i].x = position.x - b*scale.x - a*scale.y;
-				vertices[i+1].x = position.x - b*scale.x + a*scale.y;
-				vertices[i+2].x = position.x + b*scale.x + a*scale.y;
-				vertices[i+3].x = position.x + b*scale.x - a*scale.y;
+				vertices[i].x = position.x - rot_cos*scale.x - rot_sin*scale.y;
+				vertices[i+1].x = position.x - rot_cos*scale.x + rot_sin*scale.y;
+				vertices[i+2].x = position.x + rot_cos*scale.x + rot_sin*scale.y;
+				vertices[i+3].x = position.x + rot_cos*scale.x - rot_sin*scale.y;
 				
-				vertices[i].y = -position.y - b*scale.y + a*scale.x;
-				vertices[i+1].y = -position.y + b*scale.y + a*scale.x;
-				vertices[i+2].y = -position.y + b*scale.y - a*scale.x;
-				vertices[i+3].y = -position.y - b*scale.y - a*scale.x;
+				vertices[i].y = -position.y - rot_cos*scale.y + rot_sin*scale.x;
+				vertices[i+1].y = -position.y + rot_cos*scale.y + rot_sin*scale.x;
+				vertices[i+2].y = -position.y + rot_cos*scale.y - rot_sin*scale.x;
+				vertices[i+3].y = -position.y - rot_cos*scale.y - rot_sin*scale.x;
 				
 				vertices[i].z = vertices[i+1].z = vertices[i+2].z =vertices[i+3].z = z_offset ;
 				
@@ -691,19 +691,19 @@ namespace Ralvelia
 		{
 			if( quadIndex<numTotalQuads)
 			{
-				float a = Mathf.Sin (rotation);
-				float b = Mathf.Cos (rotation);
+				float rot_sin = Mathf.Sin (rotation);
+				float rot_cos = Mathf.Cos (rotation);
 				//points in the sprite triangle
 				int i = quadIndex * 4;
-				vertices[i].x = position.x - b*scale.x - a*scale.y;
-				vertices[i+1].x = position.x - b*scale.x + a*scale.y;
-				vertices[i+2].x = position.x + b*scale.x + a*scale.y;
-				vertices[i+3].x = position.x + b*scale.x - a*scale.y;
+				vertices[i].x = position.x - rot_cos*scale.x - rot_sin*scale.y;
+				vertices[i+1].x = position.x - rot_cos*scale.x + rot_sin*scale.y;
+				vertices[i+2].x = position.x + rot_cos*scale.x + rot_sin*scale.y;
+				vertices[i+3].x = position.x + rot_cos*scale.x - rot_sin*scale.y;
 				
-				vertices[i].y = -position.y - b*scale.y + a*scale.x;
-				vertices[i+1].y = -position.y + b*scale.y + a*scale.x;
-				vertices[i+2].y = -position.y + b*scale.y - a*scale.x;
-				vertices[i+3].y = -position.y - b*scale.y - a*scale.x;
+				vertices[i].y = -position.y - rot_cos*scale.y + rot_sin*scale.x;
+				vertices[i+1].y = -position.y + rot_cos*scale.y + rot_sin*scale.x;
+				vertices[i+2].y = -position.y + rot_cos*scale.y - rot_sin*scale.x;
+				vertices[i+3].y = -position.y - rot_cos*scale.y - rot_sin*scale.x;
 				
 				// depth is added to z_offset rather than replacing it.
 				vertices[i].z = vertices[i+1].z = vertices[i+2].z =vertices[i+3].z = depth + z_offset ;
@@ -814,20 +814,20 @@ namespace Ralvelia
 		{
 			if( quadIndex<numTotalQuads)
 			{
-				float s = Mathf.Sin (rotation);
-				float k = Mathf.Cos (rotation);
+				float rot_sin = Mathf.Sin (rotation);
+				float rot_cos = Mathf.Cos (rotation);
 				c.a =a;
 				//points in the sprite triangle
 				int i = quadIndex * 4;
-				vertices[i].x = position.x - k*w - s*h;
-				vertices[i+1].x = position.x - k*w + s*h;
-				vertices[i+2].x = position.x + k*w + s*h;
-				vertices[i+3].x = position.x + k*w - s*h;
+				vertices[i].x = position.x - rot_cos*w - rot_sin*h;
+				vertices[i+1].x = position.x - rot_cos*w + rot_sin*h;
+				vertices[i+2].x = position.x + rot_cos*w + rot_sin*h;
+				vertices[i+3].x = position.x + rot_cos*w - rot_sin*h;
 				
-				vertices[i].y = -position.y - k*h + s*w;
-				vertices[i+1].y = -position.y + k*h + s*w;
-				vertices[i+2].y = -position.y + k*h - s*w;
-				vertices[i+3].y = -position.y - k*h - s*w;
+				vertices[i].y = -position.y - rot_cos*h + rot_sin*w;
+				vertices[i+1].y = -position.y + rot_cos*h + rot_sin*w;
+				vertices[i+2].y = -position.y + rot_cos*h - rot_sin*w;
+				vertices[i+3].y = -position.y - rot_cos*h - rot_sin*w;
 				
 				vertices[i].z = vertices[i+1].z = vertices[i+2].z =vertices[i+3].z = z_offset ;
 

@@ -11,28 +11,28 @@ namespace Ralvelia
 		/// </summary>
 		public void PreviousQuadsModify(int old_index, Vector2 position, float rotation, float scale, float alpha)
 		{
-			float num;
-			float num2;
-			float num3 = scale * Mathf.Sin(rotation);
-			float num4 = scale * Mathf.Cos(rotation);
+			float dx;
+			float dy;
+			float scaled_sin = scale * Mathf.Sin(rotation);
+			float scaled_cos = scale * Mathf.Cos(rotation);
 			// Corners store y negated, so the pivot is negated to match. In those stored
 			// coordinates the turn is by +rotation. In the caller's coordinates that is -rotation,
 			// the opposite sense to the rotation the Draw methods take.
 			position.y *= -1f;
 			for (int i = this.quadIndex - 1; i >= old_index; i--)
 			{
-				int num5 = i * 4;
+				int index = i * 4;
 				for (int j = 0; j < 4; j++)
 				{
-					num = this.vertices[num5 + j].x - position.x;
-					num2 = this.vertices[num5 + j].y - position.y;
-					this.vertices[num5 + j].x = position.x + num4 * num - num3 * num2;
-					this.vertices[num5 + j].y = position.y + num3 * num + num4 * num2;
+					dx = this.vertices[index + j].x - position.x;
+					dy = this.vertices[index + j].y - position.y;
+					this.vertices[index + j].x = position.x + scaled_cos * dx - scaled_sin * dy;
+					this.vertices[index + j].y = position.y + scaled_sin * dx + scaled_cos * dy;
 				}
 				// All four corners take the first corner's alpha times alpha, so differing
 				// per-corner alphas end up equal. For example, 0.8 with alpha 0.5 gives 0.4 on
 				// each.
-				this.colors[num5].a = this.colors[num5 + 1].a = this.colors[num5 + 2].a = this.colors[num5 + 3].a = this.colors[num5].a * alpha;
+				this.colors[index].a = this.colors[index + 1].a = this.colors[index + 2].a = this.colors[index + 3].a = this.colors[index].a * alpha;
 			}
 		}
 
@@ -50,27 +50,27 @@ namespace Ralvelia
 			}
 			// The alpha argument replaces c's own alpha.
 			c.a = a;
-			float num = Mathf.Sin(rotation);
-			float num2 = Mathf.Cos(rotation);
-			int num3 = this.quadIndex * 4;
-			this.vertices[num3].x = position.x - num2 * w - num * h;
-			this.vertices[num3 + 1].x = position.x - num2 * w + num * h;
-			this.vertices[num3 + 2].x = position.x + num2 * w + num * h;
-			this.vertices[num3 + 3].x = position.x + num2 * w - num * h;
-			this.vertices[num3].y = -position.y - num2 * h + num * w;
-			this.vertices[num3 + 1].y = -position.y + num2 * h + num * w;
-			this.vertices[num3 + 2].y = -position.y + num2 * h - num * w;
-			this.vertices[num3 + 3].y = -position.y - num2 * h - num * w;
-			this.vertices[num3].z = (this.vertices[num3 + 1].z = (this.vertices[num3 + 2].z = (this.vertices[num3 + 3].z = this.z_offset)));
-			this.colors[num3] = (this.colors[num3 + 1] = (this.colors[num3 + 2] = (this.colors[num3 + 3] = c)));
-			this.UVs[num3].x = 0f;
-			this.UVs[num3 + 1].x = 0f;
-			this.UVs[num3 + 2].x = 1f;
-			this.UVs[num3 + 3].x = 1f;
-			this.UVs[num3 + 2].y = 1f;
-			this.UVs[num3 + 3].y = 0f;
-			this.UVs[num3].y = 0f;
-			this.UVs[num3 + 1].y = 1f;
+			float rot_sin = Mathf.Sin(rotation);
+			float rot_cos = Mathf.Cos(rotation);
+			int index = this.quadIndex * 4;
+			this.vertices[index].x = position.x - rot_cos * w - rot_sin * h;
+			this.vertices[index + 1].x = position.x - rot_cos * w + rot_sin * h;
+			this.vertices[index + 2].x = position.x + rot_cos * w + rot_sin * h;
+			this.vertices[index + 3].x = position.x + rot_cos * w - rot_sin * h;
+			this.vertices[index].y = -position.y - rot_cos * h + rot_sin * w;
+			this.vertices[index + 1].y = -position.y + rot_cos * h + rot_sin * w;
+			this.vertices[index + 2].y = -position.y + rot_cos * h - rot_sin * w;
+			this.vertices[index + 3].y = -position.y - rot_cos * h - rot_sin * w;
+			this.vertices[index].z = (this.vertices[index + 1].z = (this.vertices[index + 2].z = (this.vertices[index + 3].z = this.z_offset)));
+			this.colors[index] = (this.colors[index + 1] = (this.colors[index + 2] = (this.colors[index + 3] = c)));
+			this.UVs[index].x = 0f;
+			this.UVs[index + 1].x = 0f;
+			this.UVs[index + 2].x = 1f;
+			this.UVs[index + 3].x = 1f;
+			this.UVs[index + 2].y = 1f;
+			this.UVs[index + 3].y = 0f;
+			this.UVs[index].y = 0f;
+			this.UVs[index + 1].y = 1f;
 			this.quadIndex++;
 		}
 
@@ -83,25 +83,25 @@ namespace Ralvelia
 			c.a = a;
 			// Corners 0 to 3 run bottom-left, top-left, top-right, bottom-right in stored
 			// coordinates, with UVs (0,0), (0,1), (1,1), (1,0).
-			int num = this.quadIndex * 4;
-			this.vertices[num].x = position.x - w;
-			this.vertices[num + 1].x = position.x - w;
-			this.vertices[num + 2].x = position.x + w;
-			this.vertices[num + 3].x = position.x + w;
-			this.vertices[num].y = -position.y - h;
-			this.vertices[num + 1].y = -position.y + h;
-			this.vertices[num + 2].y = -position.y + h;
-			this.vertices[num + 3].y = -position.y - h;
-			this.vertices[num].z = (this.vertices[num + 1].z = (this.vertices[num + 2].z = (this.vertices[num + 3].z = this.z_offset)));
-			this.colors[num] = (this.colors[num + 1] = (this.colors[num + 2] = (this.colors[num + 3] = c)));
-			this.UVs[num].x = 0f;
-			this.UVs[num + 1].x = 0f;
-			this.UVs[num + 2].x = 1f;
-			this.UVs[num + 3].x = 1f;
-			this.UVs[num + 2].y = 1f;
-			this.UVs[num + 3].y = 0f;
-			this.UVs[num].y = 0f;
-			this.UVs[num + 1].y = 1f;
+			int index = this.quadIndex * 4;
+			this.vertices[index].x = position.x - w;
+			this.vertices[index + 1].x = position.x - w;
+			this.vertices[index + 2].x = position.x + w;
+			this.vertices[index + 3].x = position.x + w;
+			this.vertices[index].y = -position.y - h;
+			this.vertices[index + 1].y = -position.y + h;
+			this.vertices[index + 2].y = -position.y + h;
+			this.vertices[index + 3].y = -position.y - h;
+			this.vertices[index].z = (this.vertices[index + 1].z = (this.vertices[index + 2].z = (this.vertices[index + 3].z = this.z_offset)));
+			this.colors[index] = (this.colors[index + 1] = (this.colors[index + 2] = (this.colors[index + 3] = c)));
+			this.UVs[index].x = 0f;
+			this.UVs[index + 1].x = 0f;
+			this.UVs[index + 2].x = 1f;
+			this.UVs[index + 3].x = 1f;
+			this.UVs[index + 2].y = 1f;
+			this.UVs[index + 3].y = 0f;
+			this.UVs[index].y = 0f;
+			this.UVs[index + 1].y = 1f;
 			this.quadIndex++;
 		}
 
@@ -112,27 +112,27 @@ namespace Ralvelia
 				return;
 			}
 			c.a = a;
-			int num = this.quadIndex * 4;
-			this.vertices[num].x = position.x - w;
-			this.vertices[num + 1].x = position.x - w;
-			this.vertices[num + 2].x = position.x + w;
-			this.vertices[num + 3].x = position.x + w;
-			this.vertices[num].y = -position.y - h;
-			this.vertices[num + 1].y = -position.y + h;
-			this.vertices[num + 2].y = -position.y + h;
-			this.vertices[num + 3].y = -position.y - h;
-			this.vertices[num].z = (this.vertices[num + 1].z = (this.vertices[num + 2].z = (this.vertices[num + 3].z = this.z_offset)));
-			this.colors[num] = (this.colors[num + 1] = (this.colors[num + 2] = (this.colors[num + 3] = c)));
+			int index = this.quadIndex * 4;
+			this.vertices[index].x = position.x - w;
+			this.vertices[index + 1].x = position.x - w;
+			this.vertices[index + 2].x = position.x + w;
+			this.vertices[index + 3].x = position.x + w;
+			this.vertices[index].y = -position.y - h;
+			this.vertices[index + 1].y = -position.y + h;
+			this.vertices[index + 2].y = -position.y + h;
+			this.vertices[index + 3].y = -position.y - h;
+			this.vertices[index].z = (this.vertices[index + 1].z = (this.vertices[index + 2].z = (this.vertices[index + 3].z = this.z_offset)));
+			this.colors[index] = (this.colors[index + 1] = (this.colors[index + 2] = (this.colors[index + 3] = c)));
 			// x comes from the corner's own uv index, but y comes from the index two away: corners
 			// 2, 3, 0, 1 take uv[0..3].y. uv needs at least 4 entries.
-			this.UVs[num].x = uv[0].x;
-			this.UVs[num + 1].x = uv[1].x;
-			this.UVs[num + 2].x = uv[2].x;
-			this.UVs[num + 3].x = uv[3].x;
-			this.UVs[num + 2].y = uv[0].y;
-			this.UVs[num + 3].y = uv[1].y;
-			this.UVs[num].y = uv[2].y;
-			this.UVs[num + 1].y = uv[3].y;
+			this.UVs[index].x = uv[0].x;
+			this.UVs[index + 1].x = uv[1].x;
+			this.UVs[index + 2].x = uv[2].x;
+			this.UVs[index + 3].x = uv[3].x;
+			this.UVs[index + 2].y = uv[0].y;
+			this.UVs[index + 3].y = uv[1].y;
+			this.UVs[index].y = uv[2].y;
+			this.UVs[index + 1].y = uv[3].y;
 			this.quadIndex++;
 		}
 
@@ -143,29 +143,29 @@ namespace Ralvelia
 				return;
 			}
 			c.a = a;
-			float num = Mathf.Sin(rotation);
-			float num2 = Mathf.Cos(rotation);
-			int num3 = this.quadIndex * 4;
-			this.vertices[num3].x = position.x - num2 * w - num * h;
-			this.vertices[num3 + 1].x = position.x - num2 * w + num * h;
-			this.vertices[num3 + 2].x = position.x + num2 * w + num * h;
-			this.vertices[num3 + 3].x = position.x + num2 * w - num * h;
-			this.vertices[num3].y = -position.y - num2 * h + num * w;
-			this.vertices[num3 + 1].y = -position.y + num2 * h + num * w;
-			this.vertices[num3 + 2].y = -position.y + num2 * h - num * w;
-			this.vertices[num3 + 3].y = -position.y - num2 * h - num * w;
-			this.vertices[num3].z = (this.vertices[num3 + 1].z = (this.vertices[num3 + 2].z = (this.vertices[num3 + 3].z = this.z_offset)));
-			this.colors[num3] = (this.colors[num3 + 1] = (this.colors[num3 + 2] = (this.colors[num3 + 3] = c)));
-			this.UVs[num3].x = uv[0].x;
-			this.UVs[num3 + 1].x = uv[1].x;
-			this.UVs[num3 + 2].x = uv[2].x;
-			this.UVs[num3 + 3].x = uv[3].x;
+			float rot_sin = Mathf.Sin(rotation);
+			float rot_cos = Mathf.Cos(rotation);
+			int index = this.quadIndex * 4;
+			this.vertices[index].x = position.x - rot_cos * w - rot_sin * h;
+			this.vertices[index + 1].x = position.x - rot_cos * w + rot_sin * h;
+			this.vertices[index + 2].x = position.x + rot_cos * w + rot_sin * h;
+			this.vertices[index + 3].x = position.x + rot_cos * w - rot_sin * h;
+			this.vertices[index].y = -position.y - rot_cos * h + rot_sin * w;
+			this.vertices[index + 1].y = -position.y + rot_cos * h + rot_sin * w;
+			this.vertices[index + 2].y = -position.y + rot_cos * h - rot_sin * w;
+			this.vertices[index + 3].y = -position.y - rot_cos * h - rot_sin * w;
+			this.vertices[index].z = (this.vertices[index + 1].z = (this.vertices[index + 2].z = (this.vertices[index + 3].z = this.z_offset)));
+			this.colors[index] = (this.colors[index + 1] = (this.colors[index + 2] = (this.colors[index + 3] = c)));
+			this.UVs[index].x = uv[0].x;
+			this.UVs[index + 1].x = uv[1].x;
+			this.UVs[index + 2].x = uv[2].x;
+			this.UVs[index + 3].x = uv[3].x;
 			// Unlike DrawTileUV, each corner takes x and y from its own uv entry, with y flipped
 			// as 1 - y, so 0.25 becomes 0.75.
-			this.UVs[num3].y = 1f - uv[0].y;
-			this.UVs[num3 + 1].y = 1f - uv[1].y;
-			this.UVs[num3 + 2].y = 1f - uv[2].y;
-			this.UVs[num3 + 3].y = 1f - uv[3].y;
+			this.UVs[index].y = 1f - uv[0].y;
+			this.UVs[index + 1].y = 1f - uv[1].y;
+			this.UVs[index + 2].y = 1f - uv[2].y;
+			this.UVs[index + 3].y = 1f - uv[3].y;
 			this.quadIndex++;
 		}
 
@@ -178,8 +178,8 @@ namespace Ralvelia
 		{
 			// Captured before drawing so the flip below covers only this frame's quads.
 			int start_index = this.quadIndex;
-			float num = Mathf.Cos(rot);
-			float num2 = Mathf.Sin(rot);
+			float rot_cos = Mathf.Cos(rot);
+			float rot_sin = Mathf.Sin(rot);
 			for (int i = 0; i < anim_set.frames[frame].num_parts; i++)
 			{
 				AnimPart animPart = anim_set.frames[frame].parts[i];
@@ -188,8 +188,8 @@ namespace Ralvelia
 					Vector2 position = default(Vector2);
 					// The part offset is turned by rot and scaled by scl. With rot 0 and scl 2,
 					// offset (1,0) places the part 2 units right of pos.
-					position.x = pos.x + num * animPart.pos.x * scl - num2 * animPart.pos.y * scl;
-					position.y = pos.y + num2 * animPart.pos.x * scl + num * animPart.pos.y * scl;
+					position.x = pos.x + rot_cos * animPart.pos.x * scl - rot_sin * animPart.pos.y * scl;
+					position.y = pos.y + rot_sin * animPart.pos.x * scl + rot_cos * animPart.pos.y * scl;
 					Vector2 scale = default(Vector2);
 					scale.x = animPart.scl.x * scl;
 					scale.y = animPart.scl.y * scl;
@@ -216,65 +216,65 @@ namespace Ralvelia
 			// centres it.
 			pivot.x *= scale.x;
 			pivot.y *= scale.y;
-			Vector2 vector = scale;
-			Vector2 vector2 = scale;
-			vector.x -= pivot.x;
-			vector.y -= pivot.y;
-			vector2.x += pivot.x;
-			vector2.y += pivot.y;
-			float num = Mathf.Sin(rotation);
-			float num2 = Mathf.Cos(rotation);
-			int num3 = this.quadIndex * 4;
+			Vector2 scale_minus_pivot = scale;
+			Vector2 scale_plus_pivot = scale;
+			scale_minus_pivot.x -= pivot.x;
+			scale_minus_pivot.y -= pivot.y;
+			scale_plus_pivot.x += pivot.x;
+			scale_plus_pivot.y += pivot.y;
+			float rot_sin = Mathf.Sin(rotation);
+			float rot_cos = Mathf.Cos(rotation);
+			int index = this.quadIndex * 4;
 			// With h_flip each corner gets the same position and texture coordinate as in the
 			// other branch, only stored in reversed slot order (slot 3 where the other branch uses
 			// 0, 2 for 1, and so on). The part is therefore not mirrored here; only its corner
 			// order is reversed.
 			if (h_flip)
 			{
-				this.vertices[num3 + 3].x = position.x - num2 * vector2.x - num * vector.y;
-				this.vertices[num3 + 2].x = position.x - num2 * vector2.x + num * vector2.y;
-				this.vertices[num3 + 1].x = position.x + num2 * vector.x + num * vector2.y;
-				this.vertices[num3].x = position.x + num2 * vector.x - num * vector.y;
-				this.vertices[num3 + 3].y = -position.y - num2 * vector.y + num * vector2.x;
-				this.vertices[num3 + 2].y = -position.y + num2 * vector2.y + num * vector2.x;
-				this.vertices[num3 + 1].y = -position.y + num2 * vector2.y - num * vector.x;
-				this.vertices[num3].y = -position.y - num2 * vector.y - num * vector.x;
-				this.UVs[num3 + 2].x = this.cur_atlas.left_top[tex_index].x;
-				this.UVs[num3 + 3].x = this.cur_atlas.left_top[tex_index].x;
-				this.UVs[num3].x = this.cur_atlas.right_bottom[tex_index].x;
-				this.UVs[num3 + 1].x = this.cur_atlas.right_bottom[tex_index].x;
+				this.vertices[index + 3].x = position.x - rot_cos * scale_plus_pivot.x - rot_sin * scale_minus_pivot.y;
+				this.vertices[index + 2].x = position.x - rot_cos * scale_plus_pivot.x + rot_sin * scale_plus_pivot.y;
+				this.vertices[index + 1].x = position.x + rot_cos * scale_minus_pivot.x + rot_sin * scale_plus_pivot.y;
+				this.vertices[index].x = position.x + rot_cos * scale_minus_pivot.x - rot_sin * scale_minus_pivot.y;
+				this.vertices[index + 3].y = -position.y - rot_cos * scale_minus_pivot.y + rot_sin * scale_plus_pivot.x;
+				this.vertices[index + 2].y = -position.y + rot_cos * scale_plus_pivot.y + rot_sin * scale_plus_pivot.x;
+				this.vertices[index + 1].y = -position.y + rot_cos * scale_plus_pivot.y - rot_sin * scale_minus_pivot.x;
+				this.vertices[index].y = -position.y - rot_cos * scale_minus_pivot.y - rot_sin * scale_minus_pivot.x;
+				this.UVs[index + 2].x = this.cur_atlas.left_top[tex_index].x;
+				this.UVs[index + 3].x = this.cur_atlas.left_top[tex_index].x;
+				this.UVs[index].x = this.cur_atlas.right_bottom[tex_index].x;
+				this.UVs[index + 1].x = this.cur_atlas.right_bottom[tex_index].x;
 			}
 			else
 			{
-				this.vertices[num3].x = position.x - num2 * vector2.x - num * vector.y;
-				this.vertices[num3 + 1].x = position.x - num2 * vector2.x + num * vector2.y;
-				this.vertices[num3 + 2].x = position.x + num2 * vector.x + num * vector2.y;
-				this.vertices[num3 + 3].x = position.x + num2 * vector.x - num * vector.y;
-				this.vertices[num3].y = -position.y - num2 * vector.y + num * vector2.x;
-				this.vertices[num3 + 1].y = -position.y + num2 * vector2.y + num * vector2.x;
-				this.vertices[num3 + 2].y = -position.y + num2 * vector2.y - num * vector.x;
-				this.vertices[num3 + 3].y = -position.y - num2 * vector.y - num * vector.x;
-				this.UVs[num3].x = this.cur_atlas.left_top[tex_index].x;
-				this.UVs[num3 + 1].x = this.cur_atlas.left_top[tex_index].x;
-				this.UVs[num3 + 2].x = this.cur_atlas.right_bottom[tex_index].x;
-				this.UVs[num3 + 3].x = this.cur_atlas.right_bottom[tex_index].x;
+				this.vertices[index].x = position.x - rot_cos * scale_plus_pivot.x - rot_sin * scale_minus_pivot.y;
+				this.vertices[index + 1].x = position.x - rot_cos * scale_plus_pivot.x + rot_sin * scale_plus_pivot.y;
+				this.vertices[index + 2].x = position.x + rot_cos * scale_minus_pivot.x + rot_sin * scale_plus_pivot.y;
+				this.vertices[index + 3].x = position.x + rot_cos * scale_minus_pivot.x - rot_sin * scale_minus_pivot.y;
+				this.vertices[index].y = -position.y - rot_cos * scale_minus_pivot.y + rot_sin * scale_plus_pivot.x;
+				this.vertices[index + 1].y = -position.y + rot_cos * scale_plus_pivot.y + rot_sin * scale_plus_pivot.x;
+				this.vertices[index + 2].y = -position.y + rot_cos * scale_plus_pivot.y - rot_sin * scale_minus_pivot.x;
+				this.vertices[index + 3].y = -position.y - rot_cos * scale_minus_pivot.y - rot_sin * scale_minus_pivot.x;
+				this.UVs[index].x = this.cur_atlas.left_top[tex_index].x;
+				this.UVs[index + 1].x = this.cur_atlas.left_top[tex_index].x;
+				this.UVs[index + 2].x = this.cur_atlas.right_bottom[tex_index].x;
+				this.UVs[index + 3].x = this.cur_atlas.right_bottom[tex_index].x;
 			}
-			this.vertices[num3].z = (this.vertices[num3 + 1].z = (this.vertices[num3 + 2].z = (this.vertices[num3 + 3].z = this.z_offset)));
-			this.colors[num3] = (this.colors[num3 + 1] = (this.colors[num3 + 2] = (this.colors[num3 + 3] = c)));
+			this.vertices[index].z = (this.vertices[index + 1].z = (this.vertices[index + 2].z = (this.vertices[index + 3].z = this.z_offset)));
+			this.colors[index] = (this.colors[index + 1] = (this.colors[index + 2] = (this.colors[index + 3] = c)));
 			// v_flip swaps the top and bottom texture rows.
 			if (v_flip)
 			{
-				this.UVs[num3].y = this.cur_atlas.left_top[tex_index].y;
-				this.UVs[num3 + 1].y = this.cur_atlas.right_bottom[tex_index].y;
-				this.UVs[num3 + 2].y = this.cur_atlas.right_bottom[tex_index].y;
-				this.UVs[num3 + 3].y = this.cur_atlas.left_top[tex_index].y;
+				this.UVs[index].y = this.cur_atlas.left_top[tex_index].y;
+				this.UVs[index + 1].y = this.cur_atlas.right_bottom[tex_index].y;
+				this.UVs[index + 2].y = this.cur_atlas.right_bottom[tex_index].y;
+				this.UVs[index + 3].y = this.cur_atlas.left_top[tex_index].y;
 			}
 			else
 			{
-				this.UVs[num3 + 2].y = this.cur_atlas.left_top[tex_index].y;
-				this.UVs[num3 + 3].y = this.cur_atlas.right_bottom[tex_index].y;
-				this.UVs[num3].y = this.cur_atlas.right_bottom[tex_index].y;
-				this.UVs[num3 + 1].y = this.cur_atlas.left_top[tex_index].y;
+				this.UVs[index + 2].y = this.cur_atlas.left_top[tex_index].y;
+				this.UVs[index + 3].y = this.cur_atlas.right_bottom[tex_index].y;
+				this.UVs[index].y = this.cur_atlas.right_bottom[tex_index].y;
+				this.UVs[index + 1].y = this.cur_atlas.left_top[tex_index].y;
 			}
 			this.quadIndex++;
 		}
@@ -289,28 +289,28 @@ namespace Ralvelia
 			{
 				return;
 			}
-			int num = this.quadIndex * 4;
-			this.vertices[num].x = v[0].x;
-			this.vertices[num + 1].x = v[1].x;
-			this.vertices[num + 2].x = v[2].x;
-			this.vertices[num + 3].x = v[3].x;
-			this.vertices[num].y = -v[0].y;
-			this.vertices[num + 1].y = -v[1].y;
-			this.vertices[num + 2].y = -v[2].y;
-			this.vertices[num + 3].y = -v[3].y;
-			this.vertices[num].z = (this.vertices[num + 1].z = (this.vertices[num + 2].z = (this.vertices[num + 3].z = this.z_offset)));
-			this.colors[num] = c[0];
-			this.colors[num + 1] = c[1];
-			this.colors[num + 2] = c[2];
-			this.colors[num + 3] = c[3];
-			this.UVs[num].x = uv[0].x;
-			this.UVs[num + 1].x = uv[1].x;
-			this.UVs[num + 2].x = uv[2].x;
-			this.UVs[num + 3].x = uv[3].x;
-			this.UVs[num].y = uv[0].y;
-			this.UVs[num + 1].y = uv[1].y;
-			this.UVs[num + 2].y = uv[2].y;
-			this.UVs[num + 3].y = uv[3].y;
+			int index = this.quadIndex * 4;
+			this.vertices[index].x = v[0].x;
+			this.vertices[index + 1].x = v[1].x;
+			this.vertices[index + 2].x = v[2].x;
+			this.vertices[index + 3].x = v[3].x;
+			this.vertices[index].y = -v[0].y;
+			this.vertices[index + 1].y = -v[1].y;
+			this.vertices[index + 2].y = -v[2].y;
+			this.vertices[index + 3].y = -v[3].y;
+			this.vertices[index].z = (this.vertices[index + 1].z = (this.vertices[index + 2].z = (this.vertices[index + 3].z = this.z_offset)));
+			this.colors[index] = c[0];
+			this.colors[index + 1] = c[1];
+			this.colors[index + 2] = c[2];
+			this.colors[index + 3] = c[3];
+			this.UVs[index].x = uv[0].x;
+			this.UVs[index + 1].x = uv[1].x;
+			this.UVs[index + 2].x = uv[2].x;
+			this.UVs[index + 3].x = uv[3].x;
+			this.UVs[index].y = uv[0].y;
+			this.UVs[index + 1].y = uv[1].y;
+			this.UVs[index + 2].y = uv[2].y;
+			this.UVs[index + 3].y = uv[3].y;
 			this.quadIndex++;
 		}
 
@@ -324,28 +324,28 @@ namespace Ralvelia
 			{
 				return;
 			}
-			int num = this.quadIndex * 4;
-			this.vertices[num].x = v[1].x;
-			this.vertices[num + 1].x = v[2].x;
-			this.vertices[num + 2].x = v[2].x;
-			this.vertices[num + 3].x = v[0].x;
-			this.vertices[num].y = -v[1].y;
-			this.vertices[num + 1].y = -v[2].y;
-			this.vertices[num + 2].y = -v[2].y;
-			this.vertices[num + 3].y = -v[0].y;
-			this.vertices[num].z = (this.vertices[num + 1].z = (this.vertices[num + 2].z = (this.vertices[num + 3].z = this.z_offset)));
-			this.colors[num] = c[1];
-			this.colors[num + 1] = c[2];
-			this.colors[num + 2] = c[2];
-			this.colors[num + 3] = c[0];
-			this.UVs[num].x = uv[1].x;
-			this.UVs[num + 1].x = uv[2].x;
-			this.UVs[num + 2].x = uv[2].x;
-			this.UVs[num + 3].x = uv[0].x;
-			this.UVs[num].y = uv[1].y;
-			this.UVs[num + 1].y = uv[2].y;
-			this.UVs[num + 2].y = uv[2].y;
-			this.UVs[num + 3].y = uv[0].y;
+			int index = this.quadIndex * 4;
+			this.vertices[index].x = v[1].x;
+			this.vertices[index + 1].x = v[2].x;
+			this.vertices[index + 2].x = v[2].x;
+			this.vertices[index + 3].x = v[0].x;
+			this.vertices[index].y = -v[1].y;
+			this.vertices[index + 1].y = -v[2].y;
+			this.vertices[index + 2].y = -v[2].y;
+			this.vertices[index + 3].y = -v[0].y;
+			this.vertices[index].z = (this.vertices[index + 1].z = (this.vertices[index + 2].z = (this.vertices[index + 3].z = this.z_offset)));
+			this.colors[index] = c[1];
+			this.colors[index + 1] = c[2];
+			this.colors[index + 2] = c[2];
+			this.colors[index + 3] = c[0];
+			this.UVs[index].x = uv[1].x;
+			this.UVs[index + 1].x = uv[2].x;
+			this.UVs[index + 2].x = uv[2].x;
+			this.UVs[index + 3].x = uv[0].x;
+			this.UVs[index].y = uv[1].y;
+			this.UVs[index + 1].y = uv[2].y;
+			this.UVs[index + 2].y = uv[2].y;
+			this.UVs[index + 3].y = uv[0].y;
 			this.quadIndex++;
 		}
 
@@ -364,36 +364,36 @@ namespace Ralvelia
 			}
 			for (int i = 0; i < count - 1; i++)
 			{
-				int num = this.quadIndex * 4;
-				this.vertices[num + 3].x = position[i].x;
-				this.vertices[num + 3].y = -position[i].y;
-				this.vertices[num + 2].x = position[i].x - corner[i].x;
-				this.vertices[num + 2].y = -position[i].y + corner[i].y;
-				this.vertices[num].x = position[i + 1].x;
-				this.vertices[num].y = -position[i + 1].y;
-				this.vertices[num + 1].x = position[i + 1].x - corner[i + 1].x;
-				this.vertices[num + 1].y = -position[i + 1].y + corner[i + 1].y;
-				this.vertices[num].z = (this.vertices[num + 1].z = (this.vertices[num + 2].z = (this.vertices[num + 3].z = this.z_offset)));
-				this.colors[num] = c[i + 1];
-				this.colors[num + 1] = c[i + 1];
-				this.colors[num + 2] = c[i];
-				this.colors[num + 3] = c[i];
+				int index = this.quadIndex * 4;
+				this.vertices[index + 3].x = position[i].x;
+				this.vertices[index + 3].y = -position[i].y;
+				this.vertices[index + 2].x = position[i].x - corner[i].x;
+				this.vertices[index + 2].y = -position[i].y + corner[i].y;
+				this.vertices[index].x = position[i + 1].x;
+				this.vertices[index].y = -position[i + 1].y;
+				this.vertices[index + 1].x = position[i + 1].x - corner[i + 1].x;
+				this.vertices[index + 1].y = -position[i + 1].y + corner[i + 1].y;
+				this.vertices[index].z = (this.vertices[index + 1].z = (this.vertices[index + 2].z = (this.vertices[index + 3].z = this.z_offset)));
+				this.colors[index] = c[i + 1];
+				this.colors[index + 1] = c[i + 1];
+				this.colors[index + 2] = c[i];
+				this.colors[index + 3] = c[i];
 				// The edge at position - corner is darkened to 90% in RGB, with alpha unchanged:
 				// (1, 0.5, 0.2) becomes (0.9, 0.45, 0.18).
-				this.colors[num + 1].r = this.colors[num + 1].r * 0.9f;
-				this.colors[num + 1].g = this.colors[num + 1].g * 0.9f;
-				this.colors[num + 1].b = this.colors[num + 1].b * 0.9f;
-				this.colors[num + 2].r = this.colors[num + 2].r * 0.9f;
-				this.colors[num + 2].g = this.colors[num + 2].g * 0.9f;
-				this.colors[num + 2].b = this.colors[num + 2].b * 0.9f;
-				this.UVs[num].x = uv.x;
-				this.UVs[num + 1].x = uv.x;
-				this.UVs[num + 2].x = uv.x;
-				this.UVs[num + 3].x = uv.x;
-				this.UVs[num].y = uv.y;
-				this.UVs[num + 1].y = uv.y;
-				this.UVs[num + 2].y = uv.y;
-				this.UVs[num + 3].y = uv.y;
+				this.colors[index + 1].r = this.colors[index + 1].r * 0.9f;
+				this.colors[index + 1].g = this.colors[index + 1].g * 0.9f;
+				this.colors[index + 1].b = this.colors[index + 1].b * 0.9f;
+				this.colors[index + 2].r = this.colors[index + 2].r * 0.9f;
+				this.colors[index + 2].g = this.colors[index + 2].g * 0.9f;
+				this.colors[index + 2].b = this.colors[index + 2].b * 0.9f;
+				this.UVs[index].x = uv.x;
+				this.UVs[index + 1].x = uv.x;
+				this.UVs[index + 2].x = uv.x;
+				this.UVs[index + 3].x = uv.x;
+				this.UVs[index].y = uv.y;
+				this.UVs[index + 1].y = uv.y;
+				this.UVs[index + 2].y = uv.y;
+				this.UVs[index + 3].y = uv.y;
 				this.quadIndex++;
 			}
 		}
@@ -410,28 +410,28 @@ namespace Ralvelia
 			}
 			for (int i = 0; i < count - 1; i++)
 			{
-				int num = this.quadIndex * 4;
-				this.vertices[num + 3].x = position[i].x + corner[i].x;
-				this.vertices[num + 3].y = -position[i].y - corner[i].y;
-				this.vertices[num + 2].x = position[i].x;
-				this.vertices[num + 2].y = -position[i].y;
-				this.vertices[num].x = position[i + 1].x + corner[i + 1].x;
-				this.vertices[num].y = -position[i + 1].y - corner[i + 1].y;
-				this.vertices[num + 1].x = position[i + 1].x;
-				this.vertices[num + 1].y = -position[i + 1].y;
-				this.vertices[num].z = (this.vertices[num + 1].z = (this.vertices[num + 2].z = (this.vertices[num + 3].z = this.z_offset)));
-				this.colors[num] = c[i + 1];
-				this.colors[num + 1] = c[i + 1];
-				this.colors[num + 2] = c[i];
-				this.colors[num + 3] = c[i];
-				this.UVs[num].x = uv.x;
-				this.UVs[num + 1].x = uv.x;
-				this.UVs[num + 2].x = uv.x;
-				this.UVs[num + 3].x = uv.x;
-				this.UVs[num].y = uv.y;
-				this.UVs[num + 1].y = uv.y;
-				this.UVs[num + 2].y = uv.y;
-				this.UVs[num + 3].y = uv.y;
+				int index = this.quadIndex * 4;
+				this.vertices[index + 3].x = position[i].x + corner[i].x;
+				this.vertices[index + 3].y = -position[i].y - corner[i].y;
+				this.vertices[index + 2].x = position[i].x;
+				this.vertices[index + 2].y = -position[i].y;
+				this.vertices[index].x = position[i + 1].x + corner[i + 1].x;
+				this.vertices[index].y = -position[i + 1].y - corner[i + 1].y;
+				this.vertices[index + 1].x = position[i + 1].x;
+				this.vertices[index + 1].y = -position[i + 1].y;
+				this.vertices[index].z = (this.vertices[index + 1].z = (this.vertices[index + 2].z = (this.vertices[index + 3].z = this.z_offset)));
+				this.colors[index] = c[i + 1];
+				this.colors[index + 1] = c[i + 1];
+				this.colors[index + 2] = c[i];
+				this.colors[index + 3] = c[i];
+				this.UVs[index].x = uv.x;
+				this.UVs[index + 1].x = uv.x;
+				this.UVs[index + 2].x = uv.x;
+				this.UVs[index + 3].x = uv.x;
+				this.UVs[index].y = uv.y;
+				this.UVs[index + 1].y = uv.y;
+				this.UVs[index + 2].y = uv.y;
+				this.UVs[index + 3].y = uv.y;
 				this.quadIndex++;
 			}
 		}
@@ -449,31 +449,31 @@ namespace Ralvelia
 			}
 			for (int i = 0; i < count; i++)
 			{
-				int num = this.quadIndex * 4;
-				this.vertices[num + 3].x = position[i].x + corner[i].x;
-				this.vertices[num + 3].y = -position[i].y - corner[i].y;
-				this.vertices[num + 2].x = position[i].x - corner[i].x;
-				this.vertices[num + 2].y = -position[i].y + corner[i].y;
-				this.vertices[num + 1].x = position[i + 1].x + corner[i + 1].x;
-				this.vertices[num + 1].y = -position[i + 1].y - corner[i + 1].y;
-				this.vertices[num].x = position[i + 1].x - corner[i + 1].x;
-				this.vertices[num].y = -position[i + 1].y + corner[i + 1].y;
-				this.vertices[num].z = (this.vertices[num + 1].z = (this.vertices[num + 2].z = (this.vertices[num + 3].z = this.z_offset)));
-				this.colors[num] = (this.colors[num + 1] = (this.colors[num + 2] = (this.colors[num + 3] = c)));
-				this.UVs[num].x = uv.x;
-				this.UVs[num + 1].x = uv.x;
-				this.UVs[num + 2].x = uv.x;
-				this.UVs[num + 3].x = uv.x;
-				this.UVs[num].y = uv.y;
-				this.UVs[num + 1].y = uv.y;
-				this.UVs[num + 2].y = uv.y;
-				this.UVs[num + 3].y = uv.y;
+				int index = this.quadIndex * 4;
+				this.vertices[index + 3].x = position[i].x + corner[i].x;
+				this.vertices[index + 3].y = -position[i].y - corner[i].y;
+				this.vertices[index + 2].x = position[i].x - corner[i].x;
+				this.vertices[index + 2].y = -position[i].y + corner[i].y;
+				this.vertices[index + 1].x = position[i + 1].x + corner[i + 1].x;
+				this.vertices[index + 1].y = -position[i + 1].y - corner[i + 1].y;
+				this.vertices[index].x = position[i + 1].x - corner[i + 1].x;
+				this.vertices[index].y = -position[i + 1].y + corner[i + 1].y;
+				this.vertices[index].z = (this.vertices[index + 1].z = (this.vertices[index + 2].z = (this.vertices[index + 3].z = this.z_offset)));
+				this.colors[index] = (this.colors[index + 1] = (this.colors[index + 2] = (this.colors[index + 3] = c)));
+				this.UVs[index].x = uv.x;
+				this.UVs[index + 1].x = uv.x;
+				this.UVs[index + 2].x = uv.x;
+				this.UVs[index + 3].x = uv.x;
+				this.UVs[index].y = uv.y;
+				this.UVs[index + 1].y = uv.y;
+				this.UVs[index + 2].y = uv.y;
+				this.UVs[index + 3].y = uv.y;
 				this.quadIndex++;
 			}
 		}
 
 		/// <summary>
-		/// The outer edge sits at position + corner * LINE_FADE and the inner edge at position -
+		/// The outer edge sits at position + corner * 0.2 and the inner edge at position -
 		/// corner. uv_tiles needs count - 1 entries.
 		/// </summary>
 		public void DrawLineStripUV(int count, Vector2[] position, Vector2[] corner, float[] uv_tiles, Color[] c, int tex_index)
@@ -482,31 +482,31 @@ namespace Ralvelia
 			{
 				return;
 			}
-			float num = this.cur_atlas.right_bottom[tex_index].x - this.cur_atlas.left_top[tex_index].x;
+			float uv_width = this.cur_atlas.right_bottom[tex_index].x - this.cur_atlas.left_top[tex_index].x;
 			for (int i = 0; i < count - 1; i++)
 			{
-				int num2 = this.quadIndex * 4;
-				this.vertices[num2 + 3].x = position[i].x + corner[i].x * RGame.LINE_FADE;
-				this.vertices[num2 + 3].y = -position[i].y - corner[i].y * RGame.LINE_FADE;
-				this.vertices[num2 + 2].x = position[i].x - corner[i].x;
-				this.vertices[num2 + 2].y = -position[i].y + corner[i].y;
-				this.vertices[num2].x = position[i + 1].x + corner[i + 1].x * RGame.LINE_FADE;
-				this.vertices[num2].y = -position[i + 1].y - corner[i + 1].y * RGame.LINE_FADE;
-				this.vertices[num2 + 1].x = position[i + 1].x - corner[i + 1].x;
-				this.vertices[num2 + 1].y = -position[i + 1].y + corner[i + 1].y;
-				this.vertices[num2].z = (this.vertices[num2 + 1].z = (this.vertices[num2 + 2].z = (this.vertices[num2 + 3].z = this.z_offset)));
-				this.colors[num2 + 2] = (this.colors[num2 + 3] = c[i]);
-				this.colors[num2] = (this.colors[num2 + 1] = c[i + 1]);
-				this.UVs[num2].x = this.cur_atlas.left_top[tex_index].x;
-				this.UVs[num2 + 1].x = this.cur_atlas.left_top[tex_index].x;
+				int index = this.quadIndex * 4;
+				this.vertices[index + 3].x = position[i].x + corner[i].x * 0.2f;
+				this.vertices[index + 3].y = -position[i].y - corner[i].y * 0.2f;
+				this.vertices[index + 2].x = position[i].x - corner[i].x;
+				this.vertices[index + 2].y = -position[i].y + corner[i].y;
+				this.vertices[index].x = position[i + 1].x + corner[i + 1].x * 0.2f;
+				this.vertices[index].y = -position[i + 1].y - corner[i + 1].y * 0.2f;
+				this.vertices[index + 1].x = position[i + 1].x - corner[i + 1].x;
+				this.vertices[index + 1].y = -position[i + 1].y + corner[i + 1].y;
+				this.vertices[index].z = (this.vertices[index + 1].z = (this.vertices[index + 2].z = (this.vertices[index + 3].z = this.z_offset)));
+				this.colors[index + 2] = (this.colors[index + 3] = c[i]);
+				this.colors[index] = (this.colors[index + 1] = c[i + 1]);
+				this.UVs[index].x = this.cur_atlas.left_top[tex_index].x;
+				this.UVs[index + 1].x = this.cur_atlas.left_top[tex_index].x;
 				// Point i + 1 sits on the part's left edge and point i lies uv_tiles[i] of the
 				// width across. With left 0.25, right 0.5 and tile 0.5, that gives 0.375.
-				this.UVs[num2 + 2].x = this.cur_atlas.left_top[tex_index].x + num * uv_tiles[i];
-				this.UVs[num2 + 3].x = this.cur_atlas.left_top[tex_index].x + num * uv_tiles[i];
-				this.UVs[num2].y = this.cur_atlas.left_top[tex_index].y;
-				this.UVs[num2 + 1].y = this.cur_atlas.right_bottom[tex_index].y;
-				this.UVs[num2 + 2].y = this.cur_atlas.right_bottom[tex_index].y;
-				this.UVs[num2 + 3].y = this.cur_atlas.left_top[tex_index].y;
+				this.UVs[index + 2].x = this.cur_atlas.left_top[tex_index].x + uv_width * uv_tiles[i];
+				this.UVs[index + 3].x = this.cur_atlas.left_top[tex_index].x + uv_width * uv_tiles[i];
+				this.UVs[index].y = this.cur_atlas.left_top[tex_index].y;
+				this.UVs[index + 1].y = this.cur_atlas.right_bottom[tex_index].y;
+				this.UVs[index + 2].y = this.cur_atlas.right_bottom[tex_index].y;
+				this.UVs[index + 3].y = this.cur_atlas.left_top[tex_index].y;
 				this.quadIndex++;
 			}
 		}
@@ -520,42 +520,42 @@ namespace Ralvelia
 			{
 				return;
 			}
-			float num = this.cur_atlas.right_bottom[tex_index].x - this.cur_atlas.left_top[tex_index].x;
+			float uv_width = this.cur_atlas.right_bottom[tex_index].x - this.cur_atlas.left_top[tex_index].x;
 			for (int i = 0; i < count - 1; i++)
 			{
-				int num2 = this.quadIndex * 4;
-				this.vertices[num2 + 3].x = corner2[i].x;
-				this.vertices[num2 + 3].y = -corner2[i].y;
-				this.vertices[num2 + 2].x = position[i].x - corner[i].x;
-				this.vertices[num2 + 2].y = -position[i].y + corner[i].y;
-				this.vertices[num2].x = corner2[i + 1].x;
-				this.vertices[num2].y = -corner2[i + 1].y;
-				this.vertices[num2 + 1].x = position[i + 1].x - corner[i + 1].x;
-				this.vertices[num2 + 1].y = -position[i + 1].y + corner[i + 1].y;
-				this.vertices[num2].z = (this.vertices[num2 + 1].z = (this.vertices[num2 + 2].z = (this.vertices[num2 + 3].z = this.z_offset)));
-				this.colors[num2 + 2] = (this.colors[num2 + 3] = c[i]);
-				this.colors[num2] = (this.colors[num2 + 1] = c[i + 1]);
+				int index = this.quadIndex * 4;
+				this.vertices[index + 3].x = corner2[i].x;
+				this.vertices[index + 3].y = -corner2[i].y;
+				this.vertices[index + 2].x = position[i].x - corner[i].x;
+				this.vertices[index + 2].y = -position[i].y + corner[i].y;
+				this.vertices[index].x = corner2[i + 1].x;
+				this.vertices[index].y = -corner2[i + 1].y;
+				this.vertices[index + 1].x = position[i + 1].x - corner[i + 1].x;
+				this.vertices[index + 1].y = -position[i + 1].y + corner[i + 1].y;
+				this.vertices[index].z = (this.vertices[index + 1].z = (this.vertices[index + 2].z = (this.vertices[index + 3].z = this.z_offset)));
+				this.colors[index + 2] = (this.colors[index + 3] = c[i]);
+				this.colors[index] = (this.colors[index + 1] = c[i + 1]);
 				// The sign of uv_tiles[i] chooses which end sits on the part's left edge. The
 				// other end lies |uv_tiles[i]| of the width to its right. With width 0.25 and tile
 				// -0.5, point i gets left + 0.125 and point i + 1 gets left.
 				if (uv_tiles[i] >= 0f)
 				{
-					this.UVs[num2 + 2].x = this.cur_atlas.left_top[tex_index].x;
-					this.UVs[num2 + 3].x = this.cur_atlas.left_top[tex_index].x;
-					this.UVs[num2].x = this.cur_atlas.left_top[tex_index].x + num * uv_tiles[i];
-					this.UVs[num2 + 1].x = this.cur_atlas.left_top[tex_index].x + num * uv_tiles[i];
+					this.UVs[index + 2].x = this.cur_atlas.left_top[tex_index].x;
+					this.UVs[index + 3].x = this.cur_atlas.left_top[tex_index].x;
+					this.UVs[index].x = this.cur_atlas.left_top[tex_index].x + uv_width * uv_tiles[i];
+					this.UVs[index + 1].x = this.cur_atlas.left_top[tex_index].x + uv_width * uv_tiles[i];
 				}
 				else
 				{
-					this.UVs[num2 + 2].x = this.cur_atlas.left_top[tex_index].x - num * uv_tiles[i];
-					this.UVs[num2 + 3].x = this.cur_atlas.left_top[tex_index].x - num * uv_tiles[i];
-					this.UVs[num2].x = this.cur_atlas.left_top[tex_index].x;
-					this.UVs[num2 + 1].x = this.cur_atlas.left_top[tex_index].x;
+					this.UVs[index + 2].x = this.cur_atlas.left_top[tex_index].x - uv_width * uv_tiles[i];
+					this.UVs[index + 3].x = this.cur_atlas.left_top[tex_index].x - uv_width * uv_tiles[i];
+					this.UVs[index].x = this.cur_atlas.left_top[tex_index].x;
+					this.UVs[index + 1].x = this.cur_atlas.left_top[tex_index].x;
 				}
-				this.UVs[num2].y = this.cur_atlas.left_top[tex_index].y;
-				this.UVs[num2 + 1].y = this.cur_atlas.right_bottom[tex_index].y;
-				this.UVs[num2 + 2].y = this.cur_atlas.right_bottom[tex_index].y;
-				this.UVs[num2 + 3].y = this.cur_atlas.left_top[tex_index].y;
+				this.UVs[index].y = this.cur_atlas.left_top[tex_index].y;
+				this.UVs[index + 1].y = this.cur_atlas.right_bottom[tex_index].y;
+				this.UVs[index + 2].y = this.cur_atlas.right_bottom[tex_index].y;
+				this.UVs[index + 3].y = this.cur_atlas.left_top[tex_index].y;
 				this.quadIndex++;
 			}
 		}
@@ -570,33 +570,33 @@ namespace Ralvelia
 			{
 				return;
 			}
-			float num = 0f;
+			float uv_offset = 0f;
 			for (int i = 0; i < count - 1; i++)
 			{
-				int num2 = this.quadIndex * 4;
-				this.vertices[num2 + 3].x = corner2[i].x;
-				this.vertices[num2 + 3].y = -corner2[i].y;
-				this.vertices[num2 + 2].x = position[i].x - corner[i].x;
-				this.vertices[num2 + 2].y = -position[i].y + corner[i].y;
-				this.vertices[num2].x = corner2[i + 1].x;
-				this.vertices[num2].y = -corner2[i + 1].y;
-				this.vertices[num2 + 1].x = position[i + 1].x - corner[i + 1].x;
-				this.vertices[num2 + 1].y = -position[i + 1].y + corner[i + 1].y;
-				this.vertices[num2].z = (this.vertices[num2 + 1].z = (this.vertices[num2 + 2].z = (this.vertices[num2 + 3].z = this.z_offset)));
-				this.colors[num2 + 2] = (this.colors[num2 + 3] = c[i]);
-				this.colors[num2] = (this.colors[num2 + 1] = c[i + 1]);
-				this.UVs[num2 + 2].x = num;
-				this.UVs[num2 + 3].x = num;
-				this.UVs[num2].x = num + uv_tiles[i];
-				this.UVs[num2 + 1].x = num + uv_tiles[i];
+				int index = this.quadIndex * 4;
+				this.vertices[index + 3].x = corner2[i].x;
+				this.vertices[index + 3].y = -corner2[i].y;
+				this.vertices[index + 2].x = position[i].x - corner[i].x;
+				this.vertices[index + 2].y = -position[i].y + corner[i].y;
+				this.vertices[index].x = corner2[i + 1].x;
+				this.vertices[index].y = -corner2[i + 1].y;
+				this.vertices[index + 1].x = position[i + 1].x - corner[i + 1].x;
+				this.vertices[index + 1].y = -position[i + 1].y + corner[i + 1].y;
+				this.vertices[index].z = (this.vertices[index + 1].z = (this.vertices[index + 2].z = (this.vertices[index + 3].z = this.z_offset)));
+				this.colors[index + 2] = (this.colors[index + 3] = c[i]);
+				this.colors[index] = (this.colors[index + 1] = c[i + 1]);
+				this.UVs[index + 2].x = uv_offset;
+				this.UVs[index + 3].x = uv_offset;
+				this.UVs[index].x = uv_offset + uv_tiles[i];
+				this.UVs[index + 1].x = uv_offset + uv_tiles[i];
 				// The running offset wraps below 1, while a segment's far end may pass 1. Start
 				// 0.7 with tile 0.5 spans 0.7 to 1.2, and the next segment starts at 0.2. Values
 				// 1.2 and 0.2 sample the same texel only under a repeating wrap mode.
-				num = (num + uv_tiles[i]) % 1f;
-				this.UVs[num2].y = 1f;
-				this.UVs[num2 + 1].y = 0.005f;
-				this.UVs[num2 + 2].y = 0.005f;
-				this.UVs[num2 + 3].y = 1f;
+				uv_offset = (uv_offset + uv_tiles[i]) % 1f;
+				this.UVs[index].y = 1f;
+				this.UVs[index + 1].y = 0.005f;
+				this.UVs[index + 2].y = 0.005f;
+				this.UVs[index + 3].y = 1f;
 				this.quadIndex++;
 			}
 		}
