@@ -533,9 +533,8 @@ namespace Ralvelia
 		////////////////////////////////////
 		public void DrawBGGradient()
 		{
-			Vector2 pos = game_camera.screen_center * -0.6f;
 			// The gradient moves against the camera at 0.6 of its offset.
-			DrawTileFull(pos + Vector2.up * (550 - bgg_size), 1000, bgg_size, C_bgg, bgg_alpha);
+			DrawTileFull(game_camera.screen_center * -0.6f + Vector2.up * (550 - bgg_size), 1000, bgg_size, C_bgg, bgg_alpha);
 		}
 
 

@@ -92,8 +92,7 @@ namespace Ralvelia
 			// never below y_scale.
 			if (width_limit>0 && (position.x - start_x)>width_limit)
 			{
-				float text_width = (position.x - start_x);
-				float new_scale = width_limit / text_width;
+				float new_scale = width_limit / (position.x - start_x);
 				float new_y_scale = Mathf.Max ( new_scale , y_scale);
 				// start_index is the first quad this call wrote, and start_position is the anchor
 				// before the STRING_OFFSET shift.
@@ -165,8 +164,7 @@ namespace Ralvelia
 
 			if (width_limit>0 && (position.x - start_x)>width_limit)
 			{
-				float text_width = (position.x - start_x);
-				float new_scale = width_limit / text_width;
+				float new_scale = width_limit / (position.x - start_x);
 				float new_y_scale = Mathf.Max ( new_scale , y_scale);
 				PreviousQuadsScale (start_index , start_position , new_scale , new_y_scale);
 			}
