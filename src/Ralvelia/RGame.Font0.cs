@@ -39,19 +39,15 @@ namespace Ralvelia
 				font_info.char_infos [i].yoffset = 0;
 				font_info.char_infos [i].xadvance = 0;
 			}
-			// This slot, and several below, are indexed by named constants rather than literals,
-			// so the constant's value decides which code receives the glyph. If a constant equals
-			// an index that a later block also writes, the later block overwrites it field by
-			// field. A value of 256 or more throws IndexOutOfRangeException.
-			font_info.char_infos [ARC360_SEGMENTS].x = 501;
-			font_info.char_infos [ARC360_SEGMENTS].y = 0;
-			font_info.char_infos [ARC360_SEGMENTS].width = 3;
-			font_info.char_infos [ARC360_SEGMENTS].height = 3;
+			font_info.char_infos [32].x = 501;
+			font_info.char_infos [32].y = 0;
+			font_info.char_infos [32].width = 3;
+			font_info.char_infos [32].height = 3;
 			// Width 3 at xoffset -1 covers only pixels -1 through 2. xadvance 18 still moves the
 			// pen well past that, so this code takes far more space than it draws.
-			font_info.char_infos [ARC360_SEGMENTS].xoffset = -1;
-			font_info.char_infos [ARC360_SEGMENTS].yoffset = 57;
-			font_info.char_infos [ARC360_SEGMENTS].xadvance = 18;
+			font_info.char_infos [32].xoffset = -1;
+			font_info.char_infos [32].yoffset = 57;
+			font_info.char_infos [32].xadvance = 18;
 			// Rectangles are wider than the distance the pen moves. Slot 33 is 23 pixels wide but
 			// advances only 14, and its xoffset of -4 starts it 4 pixels left of the pen. It spans
 			// -4 through 19 relative to the pen, which runs 5 pixels past where the next glyph
@@ -79,7 +75,7 @@ namespace Ralvelia
 			font_info.char_infos [35].xadvance = 37;
 			// Row y 0 is packed edge to edge. Slots 125 and 123 cover x 0 to 52. This slot runs
 			// from 52 to 87, and slot 199 starts at 87. The run continues through 220, 197, 196,
-			// 214, 219, 218, 217, 209, 193 and 195 up to x 501, where the constant-indexed slot
+			// 214, 219, 218, 217, 209, 193 and 195 up to x 501, where slot 32
 			// above begins. Growing any width on this row makes that glyph sample its neighbour's
 			// pixels.
 			font_info.char_infos [36].x = 52;
@@ -141,20 +137,15 @@ namespace Ralvelia
 			font_info.char_infos [44].x = 478;
 			font_info.char_infos [44].y = 455;
 			font_info.char_infos [44].width = 18;
-			// Rectangle data can come from constants too, as this height does and as both width
-			// and height do in slot 45. A change to MAX_SCENES, NUM_ATLASES, NUM_QUEST_KEYS,
-			// ARC360_SEGMENTS, ARC360_SEGMENTS2 or MAX_ROOMS changes these glyph metrics as well,
-			// though nothing in this method links those constants to the font.
-			font_info.char_infos [44].height = MAX_SCENES;
+			font_info.char_infos [44].height = 16;
 			font_info.char_infos [44].xoffset = -3;
 			font_info.char_infos [44].yoffset = 48;
 			font_info.char_infos [44].xadvance = 12;
 			font_info.char_infos [45].x = 0;
 			font_info.char_infos [45].y = 474;
-			// Slot 95 on this same row starts at x NUM_ATLASES, exactly where this rectangle ends.
-			// The two stay adjacent only while both use the same constant.
-			font_info.char_infos [45].width = NUM_ATLASES;
-			font_info.char_infos [45].height = NUM_QUEST_KEYS;
+			// Slot 95 on this same row starts at x 20, exactly where this rectangle ends.
+			font_info.char_infos [45].width = 20;
+			font_info.char_infos [45].height = 10;
 			font_info.char_infos [45].xoffset = -1;
 			font_info.char_infos [45].yoffset = 33;
 			font_info.char_infos [45].xadvance = 18;
@@ -177,9 +168,9 @@ namespace Ralvelia
 			font_info.char_infos [48].width = 35;
 			font_info.char_infos [48].height = 50;
 			font_info.char_infos [48].xoffset = -4;
-			// The height-50 glyphs take their yoffset from NUM_QUEST_KEYS, while the height-49
-			// glyphs use a literal 11. This glyph's bottom row is NUM_QUEST_KEYS + 50.
-			font_info.char_infos [48].yoffset = NUM_QUEST_KEYS;
+			// The height-50 glyphs use yoffset 10, while the height-49 glyphs use 11. This
+			// glyph's bottom row is 10 + 50.
+			font_info.char_infos [48].yoffset = 10;
 			font_info.char_infos [48].xadvance = 26;
 			font_info.char_infos [49].x = 306;
 			font_info.char_infos [49].y = 369;
@@ -195,14 +186,14 @@ namespace Ralvelia
 			font_info.char_infos [50].width = 36;
 			font_info.char_infos [50].height = 50;
 			font_info.char_infos [50].xoffset = -5;
-			font_info.char_infos [50].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [50].yoffset = 10;
 			font_info.char_infos [50].xadvance = 26;
 			font_info.char_infos [51].x = 418;
 			font_info.char_infos [51].y = 118;
 			font_info.char_infos [51].width = 35;
 			font_info.char_infos [51].height = 50;
 			font_info.char_infos [51].xoffset = -4;
-			font_info.char_infos [51].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [51].yoffset = 10;
 			font_info.char_infos [51].xadvance = 26;
 			font_info.char_infos [52].x = 36;
 			font_info.char_infos [52].y = 328;
@@ -223,11 +214,11 @@ namespace Ralvelia
 			font_info.char_infos [54].width = 35;
 			font_info.char_infos [54].height = 50;
 			font_info.char_infos [54].xoffset = -4;
-			font_info.char_infos [54].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [54].yoffset = 10;
 			font_info.char_infos [54].xadvance = 26;
 			font_info.char_infos [55].x = 467;
 			font_info.char_infos [55].y = 316;
-			font_info.char_infos [55].width = ARC360_SEGMENTS;
+			font_info.char_infos [55].width = 32;
 			font_info.char_infos [55].height = 49;
 			font_info.char_infos [55].xoffset = -1;
 			font_info.char_infos [55].yoffset = 11;
@@ -237,20 +228,20 @@ namespace Ralvelia
 			font_info.char_infos [56].width = 35;
 			font_info.char_infos [56].height = 50;
 			font_info.char_infos [56].xoffset = -4;
-			font_info.char_infos [56].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [56].yoffset = 10;
 			font_info.char_infos [56].xadvance = 26;
 			font_info.char_infos [57].x = 140;
 			font_info.char_infos [57].y = 174;
 			font_info.char_infos [57].width = 35;
 			font_info.char_infos [57].height = 50;
 			font_info.char_infos [57].xoffset = -4;
-			font_info.char_infos [57].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [57].yoffset = 10;
 			font_info.char_infos [57].xadvance = 26;
 			font_info.char_infos [58].x = 213;
 			font_info.char_infos [58].y = 462;
 			// Slot 60 sits on the same row starting at x 233. This width must stay within 233 -
 			// 213 = 20 to keep the rectangle off slot 60's pixels.
-			font_info.char_infos [58].width = NUM_ATLASES;
+			font_info.char_infos [58].width = 20;
 			font_info.char_infos [58].height = 35;
 			font_info.char_infos [58].xoffset = -2;
 			font_info.char_infos [58].yoffset = 25;
@@ -288,18 +279,15 @@ namespace Ralvelia
 			font_info.char_infos [63].width = 28;
 			font_info.char_infos [63].height = 50;
 			font_info.char_infos [63].xoffset = 0;
-			font_info.char_infos [63].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [63].yoffset = 10;
 			font_info.char_infos [63].xadvance = 24;
-			// ARC360_SEGMENTS2 is an index here, and below it also sets the height of slots 123
-			// and 125 and the y of slots 194 and 211. A change to it moves this glyph and reshapes
-			// or relocates those four at once.
-			font_info.char_infos [ARC360_SEGMENTS2].x = 264;
-			font_info.char_infos [ARC360_SEGMENTS2].y = 119;
-			font_info.char_infos [ARC360_SEGMENTS2].width = 45;
-			font_info.char_infos [ARC360_SEGMENTS2].height = 51;
-			font_info.char_infos [ARC360_SEGMENTS2].xoffset = 1;
-			font_info.char_infos [ARC360_SEGMENTS2].yoffset = NUM_QUEST_KEYS;
-			font_info.char_infos [ARC360_SEGMENTS2].xadvance = 45;
+			font_info.char_infos [64].x = 264;
+			font_info.char_infos [64].y = 119;
+			font_info.char_infos [64].width = 45;
+			font_info.char_infos [64].height = 51;
+			font_info.char_infos [64].xoffset = 1;
+			font_info.char_infos [64].yoffset = 10;
+			font_info.char_infos [64].xadvance = 45;
 			font_info.char_infos [65].x = 106;
 			font_info.char_infos [65].y = 326;
 			font_info.char_infos [65].width = 35;
@@ -319,7 +307,7 @@ namespace Ralvelia
 			font_info.char_infos [67].width = 35;
 			font_info.char_infos [67].height = 50;
 			font_info.char_infos [67].xoffset = -4;
-			font_info.char_infos [67].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [67].yoffset = 10;
 			font_info.char_infos [67].xadvance = 26;
 			font_info.char_infos [68].x = 285;
 			font_info.char_infos [68].y = 270;
@@ -330,16 +318,15 @@ namespace Ralvelia
 			font_info.char_infos [68].xadvance = 27;
 			font_info.char_infos [69].x = 0;
 			font_info.char_infos [69].y = 377;
-			font_info.char_infos [69].width = ARC360_SEGMENTS;
+			font_info.char_infos [69].width = 32;
 			font_info.char_infos [69].height = 49;
 			font_info.char_infos [69].xoffset = -5;
 			font_info.char_infos [69].yoffset = 11;
-			// Slots 69, 90, 163 and 200 through 203 all take their advance from NUM_ATLASES, so
-			// they always advance by the same distance.
-			font_info.char_infos [69].xadvance = NUM_ATLASES;
+			// Slots 69, 90, 163 and 200 through 203 all advance by 20.
+			font_info.char_infos [69].xadvance = 20;
 			font_info.char_infos [70].x = 435;
 			font_info.char_infos [70].y = 317;
-			font_info.char_infos [70].width = ARC360_SEGMENTS;
+			font_info.char_infos [70].width = 32;
 			font_info.char_infos [70].height = 49;
 			font_info.char_infos [70].xoffset = -5;
 			font_info.char_infos [70].yoffset = 11;
@@ -349,7 +336,7 @@ namespace Ralvelia
 			font_info.char_infos [71].width = 35;
 			font_info.char_infos [71].height = 50;
 			font_info.char_infos [71].xoffset = -4;
-			font_info.char_infos [71].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [71].yoffset = 10;
 			font_info.char_infos [71].xadvance = 26;
 			font_info.char_infos [72].x = 247;
 			font_info.char_infos [72].y = 271;
@@ -386,15 +373,13 @@ namespace Ralvelia
 			font_info.char_infos [76].xoffset = -5;
 			font_info.char_infos [76].yoffset = 11;
 			font_info.char_infos [76].xadvance = 17;
-			// This slot is indexed by NUM_ROOMS2, so its value decides which code gets this
-			// 54-pixel-wide rectangle.
-			font_info.char_infos [NUM_ROOMS2].x = 395;
-			font_info.char_infos [NUM_ROOMS2].y = 219;
-			font_info.char_infos [NUM_ROOMS2].width = 54;
-			font_info.char_infos [NUM_ROOMS2].height = 49;
-			font_info.char_infos [NUM_ROOMS2].xoffset = -5;
-			font_info.char_infos [NUM_ROOMS2].yoffset = 11;
-			font_info.char_infos [NUM_ROOMS2].xadvance = 43;
+			font_info.char_infos [77].x = 395;
+			font_info.char_infos [77].y = 219;
+			font_info.char_infos [77].width = 54;
+			font_info.char_infos [77].height = 49;
+			font_info.char_infos [77].xoffset = -5;
+			font_info.char_infos [77].yoffset = 11;
+			font_info.char_infos [77].xadvance = 43;
 			font_info.char_infos [78].x = 129;
 			font_info.char_infos [78].y = 274;
 			font_info.char_infos [78].width = 40;
@@ -407,7 +392,7 @@ namespace Ralvelia
 			font_info.char_infos [79].width = 35;
 			font_info.char_infos [79].height = 50;
 			font_info.char_infos [79].xoffset = -4;
-			font_info.char_infos [79].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [79].yoffset = 10;
 			font_info.char_infos [79].xadvance = 27;
 			font_info.char_infos [80].x = 359;
 			font_info.char_infos [80].y = 269;
@@ -421,7 +406,7 @@ namespace Ralvelia
 			font_info.char_infos [81].width = 36;
 			font_info.char_infos [81].height = 50;
 			font_info.char_infos [81].xoffset = -4;
-			font_info.char_infos [81].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [81].yoffset = 10;
 			font_info.char_infos [81].xadvance = 27;
 			font_info.char_infos [82].x = 431;
 			font_info.char_infos [82].y = 268;
@@ -435,7 +420,7 @@ namespace Ralvelia
 			font_info.char_infos [83].width = 35;
 			font_info.char_infos [83].height = 50;
 			font_info.char_infos [83].xoffset = -4;
-			font_info.char_infos [83].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [83].yoffset = 10;
 			font_info.char_infos [83].xadvance = 26;
 			font_info.char_infos [84].x = 94;
 			font_info.char_infos [84].y = 377;
@@ -474,7 +459,7 @@ namespace Ralvelia
 			font_info.char_infos [88].xadvance = 25;
 			font_info.char_infos [89].x = 339;
 			font_info.char_infos [89].y = 318;
-			font_info.char_infos [89].width = ARC360_SEGMENTS;
+			font_info.char_infos [89].width = 32;
 			font_info.char_infos [89].height = 49;
 			font_info.char_infos [89].xoffset = 0;
 			font_info.char_infos [89].yoffset = 11;
@@ -485,7 +470,7 @@ namespace Ralvelia
 			font_info.char_infos [90].height = 49;
 			font_info.char_infos [90].xoffset = -6;
 			font_info.char_infos [90].yoffset = 11;
-			font_info.char_infos [90].xadvance = NUM_ATLASES;
+			font_info.char_infos [90].xadvance = 20;
 			font_info.char_infos [91].x = 281;
 			font_info.char_infos [91].y = 369;
 			font_info.char_infos [91].width = 25;
@@ -502,25 +487,23 @@ namespace Ralvelia
 			font_info.char_infos [92].xoffset = 3;
 			font_info.char_infos [92].yoffset = 11;
 			font_info.char_infos [92].xadvance = 19;
-			// This slot is indexed by NUM_ROOMS, so its value decides which code gets this
-			// rectangle.
-			font_info.char_infos [NUM_ROOMS].x = 181;
-			font_info.char_infos [NUM_ROOMS].y = 372;
-			font_info.char_infos [NUM_ROOMS].width = 25;
-			font_info.char_infos [NUM_ROOMS].height = 49;
-			font_info.char_infos [NUM_ROOMS].xoffset = -6;
-			font_info.char_infos [NUM_ROOMS].yoffset = 11;
-			font_info.char_infos [NUM_ROOMS].xadvance = 14;
+			font_info.char_infos [93].x = 181;
+			font_info.char_infos [93].y = 372;
+			font_info.char_infos [93].width = 25;
+			font_info.char_infos [93].height = 49;
+			font_info.char_infos [93].xoffset = -6;
+			font_info.char_infos [93].yoffset = 11;
+			font_info.char_infos [93].xadvance = 14;
 			font_info.char_infos [94].x = 327;
 			font_info.char_infos [94].y = 459;
 			font_info.char_infos [94].width = 33;
 			font_info.char_infos [94].height = 30;
 			font_info.char_infos [94].xoffset = -2;
-			font_info.char_infos [94].yoffset = NUM_ATLASES;
+			font_info.char_infos [94].yoffset = 20;
 			font_info.char_infos [94].xadvance = 34;
-			// y 474 is the row slot 45 uses from x 0. Starting at NUM_ATLASES, this rectangle
-			// begins where slot 45's ends.
-			font_info.char_infos [95].x = NUM_ATLASES;
+			// y 474 is the row slot 45 uses from x 0. Starting at x 20, this rectangle begins
+			// where slot 45's ends.
+			font_info.char_infos [95].x = 20;
 			font_info.char_infos [95].y = 474;
 			font_info.char_infos [95].width = 26;
 			font_info.char_infos [95].height = 5;
@@ -532,7 +515,7 @@ namespace Ralvelia
 			font_info.char_infos [96].width = 12;
 			font_info.char_infos [96].height = 9;
 			font_info.char_infos [96].xoffset = -4;
-			font_info.char_infos [96].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [96].yoffset = 10;
 			font_info.char_infos [96].xadvance = 9;
 			font_info.char_infos [97].x = 343;
 			font_info.char_infos [97].y = 417;
@@ -543,7 +526,7 @@ namespace Ralvelia
 			font_info.char_infos [97].xadvance = 23;
 			font_info.char_infos [98].x = 371;
 			font_info.char_infos [98].y = 318;
-			font_info.char_infos [98].width = ARC360_SEGMENTS;
+			font_info.char_infos [98].width = 32;
 			font_info.char_infos [98].height = 49;
 			font_info.char_infos [98].xoffset = -6;
 			font_info.char_infos [98].yoffset = 11;
@@ -585,7 +568,7 @@ namespace Ralvelia
 			font_info.char_infos [103].xadvance = 23;
 			font_info.char_infos [104].x = 403;
 			font_info.char_infos [104].y = 317;
-			font_info.char_infos [104].width = ARC360_SEGMENTS;
+			font_info.char_infos [104].width = 32;
 			font_info.char_infos [104].height = 49;
 			font_info.char_infos [104].xoffset = -6;
 			font_info.char_infos [104].yoffset = 11;
@@ -629,7 +612,7 @@ namespace Ralvelia
 			font_info.char_infos [109].xadvance = 35;
 			font_info.char_infos [110].x = 280;
 			font_info.char_infos [110].y = 418;
-			font_info.char_infos [110].width = ARC360_SEGMENTS;
+			font_info.char_infos [110].width = 32;
 			font_info.char_infos [110].height = 41;
 			font_info.char_infos [110].xoffset = -4;
 			font_info.char_infos [110].yoffset = 19;
@@ -650,14 +633,14 @@ namespace Ralvelia
 			font_info.char_infos [112].xadvance = 23;
 			font_info.char_infos [113].x = 0;
 			font_info.char_infos [113].y = 426;
-			font_info.char_infos [113].width = ARC360_SEGMENTS;
+			font_info.char_infos [113].width = 32;
 			font_info.char_infos [113].height = 48;
 			font_info.char_infos [113].xoffset = -3;
 			font_info.char_infos [113].yoffset = 19;
 			font_info.char_infos [113].xadvance = 23;
 			font_info.char_infos [114].x = 248;
 			font_info.char_infos [114].y = 418;
-			font_info.char_infos [114].width = ARC360_SEGMENTS;
+			font_info.char_infos [114].width = 32;
 			font_info.char_infos [114].height = 41;
 			font_info.char_infos [114].xoffset = -4;
 			font_info.char_infos [114].yoffset = 19;
@@ -678,62 +661,62 @@ namespace Ralvelia
 			font_info.char_infos [116].xadvance = 13;
 			font_info.char_infos [117].x = 100;
 			font_info.char_infos [117].y = 472;
-			font_info.char_infos [117].width = ARC360_SEGMENTS;
+			font_info.char_infos [117].width = 32;
 			font_info.char_infos [117].height = 40;
 			font_info.char_infos [117].xoffset = -3;
-			font_info.char_infos [117].yoffset = NUM_ATLASES;
+			font_info.char_infos [117].yoffset = 20;
 			font_info.char_infos [117].xadvance = 23;
 			font_info.char_infos [118].x = 132;
 			font_info.char_infos [118].y = 466;
 			font_info.char_infos [118].width = 31;
 			font_info.char_infos [118].height = 40;
 			font_info.char_infos [118].xoffset = -3;
-			font_info.char_infos [118].yoffset = NUM_ATLASES;
+			font_info.char_infos [118].yoffset = 20;
 			font_info.char_infos [118].xadvance = 21;
 			font_info.char_infos [119].x = 465;
 			font_info.char_infos [119].y = 415;
 			font_info.char_infos [119].width = 46;
 			font_info.char_infos [119].height = 40;
 			font_info.char_infos [119].xoffset = -2;
-			font_info.char_infos [119].yoffset = NUM_ATLASES;
+			font_info.char_infos [119].yoffset = 20;
 			font_info.char_infos [119].xadvance = 37;
 			font_info.char_infos [120].x = 65;
 			font_info.char_infos [120].y = 472;
 			font_info.char_infos [120].width = 35;
 			font_info.char_infos [120].height = 40;
 			font_info.char_infos [120].xoffset = -6;
-			font_info.char_infos [120].yoffset = NUM_ATLASES;
+			font_info.char_infos [120].yoffset = 20;
 			font_info.char_infos [120].xadvance = 22;
-			font_info.char_infos [121].x = ARC360_SEGMENTS;
+			font_info.char_infos [121].x = 32;
 			font_info.char_infos [121].y = 426;
 			font_info.char_infos [121].width = 33;
 			font_info.char_infos [121].height = 47;
 			font_info.char_infos [121].xoffset = -4;
-			font_info.char_infos [121].yoffset = NUM_ATLASES;
+			font_info.char_infos [121].yoffset = 20;
 			font_info.char_infos [121].xadvance = 21;
 			font_info.char_infos [122].x = 163;
 			font_info.char_infos [122].y = 466;
 			font_info.char_infos [122].width = 27;
 			font_info.char_infos [122].height = 40;
 			font_info.char_infos [122].xoffset = -5;
-			font_info.char_infos [122].yoffset = NUM_ATLASES;
-			font_info.char_infos [122].xadvance = MAX_SCENES;
+			font_info.char_infos [122].yoffset = 20;
+			font_info.char_infos [122].xadvance = 16;
 			// Slots 123 and 125 sit side by side at y 0. Slot 125 is at x 0 and this one at x 26,
 			// each 26 wide, so together they cover x 0 to 52.
 			font_info.char_infos [123].x = 26;
 			font_info.char_infos [123].y = 0;
 			font_info.char_infos [123].width = 26;
-			font_info.char_infos [123].height = ARC360_SEGMENTS2;
+			font_info.char_infos [123].height = 64;
 			font_info.char_infos [123].xoffset = -3;
 			font_info.char_infos [123].yoffset = 3;
-			font_info.char_infos [123].xadvance = MAX_SCENES;
+			font_info.char_infos [123].xadvance = 16;
 			font_info.char_infos [125].x = 0;
 			font_info.char_infos [125].y = 0;
 			font_info.char_infos [125].width = 26;
-			font_info.char_infos [125].height = ARC360_SEGMENTS2;
+			font_info.char_infos [125].height = 64;
 			font_info.char_infos [125].xoffset = -6;
 			font_info.char_infos [125].yoffset = 3;
-			font_info.char_infos [125].xadvance = MAX_SCENES;
+			font_info.char_infos [125].xadvance = 16;
 			// Slots 126 through 160 get no block and stay zeroed from the clear loop.
 			font_info.char_infos [161].x = 401;
 			font_info.char_infos [161].y = 367;
@@ -755,7 +738,7 @@ namespace Ralvelia
 			font_info.char_infos [163].height = 49;
 			font_info.char_infos [163].xoffset = -5;
 			font_info.char_infos [163].yoffset = 11;
-			font_info.char_infos [163].xadvance = NUM_ATLASES;
+			font_info.char_infos [163].xadvance = 20;
 			font_info.char_infos [165].x = 395;
 			font_info.char_infos [165].y = 268;
 			font_info.char_infos [165].width = 36;
@@ -768,21 +751,21 @@ namespace Ralvelia
 			font_info.char_infos [169].width = 52;
 			font_info.char_infos [169].height = 51;
 			font_info.char_infos [169].xoffset = 1;
-			font_info.char_infos [169].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [169].yoffset = 10;
 			font_info.char_infos [169].xadvance = 53;
 			font_info.char_infos [170].x = 299;
 			font_info.char_infos [170].y = 459;
 			font_info.char_infos [170].width = 28;
 			font_info.char_infos [170].height = 33;
 			font_info.char_infos [170].xoffset = -2;
-			font_info.char_infos [170].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [170].yoffset = 10;
 			font_info.char_infos [170].xadvance = 22;
 			font_info.char_infos [174].x = 160;
 			font_info.char_infos [174].y = 120;
 			font_info.char_infos [174].width = 52;
 			font_info.char_infos [174].height = 51;
 			font_info.char_infos [174].xoffset = 1;
-			font_info.char_infos [174].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [174].yoffset = 10;
 			font_info.char_infos [174].xadvance = 53;
 			font_info.char_infos [191].x = 123;
 			font_info.char_infos [191].y = 375;
@@ -809,7 +792,7 @@ namespace Ralvelia
 			font_info.char_infos [193].yoffset = 1;
 			font_info.char_infos [193].xadvance = 26;
 			font_info.char_infos [194].x = 0;
-			font_info.char_infos [194].y = ARC360_SEGMENTS2;
+			font_info.char_infos [194].y = 64;
 			font_info.char_infos [194].width = 38;
 			font_info.char_infos [194].height = 59;
 			font_info.char_infos [194].xoffset = -8;
@@ -851,36 +834,36 @@ namespace Ralvelia
 			font_info.char_infos [199].width = 35;
 			font_info.char_infos [199].height = 63;
 			font_info.char_infos [199].xoffset = -2;
-			font_info.char_infos [199].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [199].yoffset = 10;
 			font_info.char_infos [199].xadvance = 26;
 			font_info.char_infos [200].x = 315;
 			font_info.char_infos [200].y = 60;
-			font_info.char_infos [200].width = ARC360_SEGMENTS;
+			font_info.char_infos [200].width = 32;
 			font_info.char_infos [200].height = 59;
 			font_info.char_infos [200].xoffset = -7;
 			font_info.char_infos [200].yoffset = 1;
-			font_info.char_infos [200].xadvance = NUM_ATLASES;
+			font_info.char_infos [200].xadvance = 20;
 			font_info.char_infos [201].x = 248;
 			font_info.char_infos [201].y = 60;
 			font_info.char_infos [201].width = 34;
 			font_info.char_infos [201].height = 59;
 			font_info.char_infos [201].xoffset = -6;
 			font_info.char_infos [201].yoffset = 1;
-			font_info.char_infos [201].xadvance = NUM_ATLASES;
+			font_info.char_infos [201].xadvance = 20;
 			font_info.char_infos [202].x = 282;
 			font_info.char_infos [202].y = 60;
 			font_info.char_infos [202].width = 33;
 			font_info.char_infos [202].height = 59;
 			font_info.char_infos [202].xoffset = -6;
 			font_info.char_infos [202].yoffset = 1;
-			font_info.char_infos [202].xadvance = NUM_ATLASES;
+			font_info.char_infos [202].xadvance = 20;
 			font_info.char_infos [203].x = 214;
 			font_info.char_infos [203].y = 60;
 			font_info.char_infos [203].width = 34;
 			font_info.char_infos [203].height = 59;
 			font_info.char_infos [203].xoffset = -6;
 			font_info.char_infos [203].yoffset = 1;
-			font_info.char_infos [203].xadvance = NUM_ATLASES;
+			font_info.char_infos [203].xadvance = 20;
 			font_info.char_infos [204].x = 439;
 			font_info.char_infos [204].y = 59;
 			font_info.char_infos [204].width = 25;
@@ -924,7 +907,7 @@ namespace Ralvelia
 			font_info.char_infos [210].yoffset = 1;
 			font_info.char_infos [210].xadvance = 27;
 			font_info.char_infos [211].x = 38;
-			font_info.char_infos [211].y = ARC360_SEGMENTS2;
+			font_info.char_infos [211].y = 64;
 			font_info.char_infos [211].width = 36;
 			font_info.char_infos [211].height = 59;
 			font_info.char_infos [211].xoffset = -5;
@@ -991,32 +974,32 @@ namespace Ralvelia
 			font_info.char_infos [223].width = 34;
 			font_info.char_infos [223].height = 50;
 			font_info.char_infos [223].xoffset = -6;
-			font_info.char_infos [223].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [223].yoffset = 10;
 			font_info.char_infos [223].xadvance = 24;
 			font_info.char_infos [224].x = 223;
 			font_info.char_infos [224].y = 221;
 			font_info.char_infos [224].width = 31;
 			font_info.char_infos [224].height = 50;
 			font_info.char_infos [224].xoffset = -5;
-			font_info.char_infos [224].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [224].yoffset = 10;
 			font_info.char_infos [224].xadvance = 23;
 			font_info.char_infos [225].x = 279;
 			font_info.char_infos [225].y = 170;
 			font_info.char_infos [225].width = 33;
 			font_info.char_infos [225].height = 50;
 			font_info.char_infos [225].xoffset = -5;
-			font_info.char_infos [225].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [225].yoffset = 10;
 			font_info.char_infos [225].xadvance = 23;
 			font_info.char_infos [226].x = 0;
 			font_info.char_infos [226].y = 229;
-			font_info.char_infos [226].width = ARC360_SEGMENTS;
+			font_info.char_infos [226].width = 32;
 			font_info.char_infos [226].height = 50;
 			font_info.char_infos [226].xoffset = -5;
-			font_info.char_infos [226].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [226].yoffset = 10;
 			font_info.char_infos [226].xadvance = 23;
 			font_info.char_infos [227].x = 307;
 			font_info.char_infos [227].y = 319;
-			font_info.char_infos [227].width = ARC360_SEGMENTS;
+			font_info.char_infos [227].width = 32;
 			font_info.char_infos [227].height = 49;
 			font_info.char_infos [227].xoffset = -5;
 			font_info.char_infos [227].yoffset = 11;
@@ -1026,7 +1009,7 @@ namespace Ralvelia
 			font_info.char_infos [228].width = 33;
 			font_info.char_infos [228].height = 50;
 			font_info.char_infos [228].xoffset = -4;
-			font_info.char_infos [228].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [228].yoffset = 10;
 			font_info.char_infos [228].xadvance = 23;
 			font_info.char_infos [229].x = 99;
 			font_info.char_infos [229].y = 122;
@@ -1054,56 +1037,56 @@ namespace Ralvelia
 			font_info.char_infos [232].width = 31;
 			font_info.char_infos [232].height = 50;
 			font_info.char_infos [232].xoffset = -5;
-			font_info.char_infos [232].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [232].yoffset = 10;
 			font_info.char_infos [232].xadvance = 23;
 			font_info.char_infos [233].x = 345;
 			font_info.char_infos [233].y = 169;
 			font_info.char_infos [233].width = 33;
 			font_info.char_infos [233].height = 50;
 			font_info.char_infos [233].xoffset = -5;
-			font_info.char_infos [233].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [233].yoffset = 10;
 			font_info.char_infos [233].xadvance = 23;
-			font_info.char_infos [234].x = ARC360_SEGMENTS;
+			font_info.char_infos [234].x = 32;
 			font_info.char_infos [234].y = 229;
-			font_info.char_infos [234].width = ARC360_SEGMENTS;
+			font_info.char_infos [234].width = 32;
 			font_info.char_infos [234].height = 50;
 			font_info.char_infos [234].xoffset = -5;
-			font_info.char_infos [234].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [234].yoffset = 10;
 			font_info.char_infos [234].xadvance = 23;
 			font_info.char_infos [235].x = 378;
 			font_info.char_infos [235].y = 169;
 			font_info.char_infos [235].width = 33;
 			font_info.char_infos [235].height = 50;
 			font_info.char_infos [235].xoffset = -5;
-			font_info.char_infos [235].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [235].yoffset = 10;
 			font_info.char_infos [235].xadvance = 23;
 			font_info.char_infos [236].x = 488;
 			font_info.char_infos [236].y = 116;
 			font_info.char_infos [236].width = 21;
 			font_info.char_infos [236].height = 50;
 			font_info.char_infos [236].xoffset = -6;
-			font_info.char_infos [236].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [236].yoffset = 10;
 			font_info.char_infos [236].xadvance = 11;
 			font_info.char_infos [237].x = 284;
 			font_info.char_infos [237].y = 220;
 			font_info.char_infos [237].width = 28;
 			font_info.char_infos [237].height = 50;
 			font_info.char_infos [237].xoffset = -6;
-			font_info.char_infos [237].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [237].yoffset = 10;
 			font_info.char_infos [237].xadvance = 11;
 			font_info.char_infos [238].x = 368;
 			font_info.char_infos [238].y = 219;
 			font_info.char_infos [238].width = 27;
 			font_info.char_infos [238].height = 50;
 			font_info.char_infos [238].xoffset = -6;
-			font_info.char_infos [238].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [238].yoffset = 10;
 			font_info.char_infos [238].xadvance = 11;
 			font_info.char_infos [239].x = 312;
 			font_info.char_infos [239].y = 219;
 			font_info.char_infos [239].width = 28;
 			font_info.char_infos [239].height = 50;
 			font_info.char_infos [239].xoffset = -6;
-			font_info.char_infos [239].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [239].yoffset = 10;
 			font_info.char_infos [239].xadvance = 11;
 			font_info.char_infos [241].x = 241;
 			font_info.char_infos [241].y = 320;
@@ -1117,23 +1100,23 @@ namespace Ralvelia
 			font_info.char_infos [242].width = 30;
 			font_info.char_infos [242].height = 50;
 			font_info.char_infos [242].xoffset = -4;
-			font_info.char_infos [242].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [242].yoffset = 10;
 			font_info.char_infos [242].xadvance = 23;
-			font_info.char_infos [243].x = ARC360_SEGMENTS2;
+			font_info.char_infos [243].x = 64;
 			font_info.char_infos [243].y = 227;
-			font_info.char_infos [243].width = ARC360_SEGMENTS;
+			font_info.char_infos [243].width = 32;
 			font_info.char_infos [243].height = 50;
 			font_info.char_infos [243].xoffset = -4;
-			font_info.char_infos [243].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [243].yoffset = 10;
 			font_info.char_infos [243].xadvance = 23;
 			font_info.char_infos [244].x = 96;
 			font_info.char_infos [244].y = 227;
-			font_info.char_infos [244].width = ARC360_SEGMENTS;
+			font_info.char_infos [244].width = 32;
 			font_info.char_infos [244].height = 50;
 			font_info.char_infos [244].xoffset = -4;
-			font_info.char_infos [244].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [244].yoffset = 10;
 			font_info.char_infos [244].xadvance = 23;
-			font_info.char_infos [245].x = ARC360_SEGMENTS;
+			font_info.char_infos [245].x = 32;
 			font_info.char_infos [245].y = 377;
 			font_info.char_infos [245].width = 31;
 			font_info.char_infos [245].height = 49;
@@ -1145,7 +1128,7 @@ namespace Ralvelia
 			font_info.char_infos [246].width = 33;
 			font_info.char_infos [246].height = 50;
 			font_info.char_infos [246].xoffset = -4;
-			font_info.char_infos [246].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [246].yoffset = 10;
 			font_info.char_infos [246].xadvance = 23;
 			font_info.char_infos [248].x = 165;
 			font_info.char_infos [248].y = 421;
@@ -1154,35 +1137,33 @@ namespace Ralvelia
 			font_info.char_infos [248].xoffset = -8;
 			font_info.char_infos [248].yoffset = 19;
 			font_info.char_infos [248].xadvance = 23;
-			// The left edge comes from MAX_ROOMS, so this glyph's texture rectangle moves whenever
-			// that constant changes.
-			font_info.char_infos [249].x = MAX_ROOMS;
+			font_info.char_infos [249].x = 128;
 			font_info.char_infos [249].y = 224;
-			font_info.char_infos [249].width = ARC360_SEGMENTS;
+			font_info.char_infos [249].width = 32;
 			font_info.char_infos [249].height = 50;
 			font_info.char_infos [249].xoffset = -5;
-			font_info.char_infos [249].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [249].yoffset = 10;
 			font_info.char_infos [249].xadvance = 23;
 			font_info.char_infos [250].x = 444;
 			font_info.char_infos [250].y = 168;
 			font_info.char_infos [250].width = 33;
 			font_info.char_infos [250].height = 50;
 			font_info.char_infos [250].xoffset = -5;
-			font_info.char_infos [250].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [250].yoffset = 10;
 			font_info.char_infos [250].xadvance = 23;
 			font_info.char_infos [251].x = 160;
 			font_info.char_infos [251].y = 224;
-			font_info.char_infos [251].width = ARC360_SEGMENTS;
+			font_info.char_infos [251].width = 32;
 			font_info.char_infos [251].height = 50;
 			font_info.char_infos [251].xoffset = -5;
-			font_info.char_infos [251].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [251].yoffset = 10;
 			font_info.char_infos [251].xadvance = 23;
 			font_info.char_infos [252].x = 477;
 			font_info.char_infos [252].y = 168;
 			font_info.char_infos [252].width = 33;
 			font_info.char_infos [252].height = 50;
 			font_info.char_infos [252].xoffset = -5;
-			font_info.char_infos [252].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [252].yoffset = 10;
 			font_info.char_infos [252].xadvance = 23;
 			// 255 is the highest slot the clear loop covers and the last entry in the table. Codes
 			// above 255 have no slot here.
@@ -1191,7 +1172,7 @@ namespace Ralvelia
 			font_info.char_infos [255].width = 34;
 			font_info.char_infos [255].height = 57;
 			font_info.char_infos [255].xoffset = -6;
-			font_info.char_infos [255].yoffset = NUM_QUEST_KEYS;
+			font_info.char_infos [255].yoffset = 10;
 			font_info.char_infos [255].xadvance = 21;
 		}
 	}

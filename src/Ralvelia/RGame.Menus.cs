@@ -44,7 +44,7 @@ public partial class RGame{
 				}else{
 					menu_selection = (menu_selection + 1) % NUM_MENU_OPTIONS;
 				}
-				audio.PlayCue(84,1f,0f,false);
+				audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SWITCH,1f,0f,false);
 			}else if(controller.menu_up == 1){
 				if(menu_selection == -1){
 					menu_selection = 0;
@@ -54,7 +54,7 @@ public partial class RGame{
 					// Example: with 4 options, up from 0 gives (0+4-1)%4 = 3.
 					menu_selection = (menu_selection + NUM_MENU_OPTIONS - 1) % NUM_MENU_OPTIONS;
 				}
-				audio.PlayCue(84,1f,0f,false);
+				audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SWITCH,1f,0f,false);
 			}
 
 			if(draw_debug){
@@ -88,21 +88,21 @@ public partial class RGame{
 					state_timer = 0f;
 					// The slot path clears difficulty to -1, while quest mode fixes it at 1.
 					diff_level = -1;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 					Steamworks.status = string.Empty;
 				break;
 				case 1:
 					ui_manager.DestroyType(UIElementType.MAIN_MENU);
 					sub_state = 10;
 					state_timer = 0f;
-					audio.PlayCue(92,1f,0f,false);
-					diff_level = 1;
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
+					diff_level = (int)DLevel.NORMAL;
 					Steamworks.status = string.Empty;
 				break;
 				case 2:
 					next_game_state = GameState.GS_OPTIONS;
 					sub_state = 0;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 					Steamworks.status = string.Empty;
 				break;
 				case 3:
@@ -110,11 +110,11 @@ public partial class RGame{
 					sub_state = 12;
 					state_timer = 0f;
 					diff_level = -1;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				case 4:
 					Application.OpenURL("http://www.privacy-site.example/mobileapp/video_privacy.html");
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				}
 			}
@@ -196,13 +196,13 @@ public partial class RGame{
 					ui_manager.DestroyType(UIElementType.QUIT_CONFIRM);
 					sub_state = 10;
 					state_timer = 0f;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				case 1:
 					ui_manager.DestroyType(UIElementType.QUIT_CONFIRM);
 					sub_state = 11;
 					state_timer = 0f;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				}
 			}
@@ -262,13 +262,13 @@ public partial class RGame{
 					// close, min_i stays -1 and nothing moves.
 					float min_dist = 400f;
 					int min_i = -1;
-					float d = 0;
+					float dist = 0;
 					for(int i = 0;i <= 3;i++){
 						if(controller.touch_button[i].left_side){
-							d = (controller.touch_button[i].pos - controller.touch_posL).magnitude;
-							if(d < min_dist){
+							dist = (controller.touch_button[i].pos - controller.touch_posL).magnitude;
+							if(dist < min_dist){
 								min_i = i;
-								min_dist = d;
+								min_dist = dist;
 							}
 						}
 					}
@@ -285,13 +285,13 @@ public partial class RGame{
 				}else{
 					float min_dist = 400f;
 					int min_i = -1;
-					float d = 0;
+					float dist = 0;
 					for(int i = 0;i <= 3;i++){
 						if(!(controller.touch_button[i].left_side)){
-							d = (controller.touch_button[i].pos - controller.touch_posR).magnitude;
-							if(d < min_dist){
+							dist = (controller.touch_button[i].pos - controller.touch_posR).magnitude;
+							if(dist < min_dist){
 								min_i = i;
-								min_dist = d;
+								min_dist = dist;
 							}
 						}
 					}
@@ -322,7 +322,7 @@ public partial class RGame{
 					ui_manager.DestroyType(UIElementType.ADJUSTMENT_MENU);
 					sub_state = 0;
 					next_game_state = GameState.GS_CONTROLS;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				case 1:
 					// The stored offsets are zeroed first, then InitTouchPositions rebuilds the
@@ -331,7 +331,7 @@ public partial class RGame{
 						opt_vc_offset[i] = Vector2.zero;
 					}
 					controller.InitTouchPositions();
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				}
 			}
@@ -375,10 +375,10 @@ public partial class RGame{
 					ui_manager.DestroyType(UIElementType.ACHIEVEMENTS_MENU);
 					sub_state = 0;
 					next_game_state = GameState.GS_OPTIONS;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				case 1:
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 					if(steam_version && PlatformAchievementsActive()){
 						Stats.ShowSteamAchievements();
 					}
@@ -420,7 +420,7 @@ public partial class RGame{
 					ui_manager.DestroyType(UIElementType.HELP_MENU);
 					sub_state = 0;
 					next_game_state = GameState.GS_OPTIONS;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				}
 			}
@@ -490,34 +490,34 @@ public partial class RGame{
 					if(CycleLimitOption(ref opt_gfx_detail, UnityManager.DETAIL_MIN, UnityManager.DETAIL_MAX)){
 						UnityManager.IDETAIL = opt_gfx_detail;
 						UpdateDetailShaders();
-						audio.PlayCue(93,0.9f,0.1f,false);
+						audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 					}
 				break;
 				case 1:
 					if(CycleLimitOption(ref opt_gfx_particles, UnityManager.PARTICLE_MIN, UnityManager.PARTICLE_MAX)){
 						UnityManager.IPARTICLE = opt_gfx_particles;
-						audio.PlayCue(93,0.9f,0.1f,false);
+						audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 					}
 				break;
 				case 2:
 					if(CycleLimitOption(ref opt_gfx_tex, UnityManager.TEX_MIN, UnityManager.TEX_MAX, true)){
 						UnityManager.ITEXTURE = opt_gfx_tex;
 						ReloadTextures();
-						audio.PlayCue(93,0.9f,0.1f,false);
+						audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 					}
 				break;
 				case 3:
 					if(CycleLimitOption(ref opt_gfx_texui, UnityManager.TEXUI_MIN, UnityManager.TEXUI_MAX, true)){
 						UnityManager.ITEXTUREUI = opt_gfx_texui;
 						ReloadUITextures();
-						audio.PlayCue(93,0.9f,0.1f,false);
+						audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 					}
 				break;
 				case 4:
 					ui_manager.DestroyType(UIElementType.GRAPHICS_MENU);
 					sub_state = 0;
 					next_game_state = GameState.GS_SETTINGS;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				}
 			}
@@ -571,7 +571,7 @@ public partial class RGame{
 						// is refused while custom is on.
 						opt_gfx_fullscreen = false;
 					}
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 1:
 					if(opt_gfx_res_custom){
@@ -581,21 +581,21 @@ public partial class RGame{
 					}else{
 						opt_gfx_res_idx = ((opt_gfx_res_idx + 1) % game_manager.FS_RES_NUM);
 					}
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 2:
 					if(!opt_gfx_res_custom){
 						opt_gfx_fullscreen = !opt_gfx_fullscreen;
-						audio.PlayCue(93,0.9f,0.1f,false);
+						audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 					}else{
-						audio.PlayCue(87,1f,0f,false);
+						audio.PlayCue((int)UnityCueID.ACB_CUE_CROSS,1f,0f,false);
 					}
 				break;
 				case 3:
 					opt_gfx_vsync = !opt_gfx_vsync;
 					// vSyncCount 1 waits for every vertical blank, and 0 turns the wait off.
 					QualitySettings.vSyncCount = (opt_gfx_vsync) ? 1 : 0;
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 4:
 					// Apply only commits when CanApplyRes allows it; otherwise the other cue plays
@@ -612,16 +612,16 @@ public partial class RGame{
 						old_custom = opt_gfx_res_custom;
 						old_idx = opt_gfx_res_idx;
 						old_fs = opt_gfx_fullscreen;
-						audio.PlayCue(92,1f,0f,false);
+						audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 					}else{
-						audio.PlayCue(87,1f,0f,false);
+						audio.PlayCue((int)UnityCueID.ACB_CUE_CROSS,1f,0f,false);
 					}
 				break;
                 case 6:
 					ui_manager.DestroyType(UIElementType.PC_GRAPHICS_MENU);
 					sub_state = 0;
 					next_game_state = GameState.GS_ADVANCED;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 					// Pixelation is re-sent on leaving so that the camera matches the stored
 					// option.
 					game_manager.camera_script.SetPixelate(opt_gfx_pixel, opt_classic);
@@ -641,15 +641,15 @@ public partial class RGame{
 							ui_manager.DestroyType(UIElementType.PC_GRAPHICS_MENU);
 							sub_state = 0;
 							next_game_state = GameState.GS_MAIN_MENU;
-							audio.PlayCue(92,1f,0f,false);
+							audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 						}else{
-							audio.PlayCue(87,1f,0f,false);
+							audio.PlayCue((int)UnityCueID.ACB_CUE_CROSS,1f,0f,false);
 						}
 					}else{
 						ui_manager.DestroyType(UIElementType.PC_GRAPHICS_MENU);
 						sub_state = 0;
 						next_game_state = GameState.GS_OPTIONS;
-						audio.PlayCue(92,1f,0f,false);
+						audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 					}
 				break;
 				}
@@ -704,13 +704,13 @@ public partial class RGame{
 				case 0:
 					if(CycleLimitOption(ref opt_gfx_particles, UnityManager.PARTICLE_MIN, UnityManager.PARTICLE_MAX)){
 						UnityManager.IPARTICLE = opt_gfx_particles;
-						audio.PlayCue(93,0.9f,0.1f,false);
+						audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 					}
 				break;
                 case 1:
 					if(CycleLimitOption(ref opt_gfx_pixel, 0, 2, false)){
 						game_manager.camera_script.SetPixelate(opt_gfx_pixel, opt_classic);
-						audio.PlayCue(93,0.9f,0.1f,false);
+						audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 					}
 				break;
 				case 2:
@@ -720,7 +720,7 @@ public partial class RGame{
 					}else{
 						game_manager.camera_script.DisableBloom();
 					}
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
                 break;
                 case 3:
 					opt_gfx_contrast = !opt_gfx_contrast;
@@ -729,7 +729,7 @@ public partial class RGame{
 					}else{
 						game_manager.camera_script.DisableContrast();
 					}
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
                 break;
                 case 4:
 					opt_gfx_blur = !opt_gfx_blur;
@@ -738,13 +738,13 @@ public partial class RGame{
 					}else{
 						game_manager.camera_script.DisableBlur();
 					}
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
                 break;
 				case 5:
 					ui_manager.DestroyType(UIElementType.PC_ADVANCED_MENU);
 					sub_state = 0;
 					next_game_state = GameState.GS_GRAPHICS;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				}
 			}
@@ -917,7 +917,7 @@ public partial class RGame{
 		break;
 		}
 
-		game_manager.SetTextureByName(url[15],null,null,str,true);
+		game_manager.SetTextureByName(url[qid_stripes_mesh],null,null,str,true);
 	}
 
 	public void SettingsUpdate(){
@@ -948,41 +948,41 @@ public partial class RGame{
 					// below.
 					opt_volume_sfx = (opt_volume_sfx + 1) % 5;
 					UpdateVolumeSFX();
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 1:
 					opt_volume_music = (opt_volume_music + 1) % 5;
 					UpdateVolumeMusic();
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 2:
 					// Cycling wraps at 5, so only languages 0 to 4 can be reached here, even
 					// though the name tables list up to 10.
-					opt_language = (opt_language + 1) % 5;
+					opt_language = (opt_language + 1) % NUM_LANGUAGES;
 					localizer.LoadLanguage(LanguageFile(-1));
 					LoadLanguageTexture(-1);
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 3:
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 4:
 					ui_manager.DestroyType(UIElementType.SETTINGS_MENU);
 					sub_state = 0;
 					next_game_state = GameState.GS_CONTROLS;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				case 5:
 					ui_manager.DestroyType(UIElementType.SETTINGS_MENU);
 					sub_state = 0;
 					next_game_state = GameState.GS_GRAPHICS;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				case 6:
 					ui_manager.DestroyType(UIElementType.SETTINGS_MENU);
 					sub_state = 0;
 					next_game_state = GameState.GS_OPTIONS;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				}
 			}
@@ -1022,29 +1022,29 @@ public partial class RGame{
 					// After the style toggle, the full-screen effects follow the new value of
 					// opt_classic.
 					EnableFullscreenEffects(opt_classic);
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 1:
 					opt_volume_sfx = (opt_volume_sfx + 1) % 5;
 					UpdateVolumeSFX();
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 2:
 					opt_volume_music = (opt_volume_music + 1) % 5;
 					UpdateVolumeMusic();
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 3:
-					opt_language = (opt_language + 1) % 5;
+					opt_language = (opt_language + 1) % NUM_LANGUAGES;
 					localizer.LoadLanguage(LanguageFile(-1));
 					LoadLanguageTexture(-1);
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 4:
 					ui_manager.DestroyType(UIElementType.PC_SETTINGS_MENU);
 					sub_state = 0;
 					next_game_state = GameState.GS_OPTIONS;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				}
 			}
@@ -1096,30 +1096,30 @@ public partial class RGame{
 					// Size wraps over 0 to 2, matching the three names in StickSizeName, where any
 					// other value reads as low.
 					opt_vc_size = (opt_vc_size + 1) % 3;
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 1:
 					opt_vc_flip = !opt_vc_flip;
 					// The flag and the on-screen buttons are flipped together so that they stay in
 					// agreement.
 					controller.FlipTouchButtons();
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 2:
 					opt_allow_gamepad = !opt_allow_gamepad;
-					audio.PlayCue(93,0.9f,0.1f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT,0.9f,0.1f,false);
 				break;
 				case 3:
 					ui_manager.DestroyType(UIElementType.CONTROLS_MENU);
 					sub_state = 0;
 					next_game_state = GameState.GS_ADJUSTMENT;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				case 4:
 					ui_manager.DestroyType(UIElementType.CONTROLS_MENU);
 					sub_state = 0;
 					next_game_state = GameState.GS_SETTINGS;
-					audio.PlayCue(92,1f,0f,false);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK,1f,0f,false);
 				break;
 				}
 			}

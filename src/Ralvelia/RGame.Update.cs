@@ -233,8 +233,8 @@ namespace Ralvelia{
 
             // The background and foreground edges are the UI edges divided by their scroll scale.
             // The left edge is widened by one grid cell so that tiles cover the seam.
-            BG_LEFT = UI_LEFT/8 - GRID_SZ;
-            BG_RIGHT = UI_RIGHT/8;
+            BG_LEFT = UI_LEFT/BG_SCL - GRID_SZ;
+            BG_RIGHT = UI_RIGHT/BG_SCL;
             FG_LEFT = UI_LEFT/FG_SCL - GRID_SZ;
             FG_RIGHT = UI_RIGHT/FG_SCL;
 
@@ -514,7 +514,7 @@ namespace Ralvelia{
                 if (disable_count >= 120)
                 {
                     Debug.Log("Disable FS Effects");
-                    audio.PlayCue(87, 0.8f, -0.3f, false);
+                    audio.PlayCue((int)UnityCueID.ACB_CUE_CROSS, 0.8f, -0.3f, false);
                     DisableAllFSEffects();
                     disable_count = 0;
                 }
@@ -560,7 +560,7 @@ namespace Ralvelia{
                         // real item. Moving onto nothing gives -1 and stays silent.
                         if (menu_selection_old != menu_selection && menu_selection > -1)
                         {
-                            audio.PlayCue(84, 1.0f, 0.0f, false);
+                            audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SWITCH, 1.0f, 0.0f, false);
                             return true; // Change event has occurred with the mouse!
                         }
                     }                    
@@ -746,7 +746,7 @@ namespace Ralvelia{
                                 case 0:
                                     sub_state++;
                                     state_timer = 0f;
-                                    audio.PlayCue(92, 1.0f, 0.0f, false);
+                                    audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1.0f, 0.0f, false);
 
                                     ui_manager.DestroyAll();
                                     // Setting fs_fade to 1 leaves the screen black for the handoff
@@ -870,7 +870,7 @@ namespace Ralvelia{
                                 ui_manager.DestroyType(UIElementType.CONFLICT_SLOT_SELECT);
                                 sub_state = 10;
                                 state_timer = 0;
-                                audio.PlayCue(92, 1.0f, 0.0f, false);
+                                audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1.0f, 0.0f, false);
 
                                 if (menu_selection == 0)
                                 {
@@ -921,7 +921,7 @@ namespace Ralvelia{
 
                     // Quest 2 does not allow difficulty 0, so the default is raised to at least 1.
                     if (quest2)
-                        diff_level = Mathf.Max(diff_level, 1);
+                        diff_level = Mathf.Max(diff_level, (int)DLevel.NORMAL);
 
                     LoadDiffSettings();
                     menu_selection = MenuSelectDefault(diff_level); // We want to default to medium if a difficulty setting already exists.
@@ -944,18 +944,18 @@ namespace Ralvelia{
                                     diff_level = menu_selection;
                                     sub_state = 10;
                                     state_timer = 0;
-                                    audio.PlayCue(92, 1.0f, 0.0f, false);
+                                    audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1.0f, 0.0f, false);
                                 }
                                 else
                                 {
-                                    audio.PlayCue(87, 1.0f, 0.0f, false); // denied
+                                    audio.PlayCue((int)UnityCueID.ACB_CUE_CROSS, 1.0f, 0.0f, false); // denied
                                 }
                                 break;
                             case 3:
                                 ui_manager.DestroyType(UIElementType.DIFFICULTY_SELECT);
                                 sub_state = 11;
                                 state_timer = 0;
-                                audio.PlayCue(92, 1.0f, 0.0f, false);
+                                audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1.0f, 0.0f, false);
                                 break;
                         }
                     }
@@ -1020,11 +1020,11 @@ namespace Ralvelia{
                                     quest2 = (menu_selection == 1);
                                     sub_state = 10;
                                     state_timer = 0;
-                                    audio.PlayCue(92, 1.0f, 0.0f, false);
+                                    audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1.0f, 0.0f, false);
                                 }
                                 else
                                 {
-                                    audio.PlayCue(87, 1.0f, 0.0f, false); // denied
+                                    audio.PlayCue((int)UnityCueID.ACB_CUE_CROSS, 1.0f, 0.0f, false); // denied
                                 }
                                 break;
 
@@ -1038,7 +1038,7 @@ namespace Ralvelia{
                                     game_manager.LoadGirlsLow(true);
                                     EnableFullscreenEffects(opt_classic);
                                 }
-                                audio.PlayCue(93, 0.9f, 0.1f, false);
+                                audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT, 0.9f, 0.1f, false);
                                 break;
 
                             case 3:
@@ -1048,13 +1048,13 @@ namespace Ralvelia{
                                     game_manager.LoadGirlsLow(true);
                                     EnableFullscreenEffects(opt_classic);
                                 }
-                                audio.PlayCue(93, 0.9f, 0.1f, false);
+                                audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT, 0.9f, 0.1f, false);
                                 break;
                             case 4:
                                 ui_manager.DestroyType(UIElementType.QUEST_SELECT);
                                 sub_state = 11;
                                 state_timer = 0;
-                                audio.PlayCue(92, 1.0f, 0.0f, false);
+                                audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1.0f, 0.0f, false);
                                 break;
                         }
                     }
@@ -1114,13 +1114,13 @@ namespace Ralvelia{
                                 // empty slot goes straight to the intro movie in step 9.
                                 sub_state = (SlotUsed(cur_slot, false)) ? 2 : 9;
                                 state_timer = 0;
-                                audio.PlayCue(92, 1.0f, 0.0f, false);
+                                audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1.0f, 0.0f, false);
                                 break;
                             case 3:
                                 ui_manager.DestroyType(UIElementType.SAVE_SLOT_SELECT);
                                 sub_state = 11;
                                 state_timer = 0;
-                                audio.PlayCue(92, 1.0f, 0.0f, false);
+                                audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1.0f, 0.0f, false);
                                 break;
                         }
                     }
@@ -1148,13 +1148,13 @@ namespace Ralvelia{
                                 ui_manager.DestroyType(UIElementType.SAVE_SLOT_CONFIRM);
                                 sub_state = 9;
                                 state_timer = 0;
-                                audio.PlayCue(92, 1.0f, 0.0f, false);
+                                audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1.0f, 0.0f, false);
                                 break;
                             case 1:
                                 ui_manager.DestroyType(UIElementType.SAVE_SLOT_CONFIRM);
                                 sub_state = 4;
                                 state_timer = 0;
-                                audio.PlayCue(92, 1.0f, 0.0f, false);
+                                audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1.0f, 0.0f, false);
                                 break;
                         }
                     }
@@ -1254,11 +1254,11 @@ namespace Ralvelia{
                                     CreateMaps();
                                     LoadLevelShell(true);
 
-                                    audio.PlayCue(92, 1.0f, 0.0f, false);
+                                    audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1.0f, 0.0f, false);
                                 }
                                 else
                                 {
-                                    audio.PlayCue(87, 1.0f, 0.0f, false); // denied
+                                    audio.PlayCue((int)UnityCueID.ACB_CUE_CROSS, 1.0f, 0.0f, false); // denied
                                 }
                                 break;
 
@@ -1266,7 +1266,7 @@ namespace Ralvelia{
                                 ui_manager.DestroyType(UIElementType.LOAD_SLOT_SELECT);
                                 sub_state = 11;
                                 state_timer = 0;
-                                audio.PlayCue(92, 1.0f, 0.0f, false);
+                                audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1.0f, 0.0f, false);
                                 break;
                         }
                     }
