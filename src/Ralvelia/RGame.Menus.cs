@@ -879,7 +879,7 @@ public partial class RGame{
 		title_tex.x = 703f;
 		title_tex.y = 495f;
 
-		string str = "title_english";
+		string str;
 		switch(i){
 		default:
 			str = "title_english";

@@ -55,9 +55,8 @@ namespace Ralvelia{
 
                 if (Input.touchCount > 0)
                 {
-                    Touch t = Input.GetTouch(0);
+                    touch_pos = Input.GetTouch(0).position;
                     touch_frames++;
-                    touch_pos = t.position;
                 }
                 else
                 {
@@ -634,8 +633,6 @@ namespace Ralvelia{
         public void MovieUpdate()
         {
             MouseSelectUpdate();
-
-            Vector2 center = SCREEN_CENTER;
 
 
             state_timer += FRAMETIME_ACTUAL;
