@@ -547,14 +547,14 @@ namespace Ralvelia
 			game.phys_world.RemoveBody(body);
 
 			game.robots_destroyed++;
-			game.achieve_manager.AchieveAdd(7);
+			game.achieve_manager.AchieveAdd((int)AchieveType.VAR_DESTROY_X_ROBOTS);
 			if (kill_weapon >= 0)
 			{
-				game.achieve_manager.AchieveVariety(9, kill_weapon);
+				game.achieve_manager.AchieveVariety((int)AchieveType.VAR_X_ROBOTS_ALL_WEAPONS, kill_weapon);
 			}
 			if (thrown || bash_hit)
 			{
-				game.achieve_manager.AchieveAdd(8);
+				game.achieve_manager.AchieveAdd((int)AchieveType.VAR_DESTROY_X_ROBOTS_BASH);
 			}
 			game.ItemDropMaybe(position);
 

@@ -75,50 +75,50 @@ namespace Ralvelia
 					break;
 				case ItemType.COLLECTIBLE_HEALTH:
 					p.coll_health++;
-					game.achieve_manager.AchieveMax(14, p.HealthCollected());
+					game.achieve_manager.AchieveMax((int)AchieveType.MST_MAX_HEALTH, p.HealthCollected());
 					if (p.coll_health % PIECES_PER_LEVEL == 0)
 					{
 						p.upgrade_level[PPGUpgrade.RESTORE_HP]++;
 						p.SetMaxima();
 						p.hit_points = p.hp_max;
 						p.health_flash = 1f;
-						Popup(UIElementType.GOT_COLLECTIBLE_MAJOR, "COLLECTIBLE_HEALTH", game.LS("COLLECTIBLE_HEALTH_UP"), 12);
+						Popup(UIElementType.GOT_COLLECTIBLE_MAJOR, "COLLECTIBLE_HEALTH", game.LS("COLLECTIBLE_HEALTH_UP"), (int)AtlasIndex0.UI_COLL_HEALTH);
 					}
 					else
 					{
-						Popup(UIElementType.GOT_COLLECTIBLE, "COLLECTIBLE_HEALTH", p.coll_health + " / 16", 12);
+						Popup(UIElementType.GOT_COLLECTIBLE, "COLLECTIBLE_HEALTH", p.coll_health + " / 16", (int)AtlasIndex0.UI_COLL_HEALTH);
 					}
 					Taken();
 					break;
 				case ItemType.COLLECTIBLE_POWER:
 					p.coll_power++;
-					game.achieve_manager.AchieveMax(13, p.PowerCollected());
+					game.achieve_manager.AchieveMax((int)AchieveType.MST_MAX_POWER, p.PowerCollected());
 					if (p.coll_power % PIECES_PER_LEVEL == 0)
 					{
 						p.upgrade_level[PPGUpgrade.RESTORE_POWER]++;
 						p.SetMaxima();
 						p.power_points = p.pp_max;
 						p.power_flash = 1f;
-						Popup(UIElementType.GOT_COLLECTIBLE_MAJOR, "COLLECTIBLE_POWER", game.LS("COLLECTIBLE_POWER_UP"), 11);
+						Popup(UIElementType.GOT_COLLECTIBLE_MAJOR, "COLLECTIBLE_POWER", game.LS("COLLECTIBLE_POWER_UP"), (int)AtlasIndex0.UI_COLL_POWER);
 					}
 					else
 					{
-						Popup(UIElementType.GOT_COLLECTIBLE, "COLLECTIBLE_POWER", p.coll_power + " / 16", 11);
+						Popup(UIElementType.GOT_COLLECTIBLE, "COLLECTIBLE_POWER", p.coll_power + " / 16", (int)AtlasIndex0.UI_COLL_POWER);
 					}
 					Taken();
 					break;
 				case ItemType.COLLECTIBLE_BOOSTER:
 					p.coll_booster++;
-					game.achieve_manager.AchieveMax(15, p.BoosterCollected());
+					game.achieve_manager.AchieveMax((int)AchieveType.MST_ALL_BOOSTER_COLLECTIBLES, p.BoosterCollected());
 					// slot idx opens at idx * 10 pieces, as the booster tab shows
 					if (1 + Mathf.Min(2, p.coll_booster / PIECES_PER_SLOT) > p.booster_max)
 					{
 						p.booster_max++;
-						Popup(UIElementType.GOT_COLLECTIBLE_MAJOR, "COLLECTIBLE_BOOSTER", game.LS("BOOST_EQUIP1") + " " + p.booster_max + " " + game.LS("BOOST_EQUIP2"), 10);
+						Popup(UIElementType.GOT_COLLECTIBLE_MAJOR, "COLLECTIBLE_BOOSTER", game.LS("BOOST_EQUIP1") + " " + p.booster_max + " " + game.LS("BOOST_EQUIP2"), (int)AtlasIndex0.UI_COLL_BOOSTER);
 					}
 					else
 					{
-						Popup(UIElementType.GOT_COLLECTIBLE, "COLLECTIBLE_BOOSTER", p.coll_booster + " / 20", 10);
+						Popup(UIElementType.GOT_COLLECTIBLE, "COLLECTIBLE_BOOSTER", p.coll_booster + " / 20", (int)AtlasIndex0.UI_COLL_BOOSTER);
 					}
 					Taken();
 					break;
@@ -139,7 +139,7 @@ namespace Ralvelia
 							owned++;
 						}
 					}
-					game.achieve_manager.AchieveMax(12, owned);
+					game.achieve_manager.AchieveMax((int)AchieveType.MST_ALL_5_BOOSTERS, owned);
 					Taken();
 					break;
 				}
@@ -154,7 +154,7 @@ namespace Ralvelia
 					// the last key ends the quest: its screen, then play goes on (GameplayUpdate sub_state 8)
 					if (game.num_keys >= RGame.NUM_QUEST_KEYS)
 					{
-						game.achieve_manager.AchieveAdd(18);
+						game.achieve_manager.AchieveAdd((int)AchieveType.MST_QUEST2_COMPLETE);
 						game.ui_manager.CreateUIElement(Vector2.zero, 5000, UIElementType.QUEST2_ENDING);
 						game.sub_state = 8;
 						game.state_timer = 0f;
@@ -189,7 +189,7 @@ namespace Ralvelia
 					break;
 				case UpgradeSubType.ABILITY_FLY:
 					p.upgrade_level[PPGUpgrade.ABILITY_FLY]++;
-					game.achieve_manager.AchieveAdd(0);
+					game.achieve_manager.AchieveAdd((int)AchieveType.PROG_FLYING);
 					break;
 				case UpgradeSubType.ABILITY_CHARGE:
 					p.upgrade_level[PPGUpgrade.ABILITY_CHARGE]++;

@@ -152,9 +152,9 @@ namespace Ralvelia
 			if (on_console && !console_touch)
 			{
 				game.audio.PlayCue((int)UnityCueID.ACB_CUE_SAVE, 1f, 0f);
-				if (game.diff_level == 2)
+				if (game.diff_level == (int)DLevel.HARD)
 				{
-					game.achieve_manager.AchieveAdd(17); // a save on hard
+					game.achieve_manager.AchieveAdd((int)AchieveType.MST_HARD_1ST_SAVE); // a save on hard
 				}
 				game.SaveGameToCurrentSlot();
 			}

@@ -113,8 +113,8 @@ namespace Ralvelia
 			booster_active = new bool[5];
 
 			// the HUD divides by these, so they start non-zero
-			hp_max = 100f;
-			pp_max = 100f;
+			hp_max = HP_BASE;
+			pp_max = HP_BASE;
 			hit_points = hp_max;
 			power_points = pp_max;
 			booster_max = 1;
@@ -143,8 +143,8 @@ namespace Ralvelia
 				coll_booster = 0;
 				coll_health = 0;
 				coll_power = 0;
-				hp_max = 100f;
-				pp_max = 100f;
+				hp_max = HP_BASE;
+				pp_max = HP_BASE;
 			}
 			SetMaxima();
 
@@ -417,7 +417,7 @@ namespace Ralvelia
 					punch_timer = 0f;
 					if (Punch(CHARGED_MULT))
 					{
-						game.achieve_manager.AchieveAdd(10);
+						game.achieve_manager.AchieveAdd((int)AchieveType.VAR_CHARGED);
 					}
 				}
 			}

@@ -366,7 +366,7 @@ namespace Ralvelia
 			Remove();
 			if (type == PropType.CRATE)
 			{
-				game.achieve_manager.AchieveAdd(6);
+				game.achieve_manager.AchieveAdd((int)AchieveType.VAR_DESTROY_X_BOXES);
 				game.ItemDropMaybe(c);
 			}
 		}

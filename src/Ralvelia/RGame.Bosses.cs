@@ -62,7 +62,7 @@ namespace Ralvelia
 			if (e.b_mojo)
 			{
 				beat_mojo = true;
-				achieve_manager.AchieveAdd(5);
+				achieve_manager.AchieveAdd((int)AchieveType.PROG_MOJO);
 				movie_num = 5;
 			}
 			else

@@ -35,7 +35,7 @@ namespace Ralvelia
 		}
 
 		// url[] drawn by each layer (-1 bg2, 0 bg, 1 level back, 2 level front, 3 fg) and its tileset texture
-		static readonly int[] LAYER_URL = { 1, 2, 3, 5, 13 };
+		static readonly int[] LAYER_URL = { RGame.qid_bg_fore_mesh, RGame.qid_bg_back_mesh, RGame.qid_lb_mesh, RGame.qid_lf_mesh, RGame.qid_fg_mesh };
 		static readonly string[] LAYER_TEX = { "tiles_bg", "tiles_bg", "tiles_level", "tiles_level", "tiles_fg" };
 
 		// gives the layer the tileset of atlas_index, unless it has it already

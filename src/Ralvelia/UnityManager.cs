@@ -97,7 +97,7 @@ namespace Ralvelia
 			game.InitDrawing();
 
 			game.intro_movie = Resources.Load<MovieTexture>("Movies/intro");
-			game.url[0].renderer.material.mainTexture = game.intro_movie;
+			game.url[RGame.qid_bg_mesh].renderer.material.mainTexture = game.intro_movie;
 			SetTexturesBase();
 			SetTexturesUI();
 			LoadGirlsLow(false);
@@ -121,13 +121,13 @@ namespace Ralvelia
 		// end of the intro movie: the studio logo on the backdrop layer
 		public void SetGradientBarRG()
 		{
-			game.url[0].renderer.material.mainTexture = Resources.Load<Texture2D>("Textures/logo_rg");
+			game.url[RGame.qid_bg_mesh].renderer.material.mainTexture = Resources.Load<Texture2D>("Textures/logo_rg");
 		}
 
 		// end of the logos: the gradient the menus draw behind them
 		public void SetGradientBar()
 		{
-			game.url[0].renderer.material.mainTexture = Resources.Load<Texture2D>("Textures/gradient_bar");
+			game.url[RGame.qid_bg_mesh].renderer.material.mainTexture = Resources.Load<Texture2D>("Textures/gradient_bar");
 		}
 
 		// gives a layer a new material (when one is given) and the texture of that name
@@ -153,8 +153,8 @@ namespace Ralvelia
 		// the atlas texture of the UI and map layers
 		public void SetTexturesUI()
 		{
-			SetAtlasTexture(14, true);
-			SetAtlasTexture(16, true);
+			SetAtlasTexture(RGame.qid_effectf_mesh, true);
+			SetAtlasTexture(RGame.qid_overlays_mesh, true);
 		}
 
 		// the girls' layers use the high-resolution atlases (movies)
@@ -175,8 +175,8 @@ namespace Ralvelia
 		{
 			for (int i = 0; i < 3; i++)
 			{
-				game.url[8 + i].atlas_index = first_atlas + i;
-				SetAtlasTexture(8 + i, false);
+				game.url[RGame.qid_player_mesh + i].atlas_index = first_atlas + i;
+				SetAtlasTexture(RGame.qid_player_mesh + i, false);
 			}
 		}
 
