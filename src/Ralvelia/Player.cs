@@ -530,8 +530,7 @@ namespace Ralvelia
 
 		float WeaponCost()
 		{
-			float cost = WeaponIndex(weapon_current) == PPGWeapon.ENERGY ? 10f : 20f;
-			return cost * game.d_power_usage[game.diff_level];
+			return (WeaponIndex(weapon_current) == PPGWeapon.ENERGY ? 10f : 20f) * game.d_power_usage[game.diff_level];
 		}
 
 		// the next weapon she owns; the HUD names it while weapon_flash lasts

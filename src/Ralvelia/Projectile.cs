@@ -204,7 +204,6 @@ namespace Ralvelia
 		void Explode(Vector2 at)
 		{
 			alive = false;
-			ProjectileManager pm = game.proj_manager;
 			if (friendly)
 			{
 				game.EnemyExplosion(at, ProjectileManager.BLAST_RANGE, damage, damage * 0.3f, ProjectileManager.PUSH, type == ProjectileType.PLAYER_MISSILE);
@@ -215,7 +214,7 @@ namespace Ralvelia
 				game.PlayerExplosion(at, ProjectileManager.BLAST_RANGE, damage, damage * 0.5f, ProjectileManager.PUSH);
 				game.PropExplosion(at, ProjectileManager.BLAST_RANGE, damage, ProjectileManager.PUSH);
 			}
-			pm.ExplosionEffect(at, 1f);
+			game.proj_manager.ExplosionEffect(at, 1f);
 		}
 
 		// knocked away by a punch or a dash: flies back and hurts robots

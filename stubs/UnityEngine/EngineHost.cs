@@ -235,8 +235,7 @@ namespace UnityEngine
 						continue;
 					if (m.ReturnType == typeof(void))
 						return (Action)Delegate.CreateDelegate(typeof(Action), target, m);
-					MethodInfo found = m;
-					return () => Invoke(found, target);
+					return () => Invoke(m, target);
 				}
 			}
 			return null;
