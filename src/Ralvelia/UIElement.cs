@@ -254,7 +254,7 @@ namespace Ralvelia
                     death_timer = 5f;
                     break;
                 case UIElementType.HELP_POPUP:
-                    death_timer = SMALL_STRING;
+                    death_timer = 15f;
                     delay_timer = 6f;
                     break;
                 case UIElementType.POPUP_MESSAGE_MINOR:
@@ -345,7 +345,7 @@ namespace Ralvelia
                         if (flash && alpha > 0.5f)
                         {
                             flash = false;
-                            game.audio.PlayCue((int)Sounds.SND_EXTEND_01, 1f, 0f, false);
+                            game.audio.PlayCue(Sounds.SND_EXTEND_01, 1f, 0f, false);
                         }
 
                         if (death_timer > 0f)
@@ -359,7 +359,7 @@ namespace Ralvelia
                     }
                     break;
                 case UIElementType.PAUSE_MENU_BG:
-                    anim_state = (anim_state + 0.05f * RGame.FRAMETIME_RATIO) % (6.2831855f);
+                    anim_state = (anim_state + 0.05f * RGame.FRAMETIME_RATIO) % (RGame.TAU_F);
                     anim_state2 = 0.5f + Mathf.Sin(anim_state) * (0.5f);
                     break;
                 default:
@@ -556,7 +556,7 @@ namespace Ralvelia
 
             game.DrawQuadUI(pos, 640f, 480f, game.C_ui_bg0a, 1f);
 
-            game.DrawFrameCenter(pos, CN_ITEM_H, CN_ITEM_H, RGame.UI_WIDTH - 90f, RGame.UI_HEIGHT - 90f, game.C_ui_bg0);
+            game.DrawFrameCenter(pos, 40f, 40f, RGame.UI_WIDTH - 90f, RGame.UI_HEIGHT - 90f, game.C_ui_bg0);
 
             game.cur_font = game.font[1];        //use custom fonts
 
@@ -568,7 +568,7 @@ namespace Ralvelia
 
             if (game.menu_selection < 0 && game.controller.touch_frames_any > 0 && Input.touchCount == 1)
             {
-                game.DrawQuadUI(game.controller.unity_touch_pos[0], 55f, 55f, game.C_ui_bg1, UnityEngine.Random.Range(0.5f, 1f), 67);
+                game.DrawQuadUI(game.controller.unity_touch_pos[0], 55f, 55f, game.C_ui_bg1, UnityEngine.Random.Range(0.5f, 1f), (int)AtlasIndex0.VC_MED);
             }
 
             pos.y = position.y - 220;
@@ -632,7 +632,7 @@ namespace Ralvelia
 
             pos.x = position.x;
             pos.y = position.y + 266;
-            SelectAndDrawCNItem(game.credits_stage < 1 ? game.LS("CR_NEXT") : game.LS("CR_DONE"), -1, pos, 0, false, string.Empty);
+            SelectAndDrawCNItem(game.credits_stage < 1 ? game.LS("CR_NEXT") : game.LS("CR_DONE"), -1, pos, (int)MenuOption.M_OPTION0, false, string.Empty);
 
             game.cur_font = game.font[0];        //use default fonts
         }
@@ -650,49 +650,49 @@ namespace Ralvelia
             DrawSmallCNTitle(pos, game.LS("MENU_HELP"));
 
             pos.y = position.y;
-            game.DrawSpriteUI(pos + Vector2.one * 2, 0.5f, 0.5f, game.C_ui_bg0d, 1f, 82);
-            game.DrawSpriteUI(pos, 0.5f, 0.5f, game.C_ui_bg1, 1f, 82);
+            game.DrawSpriteUI(pos + Vector2.one * 2, 0.5f, 0.5f, game.C_ui_bg0d, 1f, (int)AtlasIndex0.OUTLINE_360);
+            game.DrawSpriteUI(pos, 0.5f, 0.5f, game.C_ui_bg1, 1f, (int)AtlasIndex0.OUTLINE_360);
 
-            Vector2 corn = Vector2.zero;
-            corn.x = -178;
-            corn.y = -91;
-            DrawHelpDot(pos + corn);                                                        //left
-            DrawHelpWords(pos + corn, -14, 0, game.LS("AX_MOVE"));
+            Vector2 dot_offset = Vector2.zero;
+            dot_offset.x = -178;
+            dot_offset.y = -91;
+            DrawHelpDot(pos + dot_offset);                                                        //left
+            DrawHelpWords(pos + dot_offset, -14, 0, game.LS("AX_MOVE"));
 
-            corn.x = 175;
-            corn.y = -135;
-            DrawHelpDot(pos + corn);                                                        //weapon
-            DrawHelpWords(pos + corn, 14, 0, game.LS("AX_WEAPON"));
+            dot_offset.x = 175;
+            dot_offset.y = -135;
+            DrawHelpDot(pos + dot_offset);                                                        //weapon
+            DrawHelpWords(pos + dot_offset, 14, 0, game.LS("AX_WEAPON"));
 
-            corn.x = 129;
-            corn.y = -88;
-            DrawHelpDot(pos + corn);                                                        //punch l
-            DrawHelpWords(pos + corn, -6, -12, game.LS("AX_PUNCH_LEFT"));
+            dot_offset.x = 129;
+            dot_offset.y = -88;
+            DrawHelpDot(pos + dot_offset);                                                        //punch l
+            DrawHelpWords(pos + dot_offset, -6, -12, game.LS("AX_PUNCH_LEFT"));
 
-            corn.x = 223;
-            corn.y = -88;
-            DrawHelpDot(pos + corn);                                                        //punch r
-            DrawHelpWords(pos + corn, 14, 0, game.LS("AX_PUNCH_RIGHT"));
+            dot_offset.x = 223;
+            dot_offset.y = -88;
+            DrawHelpDot(pos + dot_offset);                                                        //punch r
+            DrawHelpWords(pos + dot_offset, 14, 0, game.LS("AX_PUNCH_RIGHT"));
 
-            corn.x = 175;
-            corn.y = -42;
-            DrawHelpDot(pos + corn);                                                        //dash
-            DrawHelpWords(pos + corn, 14, 0, game.LS("AX_DASH"));
+            dot_offset.x = 175;
+            dot_offset.y = -42;
+            DrawHelpDot(pos + dot_offset);                                                        //dash
+            DrawHelpWords(pos + dot_offset, 14, 0, game.LS("AX_DASH"));
 
-            corn.x = 64;
-            corn.y = -85;
-            DrawHelpDot(pos + corn);                                                        //pause
-            DrawHelpWords(pos + corn, -6, 12, game.LS("AX_PAUSE"));
+            dot_offset.x = 64;
+            dot_offset.y = -85;
+            DrawHelpDot(pos + dot_offset);                                                        //pause
+            DrawHelpWords(pos + dot_offset, -6, 12, game.LS("AX_PAUSE"));
 
-            corn.x = 185;
-            corn.y = -190;
-            DrawHelpDot(pos + corn);                                                        //next
-            DrawHelpWords(pos + corn, 6, -12, game.LS("AX_GIRL_NEXT"));
+            dot_offset.x = 185;
+            dot_offset.y = -190;
+            DrawHelpDot(pos + dot_offset);                                                        //next
+            DrawHelpWords(pos + dot_offset, 6, -12, game.LS("AX_GIRL_NEXT"));
 
-            corn.x = -185;
-            corn.y = -190;
-            DrawHelpDot(pos + corn);                                                        //prev
-            DrawHelpWords(pos + corn, -6, -12, game.LS("AX_GIRL_PREV"));
+            dot_offset.x = -185;
+            dot_offset.y = -190;
+            DrawHelpDot(pos + dot_offset);                                                        //prev
+            DrawHelpWords(pos + dot_offset, -6, -12, game.LS("AX_GIRL_PREV"));
 
 
             pos.y += 50;
@@ -708,8 +708,8 @@ namespace Ralvelia
 
         public void DrawHelpDot(Vector2 pos)
         {
-            game.DrawQuadUI(pos, 10, 10, game.C_ui_bg2, 1f, 3);
-            game.DrawQuadUI(pos, 6, 6, game.C_ui_hi3, 1f, 3);
+            game.DrawQuadUI(pos, 10, 10, game.C_ui_bg2, 1f, (int)AtlasIndex0.CIRCLE_SOLID_TINY);
+            game.DrawQuadUI(pos, 6, 6, game.C_ui_hi3, 1f, (int)AtlasIndex0.CIRCLE_SOLID_TINY);
         }
 
         public void DrawHelpWords(Vector2 pos, float xoff, float yoff, string s, string s2 = "")
@@ -720,7 +720,7 @@ namespace Ralvelia
             {
                 pos.x += xoff;
                 pos.y += yoff;
-                game.DrawQuadUI(pos, 6, 6, game.C_ui_bg3, 1f, 3);
+                game.DrawQuadUI(pos, 6, 6, game.C_ui_bg3, 1f, (int)AtlasIndex0.CIRCLE_SOLID_TINY);
             }
             pos.x += xoff * 1.8f;
             pos.y += yoff * 1.8f;
@@ -733,16 +733,16 @@ namespace Ralvelia
                 pos.x -= HELP_SZ;
             }
 
-            game.DrawQuadBarHorizontal(pos, (int)SMALL_STRING, (int)SMALL_STRING, 248, game.C_ui_bg3, 55);
-            game.DrawQuadBarHorizontal(pos, 12, 12, 248, game.C_ui_bg0, 55);
+            game.DrawQuadBarHorizontal(pos, 15, 15, 248, game.C_ui_bg3, (int)AtlasIndex0.BOX2_CORNER);
+            game.DrawQuadBarHorizontal(pos, 12, 12, 248, game.C_ui_bg0, (int)AtlasIndex0.BOX2_CORNER);
             DrawStringSmall(s, pos - Vector2.up * 2, 0.7f, StringOffset.CENTER, game.C_ui_hi3, 268f);
 
             if (s2 != string.Empty)
             {
                 pos.y += 34;
 
-                game.DrawQuadBarHorizontal(pos, (int)SMALL_STRING, (int)SMALL_STRING, 248, game.C_ui_bg3, 55);
-                game.DrawQuadBarHorizontal(pos, 12, 12, 248, game.C_ui_bg0, 55);
+                game.DrawQuadBarHorizontal(pos, 15, 15, 248, game.C_ui_bg3, (int)AtlasIndex0.BOX2_CORNER);
+                game.DrawQuadBarHorizontal(pos, 12, 12, 248, game.C_ui_bg0, (int)AtlasIndex0.BOX2_CORNER);
 
                 DrawStringSmall(s2, pos - Vector2.up * 2, 0.7f, StringOffset.CENTER, game.C_ui_hi3, 268f);
             }
@@ -750,8 +750,8 @@ namespace Ralvelia
 
         public void DrawHelpLine(Vector2 pos, string s)
         {
-            game.DrawQuadBarHorizontal(pos, (int)SMALL_STRING, (int)SMALL_STRING, 372f, game.C_ui_bg3, 55);
-            game.DrawQuadBarHorizontal(pos, 12, 12, 372f, game.C_ui_bg0, 55);
+            game.DrawQuadBarHorizontal(pos, 15, 15, 372f, game.C_ui_bg3, (int)AtlasIndex0.BOX2_CORNER);
+            game.DrawQuadBarHorizontal(pos, 12, 12, 372f, game.C_ui_bg0, (int)AtlasIndex0.BOX2_CORNER);
 
             DrawStringSmall(s, pos - Vector2.up * 2, 0.7f, StringOffset.CENTER, game.C_ui_hi3, 392);
         }
@@ -769,13 +769,13 @@ namespace Ralvelia
             DrawSmallCNTitle(pos, game.LS("ACHIEVEMENTS"));
 
             pos.y += 42;
-            for (int i = 0; i < 19; i++)
+            for (int i = 0; i < (int)AchieveType.NUM_ACHIEVEMENTS; i++)
             {
                 DrawAchievementLine(pos, i);
                 pos.y += 25;
             }
 
-            game.DrawFrameCenter(pos - Vector2.up * (140 + 110), SMALL_STRING, SMALL_STRING, 1000f, 450f, game.C_ui_bg5);
+            game.DrawFrameCenter(pos - Vector2.up * (140 + 110), 15f, 15f, 1000f, 450f, game.C_ui_bg5);
 
             pos.y = position.y + 266;
             if (game.steam_version)
@@ -802,11 +802,11 @@ namespace Ralvelia
             {
                 if (i % 2 == 0)
                 {
-                    game.DrawQuadBarHorizontal(pos, 11.5f, 11.5f, 1004f, game.C_ui_bg4, 0);
+                    game.DrawQuadBarHorizontal(pos, 11.5f, 11.5f, 1004f, game.C_ui_bg4, (int)AtlasIndex0.BOX_SOLID);
                 }
                 else
                 {
-                    game.DrawQuadBarHorizontal(pos, 11.5f, 11.5f, 1004f, game.C_ui_bg4, 0);
+                    game.DrawQuadBarHorizontal(pos, 11.5f, 11.5f, 1004f, game.C_ui_bg4, (int)AtlasIndex0.BOX_SOLID);
                 }
 
                 pos.x -= 500;
@@ -828,7 +828,7 @@ namespace Ralvelia
                 {
                     Color stripe = game.C_ui_bg0b;
                     stripe.a = 0.5f;
-                    game.DrawQuadBarHorizontal(pos, 12.5f, 12.5f, 1002f, stripe, 0);
+                    game.DrawQuadBarHorizontal(pos, 12.5f, 12.5f, 1002f, stripe, (int)AtlasIndex0.BOX_SOLID);
                 }
 
                 pos.x -= 500;
@@ -839,7 +839,7 @@ namespace Ralvelia
                 {
                     DrawStringSmall(game.LS("ACH_NOT_YET"), pos - Vector2.up * 1.5f, 0.7f, StringOffset.RIGHT, game.C_ui_bg4);
                 }
-                else if (i == 9)
+                else if (i == (int)AchieveType.VAR_X_ROBOTS_ALL_WEAPONS)
                 {
                     DrawStringSmall(RGlobal.ConvertToScore(game.achieve_manager.achieve_value[i]) + " / 5", pos - Vector2.up * 1.5f, 0.7f, StringOffset.RIGHT, game.C_ui_bg4);
                 }
@@ -857,25 +857,25 @@ namespace Ralvelia
 
         public void DrawMinorCNTitle(Vector2 pos, string s)
         {
-            game.DrawQuadBarHorizontal(pos, 20, 20, 400, game.C_ui_bg1, 55);
+            game.DrawQuadBarHorizontal(pos, 20, 20, 400, game.C_ui_bg1, (int)AtlasIndex0.BOX2_CORNER);
             DrawStringSmall(s, pos - Vector2.up * 2, 0.85f, StringOffset.CENTER, game.C_ui_bg0b);
         }
 
         public void DrawMajorCNTitle(Vector2 pos, string s)
         {
-            game.DrawQuadBarHorizontal(pos, 20, 20, 500, game.C_ui_bg3, 55);
+            game.DrawQuadBarHorizontal(pos, 20, 20, 500, game.C_ui_bg3, (int)AtlasIndex0.BOX2_CORNER);
             DrawStringSmall(s, pos - Vector2.up * 2, 1f, StringOffset.CENTER, game.C_ui_hi3);
         }
 
         public void DrawSmallCNTitle(Vector2 pos, string s)
         {
-            game.DrawQuadBarHorizontal(pos, 20, 20, 300, game.C_ui_bg0, 55);
+            game.DrawQuadBarHorizontal(pos, 20, 20, 300, game.C_ui_bg0, (int)AtlasIndex0.BOX2_CORNER);
             DrawStringSmall(s, pos - Vector2.up * 2, 1f, StringOffset.CENTER, game.C_ui_bg2);
         }
 
         public void DrawLargeCNTitle(Vector2 pos, string s)
         {
-            game.DrawQuadBarHorizontal(pos, 20, 20, 500, game.C_ui_bg0, 55);
+            game.DrawQuadBarHorizontal(pos, 20, 20, 500, game.C_ui_bg0, (int)AtlasIndex0.BOX2_CORNER);
             DrawStringSmall(s, pos - Vector2.up * 2, 1f, StringOffset.CENTER, game.C_ui_bg2);
         }
 
@@ -980,9 +980,9 @@ namespace Ralvelia
 
         public void DrawControlOption(Vector2 pos, string label, int selection, KeyCode kc, bool locked = false, bool kb = false)
         {
-            pos.y += SMALL_STRING;
+            pos.y += 15f;
             bool hi = selection == game.menu_selection;
-            game.DrawQuadBarHorizontal(pos, 19, 19, 370.5f, hi ? game.C_ui_bg3 : game.C_ui_bg1, 56);
+            game.DrawQuadBarHorizontal(pos, 19, 19, 370.5f, hi ? game.C_ui_bg3 : game.C_ui_bg1, (int)AtlasIndex0.BOX2_OUTLINE);
 
             DrawKeyButton(pos, kc, kb);
 
@@ -997,10 +997,10 @@ namespace Ralvelia
             game.cur_font = game.font[1];
 
             string key_name = game.KeyCodeName(kc);
-            float len = (float)key_name.Length;
+            float len = key_name.Length;
 
-            int tex_1 = kb ? 77 : 78;
-            int tex_back = kb ? 80 : 79;
+            int tex_1 = kb ? (int)AtlasIndex0.CP_KEYBOARD : (int)AtlasIndex0.CP_GAMEPAD;
+            int tex_back = kb ? (int)AtlasIndex0.CP_KEYBOARD2 : (int)AtlasIndex0.CP_GAMEPAD2;
 
             float key_width = 0;
             if (len > 1)
@@ -1010,10 +1010,10 @@ namespace Ralvelia
 
                 if (backdrop)
                 {
-                    game.DrawQuadBarHorizontal(pos, (int)SMALL_STRING, (int)SMALL_STRING, key_width, game.C_ui_bg0, tex_back);
+                    game.DrawQuadBarHorizontal(pos, 15, 15, key_width, game.C_ui_bg0, tex_back);
                 }
 
-                game.DrawQuadBarHorizontal(pos, (int)13, (int)13, key_width, game.C_ui_hi2, tex_1);
+                game.DrawQuadBarHorizontal(pos, 13, 13, key_width, game.C_ui_hi2, tex_1);
 
                 DrawStringSmall(key_name, pos - Vector2.up * 2, 0.55f, StringOffset.CENTER, game.C_ui_hi3);
             }
@@ -1023,7 +1023,7 @@ namespace Ralvelia
                 {
                     if (backdrop)
                     {
-                        game.DrawQuadUI(pos, (int)SMALL_STRING, (int)SMALL_STRING, game.C_ui_bg0, 1f, tex_back);
+                        game.DrawQuadUI(pos, 15, 15, game.C_ui_bg0, 1f, tex_back);
                     }
 
                     game.DrawQuadUI(pos, 13, 13, game.C_ui_hi2, 1f, tex_1);
@@ -1043,7 +1043,7 @@ namespace Ralvelia
 
             game.cur_font = tempFont;
 
-            return key_width / 2f + SMALL_STRING;
+            return key_width / 2f + 15f;
         }
 
         public void DrawControlsMenu()
@@ -1287,7 +1287,7 @@ namespace Ralvelia
             Color dark = game.C_ui_bg2;
             Color txt_hi = game.C_ui_hi3;
 
-            game.DrawQuadBarHorizontal(pos, 41, 41, 400, highlight ? game.C_ui_bg3 : light, 56);
+            game.DrawQuadBarHorizontal(pos, 41, 41, 400, highlight ? game.C_ui_bg3 : light, (int)AtlasIndex0.BOX2_OUTLINE);
 
             DrawStringSmall(s, pos - Vector2.up * 2, 0.8f, StringOffset.CENTER, txt_hi);
         }
@@ -1297,7 +1297,7 @@ namespace Ralvelia
             Color light = game.C_ui_bg1;
             Color txt_hi = game.C_ui_hi3;
 
-            game.DrawQuadBarHorizontal(pos, 17, 17, 380, highlight ? game.C_ui_bg3 : light, 56);
+            game.DrawQuadBarHorizontal(pos, 17, 17, 380, highlight ? game.C_ui_bg3 : light, (int)AtlasIndex0.BOX2_OUTLINE);
 
             DrawStringSmall(s, pos - Vector2.up * 2, 0.8f, StringOffset.CENTER, txt_hi);
         }
@@ -1308,7 +1308,7 @@ namespace Ralvelia
             Color dark = game.C_ui_bg2;
             Color volhi = game.C_ui_hi3;
 
-            game.DrawQuadBarHorizontal(pos, 41, 41, 400, highlight ? game.C_ui_bg3 : light, 56);
+            game.DrawQuadBarHorizontal(pos, 41, 41, 400, highlight ? game.C_ui_bg3 : light, (int)AtlasIndex0.BOX2_OUTLINE);
 
             pos.x -= 27;
             for (int i = 0; i < 4; i++)
@@ -1329,30 +1329,30 @@ namespace Ralvelia
 
             pos.x = RGame.UI_LEFT + 115;
             pos.y = RGame.UI_TOP + 70;
-            game.DrawSpriteUI(pos, 0.35f, 0.35f, game.C_white, 1f, 48);
+            game.DrawSpriteUI(pos, 0.35f, 0.35f, game.C_white, 1f, (int)AtlasIndex0.SPLIT_CN);
 
             game.cur_font = game.font[1];        //use custom fonts
 
             pos.x = position.x - 250;
             pos.y = position.y - 28;
-            SelectAndDrawCNItem(game.LS("MENU_HELP"), 52, pos, 0, false);
+            SelectAndDrawCNItem(game.LS("MENU_HELP"), (int)AtlasIndex0.SPLIT_ICON4, pos, (int)OptionsPCOption.OPTPC_HELP, false);
             pos.y += 88;
-            SelectAndDrawCNItem(game.LS("ACHIEVEMENTS"), 53, pos, 2, false);
+            SelectAndDrawCNItem(game.LS("ACHIEVEMENTS"), (int)AtlasIndex0.SPLIT_ICON5, pos, (int)OptionsPCOption.OPTPC_ACHIEVEMENTS, false);
 
             pos.x = position.x + 250;
             pos.y = position.y - 28;
-            SelectAndDrawCNItem(game.LS("MENU_SETTINGS"), 51, pos, 1, false);
+            SelectAndDrawCNItem(game.LS("MENU_SETTINGS"), (int)AtlasIndex0.SPLIT_ICON3, pos, (int)OptionsPCOption.OPTPC_SETTINGS, false);
             pos.y += 88;
-            SelectAndDrawCNItem(game.LS("MENU_CONTROLS"), 49, pos, 3, false);
+            SelectAndDrawCNItem(game.LS("MENU_CONTROLS"), (int)AtlasIndex0.SPLIT_ICON1, pos, (int)OptionsPCOption.OPTPC_CONTROLS, false);
             pos.x = position.x;
             pos.y += 88;
-            SelectAndDrawCNItem(game.LS("MENU_GRAPHICS"), 76, pos, 4, false);
+            SelectAndDrawCNItem(game.LS("MENU_GRAPHICS"), (int)AtlasIndex0.SPLIT_ICON6, pos, (int)OptionsPCOption.OPTPC_GRAPHICS, false);
 
             pos.x = position.x;
             pos.y = position.y + 266;
-            SelectAndDrawCNItem(game.LS("MENU_CLOSE"), -1, pos, 5, false);
+            SelectAndDrawCNItem(game.LS("MENU_CLOSE"), -1, pos, (int)OptionsPCOption.OPTPC_QUIT, false);
             pos.x += 408;
-            SelectAndDrawTextItem(game.LS("MENU_CREDITS"), pos, 6, false, -1, 300);
+            SelectAndDrawTextItem(game.LS("MENU_CREDITS"), pos, (int)OptionsPCOption.OPTPC_CREDITS, false, -1, 300);
             pos.x = position.x - 408;
             DrawStringSmall("1.0.2", pos, 0.8f, StringOffset.CENTER, game.C_ui_bg1);
 
@@ -1376,35 +1376,35 @@ namespace Ralvelia
 
             pos.x = RGame.UI_LEFT + 115;
             pos.y = RGame.UI_TOP + 70;
-            game.DrawSpriteUI(pos, 0.35f, 0.35f, game.C_white, 1f, 48);
+            game.DrawSpriteUI(pos, 0.35f, 0.35f, game.C_white, 1f, (int)AtlasIndex0.SPLIT_CN);
 
             game.cur_font = game.font[1];        //use custom fonts
 
             pos.x = position.x - 250;
             pos.y = position.y - 28;
-            SelectAndDrawCNItem(game.LS("MENU_HELP"), 52, pos, 0, false);
+            SelectAndDrawCNItem(game.LS("MENU_HELP"), (int)AtlasIndex0.SPLIT_ICON4, pos, (int)OptionsOption.OPT_HELP, false);
             pos.y += 88;
-            SelectAndDrawCNItem(game.LS("MENU_SETTINGS"), 51, pos, 2, false);
+            SelectAndDrawCNItem(game.LS("MENU_SETTINGS"), (int)AtlasIndex0.SPLIT_ICON3, pos, (int)OptionsOption.OPT_SETTINGS, false);
 
             pos.x = position.x + 250;
             pos.y = position.y - 28;
-            SelectAndDrawCNItem(game.LS("MORE_CN"), 49, pos, 1, false);
+            SelectAndDrawCNItem(game.LS("MORE_CN"), (int)AtlasIndex0.SPLIT_ICON1, pos, (int)OptionsOption.OPT_LEADERBOARD, false);
             pos.y += 88;
-            SelectAndDrawCNItem(game.LS("RATE_GAME"), 50, pos, 3, false);
+            SelectAndDrawCNItem(game.LS("RATE_GAME"), (int)AtlasIndex0.SPLIT_ICON2, pos, (int)OptionsOption.OPT_RATE, false);
             pos.x = position.x;
             pos.y += 88;
-            SelectAndDrawCNItem(game.LS("ACHIEVEMENTS"), 53, pos, 4, false);
+            SelectAndDrawCNItem(game.LS("ACHIEVEMENTS"), (int)AtlasIndex0.SPLIT_ICON5, pos, (int)OptionsOption.OPT_ACHIEVEMENTS, false);
 
             pos.x = position.x;
             pos.y = position.y + 266;
-            SelectAndDrawCNItem(game.LS("MENU_CLOSE"), -1, pos, 5, false);
+            SelectAndDrawCNItem(game.LS("MENU_CLOSE"), -1, pos, (int)OptionsOption.OPT_QUIT, false);
             pos.x += 408;
-            SelectAndDrawTextItem(game.LS("MENU_CREDITS"), pos, 8, false, -1, 300);
+            SelectAndDrawTextItem(game.LS("MENU_CREDITS"), pos, (int)OptionsOption.OPT_CREDITS, false, -1, 300);
             pos.x = position.x - 408;
             pos.y -= 20;
-            SelectAndDrawTextItem(game.LS("TERMS_OF_USE"), pos, 6, false, -1, 300);
-            pos.y += CN_ITEM_H;
-            SelectAndDrawTextItem(game.LS("PRIVACY_POLICY"), pos, 7, false, -1, 300);
+            SelectAndDrawTextItem(game.LS("TERMS_OF_USE"), pos, (int)OptionsOption.OPT_TERMS, false, -1, 300);
+            pos.y += 40f;
+            SelectAndDrawTextItem(game.LS("PRIVACY_POLICY"), pos, (int)OptionsOption.OPT_PRIVACY, false, -1, 300);
 
             game.cur_font = game.font[0];        //use default fonts
         }
@@ -1461,8 +1461,8 @@ namespace Ralvelia
                 hightxt = game.C_ui_hi3;
             }
 
-            game.DrawQuadBarHorizontal(pos, (int)CN_ITEM_H, (int)CN_ITEM_H, 400, dark, 55);
-            game.DrawQuadBarHorizontal(pos, 41, 41, 400, light, 56);
+            game.DrawQuadBarHorizontal(pos, CN_ITEM_H, CN_ITEM_H, 400, dark, (int)AtlasIndex0.BOX2_CORNER);
+            game.DrawQuadBarHorizontal(pos, 41, 41, 400, light, (int)AtlasIndex0.BOX2_OUTLINE);
 
             if (tex == -1)
             {
@@ -1500,8 +1500,8 @@ namespace Ralvelia
                 hightxt = game.C_ui_hi3;
             }
 
-            game.DrawQuadBarHorizontal(pos, (int)CN_ITEM_H2, (int)CN_ITEM_H2, 380, dark, 55);
-            game.DrawQuadBarHorizontal(pos, 19, 19, 380, light, 56);
+            game.DrawQuadBarHorizontal(pos, CN_ITEM_H2, CN_ITEM_H2, 380, dark, (int)AtlasIndex0.BOX2_CORNER);
+            game.DrawQuadBarHorizontal(pos, 19, 19, 380, light, (int)AtlasIndex0.BOX2_OUTLINE);
 
             DrawStringSmall(s, pos - Vector2.up * 2, 0.8f, StringOffset.CENTER, hightxt);
         }
@@ -1514,7 +1514,7 @@ namespace Ralvelia
 
             pos.y -= 40 * 7;
             pos.x += 430;
-            SelectAndDrawSmallItemIcon(17, pos, 0, false, 1, true);
+            SelectAndDrawSmallItemIcon((int)AtlasIndex0.UI_PLAY, pos, 0, false, 1, true);
         }
 
         public void DrawBossMeter()
@@ -1528,15 +1528,15 @@ namespace Ralvelia
             Color light_color = game.C_ui_fg2;
             Color dark_color = Color.Lerp(game.C_ui_fg2, game.C_ui_fg4, UnityEngine.Random.Range(0f, 1f));
 
-            DrawSlantBarOutline(pos + offset, scale * 2, TRAIL_H, light_color, 1f, 28);
+            DrawSlantBarOutline(pos + offset, scale * 2, 13f, light_color, 1f, (int)AtlasIndex0.SLANT_OUTLINE2R);
 
             offset.x = ai[8] * ai[8] * SCR_W;
             scale *= game.boss_pct;
 
-            DrawSlantBar(pos + offset, scale * 2 - 1, 8, dark_color, 1f, 29);
-            DrawSlantBar(pos + offset + Vector2.right * 60, 60, TRAIL_H, light_color, 1f, 29);
+            DrawSlantBar(pos + offset, scale * 2 - 1, 8, dark_color, 1f, (int)AtlasIndex0.SLANT2R);
+            DrawSlantBar(pos + offset + Vector2.right * 60, 60, 13f, light_color, 1f, (int)AtlasIndex0.SLANT2R);
 
-            DrawStringSmall(game.LS("BOSS_METER"), pos + offset + Vector2.right * HEART_SPC - Vector2.up * 1, 0.75f, StringOffset.CENTER, game.C_ui_fg0);
+            DrawStringSmall(game.LS("BOSS_METER"), pos + offset + Vector2.right * 50f - Vector2.up * 1, 0.75f, StringOffset.CENTER, game.C_ui_fg0);
         }
 
         public void DrawDialogPopup()
@@ -1592,7 +1592,7 @@ namespace Ralvelia
             Vector2 offset = Vector2.zero;
             offset.x = ai[a_idx] * ai[a_idx] * -SCR_SLIDE;
 
-            game.DrawQuadUI(pos + offset, 30, 30, game.C_ui_bg2, 1f, 2);
+            game.DrawQuadUI(pos + offset, 30, 30, game.C_ui_bg2, 1f, (int)AtlasIndex0.CIRCLE_SOLID);
 
             Color light, dark;
             if (fade)
@@ -1614,7 +1614,7 @@ namespace Ralvelia
                 }
             }
 
-            game.DrawQuadUI(pos + offset, 27, 27, game.C_ui_fg0, 1f, 2);
+            game.DrawQuadUI(pos + offset, 27, 27, game.C_ui_fg0, 1f, (int)AtlasIndex0.CIRCLE_SOLID);
 
             game.DrawQuadUI(pos + Vector2.one + offset, 22, 22, game.opt_classic ? game.C_black : dark, game.opt_classic ? 0.5f : 1f, tex);
             game.DrawQuadUI(pos - Vector2.one + offset, 22, 22, light, 1f, tex);
@@ -1685,13 +1685,13 @@ namespace Ralvelia
             if (outline)
             {
                 light = Color.Lerp(game.C_ui_hi2, game.C_ui_hi3, UnityEngine.Random.Range(0.5f, 1f));
-                DrawSlantBarOutline(pos + offset, CN_ITEM_W2, 42, light, 1f);
+                DrawSlantBarOutline(pos + offset, 190f, 42, light, 1f);
             }
 
             offset.x = ai[a_idx+1] * ai[a_idx+1] * -SCR_SLIDE;
 
-            float w = 164;
-            float gap = 4f + 4f;
+            float mid_w = 164;
+            float side_w = 4f + 4f;
 
             Color light2, dark;
             if (fade)
@@ -1730,10 +1730,10 @@ namespace Ralvelia
                 }
             }
 
-            DrawSlantSplit(pos + offset, w, gap, gap, CP_DOWN, light, 1f);
-            DrawSlantBarOutline(pos + offset, w - 44, CP_DOWN, light, 1f);
+            DrawSlantSplit(pos + offset, mid_w, side_w, side_w, 28f, light, 1f);
+            DrawSlantBarOutline(pos + offset, mid_w - 44, 28f, light, 1f);
 
-            DrawStringSmallShadow(s, pos + offset, 1f, StringOffset.CENTER, light2, dark, w*1.7f);
+            DrawStringSmallShadow(s, pos + offset, 1f, StringOffset.CENTER, light2, dark, mid_w*1.7f);
         }
 
         public void SelectAndDrawSmallItemIcon(int tex_index, Vector2 pos, int selection, bool fade, int a_idx, bool bg = false)
@@ -1766,8 +1766,8 @@ namespace Ralvelia
             Vector2 offset = Vector2.zero;
             offset.x = ai[a_idx] * ai[a_idx] * -SCR_SLIDE;
 
-            float w = 76;
-            float gap = 8;
+            float mid_w = 76;
+            float side_w = 8;
 
             Color light, dark;
             if (fade)
@@ -1800,21 +1800,21 @@ namespace Ralvelia
 
             if (choice)
             {
-                DrawSlantBar(pos + offset + Vector2.up * 4, w + gap + 16, CN_ITEM_H, game.C_ui_hi3, 1f, 26); 
-                DrawSlantBar(pos + offset + Vector2.up * 6, w + gap + 14, CN_ITEM_H-2, game.C_ui_bg1, 1f, 26); 
+                DrawSlantBar(pos + offset + Vector2.up * 4, mid_w + side_w + 16, 40f, game.C_ui_hi3, 1f, (int)AtlasIndex0.SLANT_BOTH1); 
+                DrawSlantBar(pos + offset + Vector2.up * 6, mid_w + side_w + 14, 38f, game.C_ui_bg1, 1f, (int)AtlasIndex0.SLANT_BOTH1); 
 
 
-                float button_x = POWER_SZ + 6;
+                float button_x = 150f;
                 DrawKeyButton(pos + offset - Vector2.right * button_x, game.show_kb ? game.controller.kc_kb_lb : game.controller.kc_gp_lb, game.show_kb, true);
                 DrawKeyButton(pos + offset + Vector2.right * button_x, game.show_kb ? game.controller.kc_kb_rb : game.controller.kc_gp_rb, game.show_kb, true);                
             }
             else
             {
-                DrawSlantBar(pos + offset, w + gap + 16, 36, game.C_ui_fg2, 1f, 26);
+                DrawSlantBar(pos + offset, mid_w + side_w + 16, 36, game.C_ui_fg2, 1f, (int)AtlasIndex0.SLANT_BOTH1);
             }
 
-            DrawSlantSplitTab(pos + offset, w, gap, gap, CP_DOWN, light, 1f);
-            DrawSlantBarOutline(pos + offset, w - 44, CP_DOWN, light, 1f, 23);
+            DrawSlantSplitTab(pos + offset, mid_w, side_w, side_w, 28f, light, 1f);
+            DrawSlantBarOutline(pos + offset, mid_w - 44, 28f, light, 1f, (int)AtlasIndex0.SLANT_OUTLINE1);
 
             float scl = 0.45f;
             if (choice && !highlight)
@@ -1838,8 +1838,8 @@ namespace Ralvelia
             }
             offset.x = ai[a_idx+1] * ai[a_idx+1] * -SCR_SLIDE;
 
-            float w = 76;
-            float gap = 8;
+            float mid_w = 76;
+            float side_w = 8;
 
             Color light, dark;
             if (fade)
@@ -1861,8 +1861,8 @@ namespace Ralvelia
                 }
             }
 
-            DrawSlantSplit(pos + offset, w, gap, gap, CP_DOWN, light, 1f);
-            DrawSlantBarOutline(pos + offset, w - 44, CP_DOWN, light, 1f);
+            DrawSlantSplit(pos + offset, mid_w, side_w, side_w, 28f, light, 1f);
+            DrawSlantBarOutline(pos + offset, mid_w - 44, 28f, light, 1f);
 
             float scl = 0.45f;
             game.DrawSpriteUI(pos + offset + Vector2.one, scl, scl, game.opt_classic ? game.C_black : dark, game.opt_classic ? 0.5f : 1f, tex_index);
@@ -1903,8 +1903,8 @@ namespace Ralvelia
             
             offset.x = ai[a_idx+1] * ai[a_idx+1] * -SCR_SLIDE;
 
-            float w = BOSS_METER_SZ;
-            float gap = (SCR_W - w) * 0.5f;
+            float mid_w = 240f;
+            float side_w = (SCR_W - mid_w) * 0.5f;
 
             Color light, dark;
             if (fade)
@@ -1926,10 +1926,10 @@ namespace Ralvelia
                 }
             }
 
-            DrawSlantSplit(pos + offset, w, gap, gap, CP_DOWN, light, 1f);
-            DrawSlantBarOutline(pos + offset, w - 44, CP_DOWN, light, 1f);
+            DrawSlantSplit(pos + offset, mid_w, side_w, side_w, 28f, light, 1f);
+            DrawSlantBarOutline(pos + offset, mid_w - 44, 28f, light, 1f);
 
-            DrawStringSmallShadow(s, pos + offset, 1.2f, StringOffset.CENTER, light, dark, w*1.7f);
+            DrawStringSmallShadow(s, pos + offset, 1.2f, StringOffset.CENTER, light, dark, mid_w*1.7f);
         }
 
         public void DrawBoosterItem(Vector2 pos, bool highlight, int a_idx, bool active)
@@ -1952,13 +1952,13 @@ namespace Ralvelia
 
             offset.x = ai[a_idx+1] * ai[a_idx+1] * -SCR_SLIDE;
 
-            float w = BOSS_METER_SZ;
+            float w = 240f;
             float gap = (SCR_W - w) * 0.5f;
 
             //left
-            DrawSlantBar(pos + offset - Vector2.right * (POPUP_LEFT2), 96, CP_DOWN, light, 1f);
+            DrawSlantBar(pos + offset - Vector2.right * (300f), 96, 28f, light, 1f);
 
-            DrawSlantBarOutline(pos + offset + Vector2.right * 152, POPUP_LEFT1, CP_DOWN, light, 1f);
+            DrawSlantBarOutline(pos + offset + Vector2.right * 152, 244f, 28f, light, 1f);
         }
 
         public void DrawTouchControls(bool not_pause = false)
@@ -1970,7 +1970,7 @@ namespace Ralvelia
 
             TouchButton tb;
             Color hi_a;
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < Controller.NUM_TOUCH_BUTTONS; i++)
             {
                 tb = game.controller.touch_button[i];
 
@@ -1987,51 +1987,51 @@ namespace Ralvelia
                     {
                         if (game.player.upgrade_level[PPGUpgrade.ABILITY_FLY] > 0 || not_pause)
                         {
-                            game.DrawQuadBarHorizontal(tb.pos, tb.y_clip - SMALL_STRING, tb.y_clip - SMALL_STRING, 100, hi_a, 67);
-                            game.DrawQuadUIRotated(tb.pos + Vector2.right * HEART_SPC, 35, 35, 0f, hi_a, hi_a.a, 66);
-                            game.DrawQuadUIRotated(tb.pos - Vector2.right * HEART_SPC, 35, 35, (float)Math.PI, hi_a, hi_a.a, 66);
+                            game.DrawQuadBarHorizontal(tb.pos, tb.y_clip - 15f, tb.y_clip - 15f, 100, hi_a, (int)AtlasIndex0.VC_MED);
+                            game.DrawQuadUIRotated(tb.pos + Vector2.right * 50f, 35, 35, 0f, hi_a, hi_a.a, (int)AtlasIndex0.VC_FIRE);
+                            game.DrawQuadUIRotated(tb.pos - Vector2.right * 50f, 35, 35, Mathf.PI, hi_a, hi_a.a, (int)AtlasIndex0.VC_FIRE);
                         }
                         else
                         {
-                            game.DrawQuadUI(tb.pos, 55f, 55f, hi_a, hi_a.a, 67);
-                            game.DrawQuadUIRotated(tb.pos, 35, 35, 0f, hi_a, hi_a.a, 66);
+                            game.DrawQuadUI(tb.pos, 55f, 55f, hi_a, hi_a.a, (int)AtlasIndex0.VC_MED);
+                            game.DrawQuadUIRotated(tb.pos, 35, 35, 0f, hi_a, hi_a.a, (int)AtlasIndex0.VC_FIRE);
                         }
                     }
                 }
                 else if (i == 0)
                 {
                     game.DrawQuadUI(tb.pos, 95, 95, hi_a, hi_a.a, tb.tex_index);
-                    game.DrawQuadUI(tb.pos + game.controller.vj_pos * 30, 30, 30, hi_a, hi_a.a * 0.35f, 2);
+                    game.DrawQuadUI(tb.pos + game.controller.vj_pos * 30, 30, 30, hi_a, hi_a.a * 0.35f, (int)AtlasIndex0.CIRCLE_SOLID);
                 }
                 else if (i == 3)
                 {
                     if (game.player.upgrade_level[PPGUpgrade.ABILITY_DASH] > 0 || not_pause)
                     {
-                        game.DrawQuadUI(tb.pos, tb.size - SMALL_STRING, tb.size - SMALL_STRING, hi_a, hi_a.a, tb.tex_index);
+                        game.DrawQuadUI(tb.pos, tb.size - 15f, tb.size - 15f, hi_a, hi_a.a, tb.tex_index);
                     }
                 }
                 else if (i == 4)
                 {
                     if (!not_pause)
                     {
-                        game.DrawQuadUI(tb.pos, tb.size - SMALL_STRING, tb.size - SMALL_STRING, hi_a, hi_a.a, tb.tex_index);
-                        game.DrawQuadUI(tb.pos, 35, 35, hi_a, hi_a.a, 65);
+                        game.DrawQuadUI(tb.pos, tb.size - 15f, tb.size - 15f, hi_a, hi_a.a, tb.tex_index);
+                        game.DrawQuadUI(tb.pos, 35, 35, hi_a, hi_a.a, (int)AtlasIndex0.VC_PAUSE);
                     }
                 }
                 else if (i == 1)
                 {
                     if (game.player.weapon_level[PPGWeapon.LASER] > 0 || not_pause)
                     {
-                        game.DrawQuadUI(tb.pos, tb.size - SMALL_STRING, tb.size - SMALL_STRING, hi_a, hi_a.a, tb.tex_index);
+                        game.DrawQuadUI(tb.pos, tb.size - 15f, tb.size - 15f, hi_a, hi_a.a, tb.tex_index);
 
-                        game.DrawQuadUI(tb.pos, 35, 35, hi_a, hi_a.a, 64);
+                        game.DrawQuadUI(tb.pos, 35, 35, hi_a, hi_a.a, (int)AtlasIndex0.VC_SWITCH);
                     }
                 }
                 else if (i == 5)
                 {
                     if (game.player.blossom_unlocked && !not_pause)
                     {
-                        game.DrawQuadUI(tb.pos, tb.size - SMALL_STRING, tb.size - SMALL_STRING, hi_a, hi_a.a, tb.tex_index);
+                        game.DrawQuadUI(tb.pos, tb.size - 15f, tb.size - 15f, hi_a, hi_a.a, tb.tex_index);
 
                         game.DrawSpriteUI(tb.pos, 0.25f, 0.25f, game.C_white, hi_a.a * 2f + 0.4f * alpha, game.NextGirlIcon());
                     }
@@ -2047,7 +2047,7 @@ namespace Ralvelia
             pos.y -= 280;
 
             int idx = 2;
-            float hgt = CN_ITEM_H;
+            float hgt = 40f;
             if (alpha < 1f)
             {
                 offset.x = ai[idx] * ai[idx] * ai[idx] * SCR_SLIDE;
@@ -2102,7 +2102,7 @@ namespace Ralvelia
 
             pos.y -= 100;
 
-            DrawSlantBarOutline(pos + offset, 154, CP_DOWN, game.C_ui_bg3, 1f);
+            DrawSlantBarOutline(pos + offset, 154, 28f, game.C_ui_bg3, 1f);
             DrawStringSmall(game.LS("PAUSE_EXIT"), pos + offset - Vector2.up, 1f, StringOffset.CENTER, game.C_ui_bg3);
 
             pos.y += 100;
@@ -2118,7 +2118,7 @@ namespace Ralvelia
 
             pos.y -= 100;
 
-            DrawSlantBarOutline(pos + offset, 154, CP_DOWN, game.C_ui_bg3, 1f);
+            DrawSlantBarOutline(pos + offset, 154, 28f, game.C_ui_bg3, 1f);
             DrawStringSmall(game.LS("MENU_EXIT_CONFIRM"), pos + offset - Vector2.up, 1f, StringOffset.CENTER, game.C_ui_bg3);
 
             pos.y += 100;
@@ -2134,7 +2134,7 @@ namespace Ralvelia
 
             pos.y -= 100;
 
-            DrawSlantBarOutline(pos + offset, 154, CP_DOWN, game.C_ui_bg3, 1f);
+            DrawSlantBarOutline(pos + offset, 154, 28f, game.C_ui_bg3, 1f);
             DrawStringSmall(game.LS("SAVE_SLOT_CONFIRM"), pos + offset - Vector2.up, 1f, StringOffset.CENTER, game.C_ui_bg3);
 
             pos.y += 100;
@@ -2149,7 +2149,7 @@ namespace Ralvelia
             Vector2 offset = Vector2.zero;
 
             int idx = 0;
-            float hgt = CN_ITEM_H * 4;
+            float hgt = 160f;
 
             offset.x = ai[idx] * ai[idx] * ai[idx] * SCR_SLIDE;
             game.DrawQuadUI(pos + offset, SCR_W, hgt, game.C_ui_bg0);
@@ -2160,7 +2160,7 @@ namespace Ralvelia
             offset = Vector2.right * (ai[5] * ai[5] * -SCR_SLIDE);
             pos.y -= 100;
 
-            DrawSlantBarOutline(pos + offset, 154, CP_DOWN, game.C_ui_bg3, 1f);
+            DrawSlantBarOutline(pos + offset, 154, 28f, game.C_ui_bg3, 1f);
             DrawStringSmall(game.LS("YOU_DIED"), pos + offset - Vector2.up, 1f, StringOffset.CENTER, game.C_ui_bg3);
 
             pos.y += 100;
@@ -2180,7 +2180,7 @@ namespace Ralvelia
             offset = Vector2.right * (ai[8] * ai[8] * SCR_SLIDE);
             pos.y = position.y - 156;
             pos.x = position.x + 400;
-            game.DrawQuadUI(pos + offset, 40, 40, game.C_ui_hi2, 1f, 10);
+            game.DrawQuadUI(pos + offset, 40, 40, game.C_ui_hi2, 1f, (int)AtlasIndex0.UI_COLL_BOOSTER);
             pos.y += 56;
             offset = Vector2.right * (ai[8] * ai[8] * SCR_SLIDE);
             DrawStringSmall(game.LS("BOOSTER_BONUS_COUNT"), pos + offset, 0.8f, StringOffset.CENTER, game.C_ui_hi2);
@@ -2197,7 +2197,7 @@ namespace Ralvelia
             }
 
             pos.y = position.y - 160;
-            pos.x = position.x - CN_ITEM_W;
+            pos.x = position.x - 200f;
             for (int i = 0; i < 5; i++)
             {
                 DrawBoosterSelectItem(pos, i);
@@ -2208,7 +2208,7 @@ namespace Ralvelia
         public void DrawBoosterCheck(Vector2 pos, int idx)
         {
             Vector2 offset = Vector2.right * (ai[8 - idx] * ai[8 - idx] * SCR_SLIDE);
-            game.DrawQuadBarHorizontal(pos + offset, 30, 30, 64, game.C_ui_bg2, 6);
+            game.DrawQuadBarHorizontal(pos + offset, 30, 30, 64, game.C_ui_bg2, (int)AtlasIndex0.RING_THIN);
             Color dark, light;
             if (idx < game.player.booster_max)
             {
@@ -2221,21 +2221,21 @@ namespace Ralvelia
                 light = game.C_ui_fg1;
             }
 
-            game.DrawQuadUI(pos + offset - Vector2.right * BC_W, LARGE_STRING, LARGE_STRING, light, 1f, 2);
-            game.DrawQuadUI(pos + offset - Vector2.right * BC_W, 21, 21, dark, 1f, 30);
+            game.DrawQuadUI(pos + offset - Vector2.right * 32f, 25f, 25f, light, 1f, (int)AtlasIndex0.CIRCLE_SOLID);
+            game.DrawQuadUI(pos + offset - Vector2.right * 32f, 21, 21, dark, 1f, (int)AtlasIndex0.BOOSTER2);
 
-            DrawStringSmallShadow("x" + (idx + 1), pos + offset - Vector2.right * BC_W + Vector2.one * 7, 1f, StringOffset.CENTER, game.C_ui_fg4, game.C_ui_fg0);
+            DrawStringSmallShadow("x" + (idx + 1), pos + offset - Vector2.right * 32f + Vector2.one * 7, 1f, StringOffset.CENTER, game.C_ui_fg4, game.C_ui_fg0);
 
-            game.DrawQuadUI(pos + offset + Vector2.right * BC_W, LARGE_STRING, LARGE_STRING, light, 1f, 6);
+            game.DrawQuadUI(pos + offset + Vector2.right * 32f, 25f, 25f, light, 1f, (int)AtlasIndex0.RING_THIN);
 
             if (idx < game.player.booster_max)
             {
-                game.DrawQuadUI(pos + offset + Vector2.right * BC_W, 21, 21, dark, 1f, 71);
-                game.DrawQuadUI(pos + offset + Vector2.right * BC_W, 20, 20, light, 1f, 25);
+                game.DrawQuadUI(pos + offset + Vector2.right * 32f, 21, 21, dark, 1f, (int)AtlasIndex0.CIRCLE_SOLID_SML);
+                game.DrawQuadUI(pos + offset + Vector2.right * 32f, 20, 20, light, 1f, (int)AtlasIndex0.MAP_CLEAR);
             }
             else
             {
-                DrawStringSmallShadow((idx * 10).ToString(), pos + offset + Vector2.right * BC_W - Vector2.up * 1, 1f, StringOffset.CENTER, game.C_ui_hi3, game.C_ui_bg2);
+                DrawStringSmallShadow((idx * 10).ToString(), pos + offset + Vector2.right * 32f - Vector2.up * 1, 1f, StringOffset.CENTER, game.C_ui_hi3, game.C_ui_bg2);
             }
         }
 
@@ -2315,13 +2315,13 @@ namespace Ralvelia
             pos.x = position.x + 182;
             pos.y = position.y - 180;
             offset = Vector2.right * (ai[4] * ai[4] * SCR_SLIDE);
-            DrawFragmentCounter(pos + offset, game.player.HealthCollected(), 12);
+            DrawFragmentCounter(pos + offset, game.player.HealthCollected(), (int)AtlasIndex0.UI_COLL_HEALTH);
             pos.x = position.x + 372;
             offset = Vector2.right * (ai[5] * ai[5] * SCR_SLIDE);
-            DrawFragmentCounter(pos + offset, game.player.PowerCollected(), 11);
+            DrawFragmentCounter(pos + offset, game.player.PowerCollected(), (int)AtlasIndex0.UI_COLL_POWER);
 
             pos.x = position.x + 52;
-            pos.y = position.y - BC_W;
+            pos.y = position.y - 32f;
             offset = Vector2.right * (ai[6] * ai[6] * SCR_SLIDE);
             DrawProgressCounter(pos + offset, game.LS("STATUS_VISITED"), game.map_visit_count);
             pos.y += 72;
@@ -2337,10 +2337,10 @@ namespace Ralvelia
 
         public void DrawProgressCounter(Vector2 pos, string s, int count)
         {
-            DrawSlantBar(pos + Vector2.right * 232, 232, CP_DOWN, game.C_ui_bg0a, 1f);
+            DrawSlantBar(pos + Vector2.right * 232, 232, 28f, game.C_ui_bg0a, 1f);
 
             DrawStringSmallShadow(s, pos - Vector2.up, 1f, StringOffset.LEFT, game.C_ui_hi3, game.C_ui_bg1);
-            pos.x += POPUP_LEFT2 + 100;
+            pos.x += 400f;
             
             DrawSlantBarOutline(pos, 56, 24, game.C_ui_bg2, 1f);
             DrawStringSmallShadow(RGlobal.ConvertToScore(count), pos - Vector2.up, 1f, StringOffset.CENTER, game.C_ui_hi4, game.C_ui_fg1);
@@ -2348,7 +2348,7 @@ namespace Ralvelia
 
         public void DrawFragmentCounter(Vector2 pos, int count, int tex)
         {
-            game.DrawQuadUI(pos, CN_ITEM_H, CN_ITEM_H, game.C_ui_hi2, 1f, tex);
+            game.DrawQuadUI(pos, 40f, 40f, game.C_ui_hi2, 1f, tex);
             pos.y += 72;
             DrawSlantBarOutline(pos, 56, 24, game.C_ui_bg2, 1f);
             DrawStringSmallShadow(count + " / 16", pos - Vector2.up, 1.2f, StringOffset.CENTER, game.C_ui_hi4, game.C_ui_fg1);
@@ -2356,7 +2356,7 @@ namespace Ralvelia
 
         public void DrawUpgradeLabel(Vector2 pos, bool unlocked, UpgradeSubType sub_type)
         {
-            float w = HELP_SZ;
+            float w = 124f;
 
             Color light, dark;
 
@@ -2377,14 +2377,14 @@ namespace Ralvelia
 
             if (!unlocked)
             {
-                game.DrawQuadUI(pos, 14, 14, game.C_ui_bg3, 1f, 3);
+                game.DrawQuadUI(pos, 14, 14, game.C_ui_bg3, 1f, (int)AtlasIndex0.CIRCLE_SOLID_TINY);
                 pos.x += 22;
                 DrawStringSmall(game.LS("UPGRADE_BLANK"), pos, 0.8f, StringOffset.LEFT, game.C_ui_bg3, 216);
             }
             else
             {
-                game.DrawQuadUI(pos, 14, 14, game.C_ui_fg1, 1f, 3);
-                game.DrawQuadUI(pos, SMALL_STRING, SMALL_STRING, game.C_ui_fg4, 1f, 9);
+                game.DrawQuadUI(pos, 14, 14, game.C_ui_fg1, 1f, (int)AtlasIndex0.CIRCLE_SOLID_TINY);
+                game.DrawQuadUI(pos, 15f, 15f, game.C_ui_fg4, 1f, (int)AtlasIndex0.UI_UPGRADE);
                 pos.x += 22;
                 DrawStringSmallShadow(game.UpgradeName(sub_type), pos, 0.8f, StringOffset.LEFT, game.C_ui_hi4, game.C_ui_fg1, 216);
             }
@@ -2392,20 +2392,20 @@ namespace Ralvelia
 
         public void DrawGirlPortrait(Vector2 pos, PPGirl girl)
         {
-            game.DrawQuadUI(pos, 64, 64, game.C_ui_bg1, 1f, 5);
-            bool power_limit = false;
+            game.DrawQuadUI(pos, 64, 64, game.C_ui_bg1, 1f, (int)AtlasIndex0.RING_THICK);
+            bool girl_locked = false;
             switch (girl)
             {
                 case PPGirl.BLOSSOM:
-                    power_limit = !game.player.blossom_unlocked;
+                    girl_locked = !game.player.blossom_unlocked;
                     break;
                 case PPGirl.BUBBLES:
-                    power_limit = !game.player.bubbles_unlocked;
+                    girl_locked = !game.player.bubbles_unlocked;
                     break;
             }
 
-            game.DrawQuadUI(pos, 64, 64, power_limit ? game.C_ui_bg3 : game.C_ui_hi2, 1f, 6);
-            game.DrawSpriteUI(pos, 0.45f, 0.45f, power_limit ? game.C_black : game.C_white, power_limit ? 0.5f : 1f, game.GirlIcon(girl));
+            game.DrawQuadUI(pos, 64, 64, girl_locked ? game.C_ui_bg3 : game.C_ui_hi2, 1f, (int)AtlasIndex0.RING_THIN);
+            game.DrawSpriteUI(pos, 0.45f, 0.45f, girl_locked ? game.C_black : game.C_white, girl_locked ? 0.5f : 1f, game.GirlIcon(girl));
         }
 
         public void DrawPauseMenuBG()
@@ -2420,7 +2420,7 @@ namespace Ralvelia
             DrawSlantBorder(pos + offset, SCR_W, BC_W, 4, game.C_ui_fg0, game.C_ui_fg1, 1f);
 
             pos.x -= COL_WIDTH;
-            SelectAndDrawSmallItemIcon(19, pos, 9, false, 8, false);
+            SelectAndDrawSmallItemIcon((int)AtlasIndex0.UI_BACK, pos, 9, false, 8, false);
             pos.x = RGame.UI_LEFT + (game.show_kb ? 96f : 114f);
             offset.x = ai[9] * ai[9] * -SCR_SLIDE;
             DrawKeyButton(pos + offset, game.show_kb ? game.controller.kc_kb_exit : game.controller.kc_gp_exit, game.show_kb, true);
@@ -2428,7 +2428,7 @@ namespace Ralvelia
             pos.x = position.x;
             offset.x = ai[7] * ai[7] * -SCR_SLIDE;
             DrawSlantBar(pos + offset, 160, BC_W, game.C_ui_hi2, 1f);
-            DrawSlantBarOutline(pos + offset, 154, CP_DOWN, game.C_ui_bg3, 1f);
+            DrawSlantBarOutline(pos + offset, 154, 28f, game.C_ui_bg3, 1f);
 
             DrawStringSmall(game.GetPauseSubMenuString(), pos + offset, 1f, StringOffset.CENTER, game.C_ui_bg3);
 
@@ -2437,14 +2437,14 @@ namespace Ralvelia
                 offset.x = ai[5] * ai[5] * -SCR_SLIDE;
                 pos.x = position.x + COL_WIDTH;
 
-                DrawSlantBorder(pos + offset, 70, LARGE_STRING, 3, game.C_ui_fg2, game.C_ui_fg1, 1f);
+                DrawSlantBorder(pos + offset, 70, 25f, 3, game.C_ui_fg2, game.C_ui_fg1, 1f);
 
-                pos.x -= HEART_SPC;
+                pos.x -= 50f;
 
-                game.DrawQuadUI(pos + offset, 20, 20, game.C_lightning4, 1f, 71);
-                game.DrawQuadUI(pos + offset, 17, 17, game.C_lightning0, 1f, 81);
+                game.DrawQuadUI(pos + offset, 20, 20, game.C_lightning4, 1f, (int)AtlasIndex0.CIRCLE_SOLID_SML);
+                game.DrawQuadUI(pos + offset, 17, 17, game.C_lightning0, 1f, (int)AtlasIndex0.KEY1);
 
-                pos.x += CP_DOWN;
+                pos.x += 28f;
                 DrawStringSmallShadow(game.Quest2KeyCount(), pos + offset - Vector2.up * 1f, 1f, StringOffset.LEFT, game.C_lightning4, game.C_lightning0);
             }
 
@@ -2457,26 +2457,26 @@ namespace Ralvelia
 
             pos.x -= COL_WIDTH;
 
-            SelectAndDrawSmallItemTab(15, pos, 1, false, 8, game.pause_next_submenu == 0);
+            SelectAndDrawSmallItemTab((int)AtlasIndex0.UI_SUB_MAP, pos, 1, false, 8, game.pause_next_submenu == 0);
             
             pos.x += COL_WIDTH;
-            SelectAndDrawSmallItemTab(13, pos, 2, false, 7, game.pause_next_submenu == 1);
+            SelectAndDrawSmallItemTab((int)AtlasIndex0.UI_SUB_STATUS, pos, 2, false, 7, game.pause_next_submenu == 1);
             
             pos.x += COL_WIDTH;
-            SelectAndDrawSmallItemTab(14, pos, 3, false, 6, game.pause_next_submenu == 2);
+            SelectAndDrawSmallItemTab((int)AtlasIndex0.UI_SUB_BOOSTER, pos, 3, false, 6, game.pause_next_submenu == 2);
 
             if (game.highlight_boost)
             {
                 offset = Vector2.right * (ai[6] * ai[6] * -SCR_SLIDE);
-                game.DrawQuadUI(pos + offset, 22, 22, game.C_ui_bg3, 1f, 71);
+                game.DrawQuadUI(pos + offset, 22, 22, game.C_ui_bg3, 1f, (int)AtlasIndex0.CIRCLE_SOLID_SML);
                 Color hi = Color.Lerp(game.C_ui_hi2, game.C_ui_hi4, UnityEngine.Random.Range(0f, 1f));
-                game.DrawQuadUI(pos + offset, 20, 20, hi, 1f, 21);
+                game.DrawQuadUI(pos + offset, 20, 20, hi, 1f, (int)AtlasIndex0.MAP_ITEM);
                 float sz = 20f * (1f + game.map_pulse * 0.7f);
-                game.DrawQuadUI(pos + offset, sz, sz, hi, 1f - (game.map_pulse*game.map_pulse), 6);
+                game.DrawQuadUI(pos + offset, sz, sz, hi, 1f - (game.map_pulse*game.map_pulse), (int)AtlasIndex0.RING_THIN);
             }
 
             pos.x = RGame.UI_RIGHT - 40;
-            SelectAndDrawXItem(70, pos, 0, false, 5);
+            SelectAndDrawXItem((int)AtlasIndex0.X_BUTTON, pos, 0, false, 5);
 
             pos.x = position.x;
             pos.y = position.y - 400;
@@ -2495,8 +2495,8 @@ namespace Ralvelia
             pos.x -= 148;
             if (!game.player.booster_got[i])
             {
-                game.DrawQuadUI(pos + offset, CP_DOWN, CP_DOWN, hi ? game.C_ui_hi2 : game.C_ui_fg3, 1f, 46);
-                pos.x += HEART_SPC;
+                game.DrawQuadUI(pos + offset, 28f, 28f, hi ? game.C_ui_hi2 : game.C_ui_fg3, 1f, (int)AtlasIndex0.BOOST_BLANK);
+                pos.x += 50f;
                 DrawStringSmall(game.LS("BOOSTER_BLANK"), pos + offset, 1f, StringOffset.LEFT, hi ? game.C_ui_hi2 : game.C_ui_fg2);
             }
             else
@@ -2513,16 +2513,16 @@ namespace Ralvelia
                     }
 
                     float sz = UnityEngine.Random.Range(34f, 36f);
-                    game.DrawQuadUI(pos + offset, sz, sz, color, 1f, 1);
-                    game.DrawQuadUI(pos + offset, CP_DOWN, CP_DOWN, hi ? game.C_ui_hi2 : game.C_ui_fg3, 1f, 2);
-                    game.DrawQuadUI(pos + offset, CP_DOWN, CP_DOWN, hi ? game.C_ui_hi4 : game.C_ui_fg5, 1f, game.GetBoosterTexture0(i));
+                    game.DrawQuadUI(pos + offset, sz, sz, color, 1f, (int)AtlasIndex0.CIRCLE_GRADIENT3);
+                    game.DrawQuadUI(pos + offset, 28f, 28f, hi ? game.C_ui_hi2 : game.C_ui_fg3, 1f, (int)AtlasIndex0.CIRCLE_SOLID);
+                    game.DrawQuadUI(pos + offset, 28f, 28f, hi ? game.C_ui_hi4 : game.C_ui_fg5, 1f, game.GetBoosterTexture0(i));
                 }
                 else
                 {
-                    game.DrawQuadUI(pos + offset, CP_DOWN, CP_DOWN, hi ? game.C_ui_hi3 : game.C_ui_fg4, 1f, game.GetBoosterTexture0(i));
+                    game.DrawQuadUI(pos + offset, 28f, 28f, hi ? game.C_ui_hi3 : game.C_ui_fg4, 1f, game.GetBoosterTexture0(i));
                 }
-                pos.x += HEART_SPC;
-                pos.y -= SMALL_STRING - 3;
+                pos.x += 50f;
+                pos.y -= 12f;
                 if (game.player.booster_active[i])
                 {
                     DrawStringSmallShadow(game.BoosterName((PPGBooster)i), pos + offset, 1f, StringOffset.LEFT, hi ? game.C_ui_hi4 : game.C_ui_fg5, game.C_ui_fg2);
@@ -2541,22 +2541,22 @@ namespace Ralvelia
         {
             Vector2 offset = Vector2.zero;
             offset.x = ai[0] * ai[0] * -SCR_SLIDE;
-            DrawSlantBorder(pos + offset, TRAIL_W, CN_ITEM_H, 4, game.C_ui_bg0, game.C_ui_bg2, 1f);
+            DrawSlantBorder(pos + offset, 600f, 40f, 4, game.C_ui_bg0, game.C_ui_bg2, 1f);
             offset.x = ai[4] * ai[4] * SCR_SLIDE;
-            DrawStringSmallShadow(s1, pos + offset - Vector2.up * CN_ITEM_H2, 1.2f, StringOffset.CENTER, game.C_ui_hi2, game.C_ui_bg1);
+            DrawStringSmallShadow(s1, pos + offset - Vector2.up * 18f, 1.2f, StringOffset.CENTER, game.C_ui_hi2, game.C_ui_bg1);
             offset.x = ai[8] * ai[8] * SCR_SLIDE;
-            DrawStringSmall(s2, pos + offset + Vector2.up * CN_ITEM_H2, 1f, StringOffset.CENTER, game.C_ui_hi3, 1090);
+            DrawStringSmall(s2, pos + offset + Vector2.up * 18f, 1f, StringOffset.CENTER, game.C_ui_hi3, 1090);
         }
 
         public void DrawPopup2LineAlt(Vector2 pos, string s1, string s2)
         {
             Vector2 offset = Vector2.zero;
             offset.x = ai[0] * ai[0] * -SCR_SLIDE;
-            DrawSlantBorder(pos + offset, TRAIL_W, CN_ITEM_H, 4, game.C_ui_fg0, game.C_ui_fg2, 1f);
+            DrawSlantBorder(pos + offset, 600f, 40f, 4, game.C_ui_fg0, game.C_ui_fg2, 1f);
             offset.x = ai[4] * ai[4] * SCR_SLIDE;
-            DrawStringSmallShadow(s1, pos + offset - Vector2.up * CN_ITEM_H2, 1.2f, StringOffset.CENTER, game.C_ui_hi2, game.C_ui_bg1);
+            DrawStringSmallShadow(s1, pos + offset - Vector2.up * 18f, 1.2f, StringOffset.CENTER, game.C_ui_hi2, game.C_ui_bg1);
             offset.x = ai[8] * ai[8] * SCR_SLIDE;
-            DrawStringSmall(s2, pos + offset + Vector2.up * CN_ITEM_H2, 1f, StringOffset.CENTER, game.C_ui_fg4, 1090);
+            DrawStringSmall(s2, pos + offset + Vector2.up * 18f, 1f, StringOffset.CENTER, game.C_ui_fg4, 1090);
         }
 
         public void DrawPopup2LineFlashyYellow(Vector2 pos, string s1, string s2)
@@ -2564,12 +2564,12 @@ namespace Ralvelia
             Vector2 offset = Vector2.zero;
             offset.x = ai[0] * ai[0] * -SCR_SLIDE;
             Color c = Color.Lerp(game.C_lightning3, game.C_lightning4, UnityEngine.Random.Range(0f, 1f));
-            DrawSlantBarOutline(pos + offset, TRAIL_W, 44 + game.pulse4 * 3, c, 1f - game.pulse4/RGame.TAU_F);
-            DrawSlantBorder(pos + offset, TRAIL_W, CN_ITEM_H, 4, game.C_ui_bg0, c, 1f);
+            DrawSlantBarOutline(pos + offset, 600f, 44 + game.pulse4 * 3, c, 1f - game.pulse4/RGame.TAU_F);
+            DrawSlantBorder(pos + offset, 600f, 40f, 4, game.C_ui_bg0, c, 1f);
             offset.x = ai[4] * ai[4] * SCR_SLIDE;
-            DrawStringSmallShadow(s1, pos + offset - Vector2.up * CN_ITEM_H2, 1.2f, StringOffset.CENTER, game.C_lightning5, game.C_lightning0);
+            DrawStringSmallShadow(s1, pos + offset - Vector2.up * 18f, 1.2f, StringOffset.CENTER, game.C_lightning5, game.C_lightning0);
             offset.x = ai[8] * ai[8] * SCR_SLIDE;
-            DrawStringSmall(s2, pos + offset + Vector2.up * CN_ITEM_H2, 1f, StringOffset.CENTER, game.C_lightning4, 1090);
+            DrawStringSmall(s2, pos + offset + Vector2.up * 18f, 1f, StringOffset.CENTER, game.C_lightning4, 1090);
         }
 
         public void DrawPopup1Line(Vector2 pos, string s1, string s2 = "")
@@ -2577,7 +2577,7 @@ namespace Ralvelia
             Vector2 offset = Vector2.zero;
             offset.x = ai[0] * ai[0] * -SCR_SLIDE;
             float hgt = 26f;
-            DrawSlantBorder(pos + offset, TRAIL_W, hgt, 4, game.C_ui_bg0, game.C_ui_bg2, 1f);
+            DrawSlantBorder(pos + offset, 600f, hgt, 4, game.C_ui_bg0, game.C_ui_bg2, 1f);
             offset.x = ai[4] * ai[4] * SCR_SLIDE;
             DrawStringSmallShadow(s1, pos + offset, 1.2f , StringOffset.CENTER, game.C_ui_hi3, game.C_ui_bg1);
             if (s2 != string.Empty)
@@ -2592,7 +2592,7 @@ namespace Ralvelia
             Vector2 offset = Vector2.zero;
             offset.x = ai[0] * ai[0] * SCR_SLIDE;
             float hgt = 26f;
-            DrawSlantBorder(pos + offset, TRAIL_W, hgt, 4, game.C_ui_fg0, game.C_ui_fg2, 1f);
+            DrawSlantBorder(pos + offset, 600f, hgt, 4, game.C_ui_fg0, game.C_ui_fg2, 1f);
             offset.x = ai[4] * ai[4] * -SCR_SLIDE;
             DrawStringSmallShadow(s1, pos + offset, 1.2f, StringOffset.CENTER, game.C_ui_hi3, game.C_ui_fg1);
             if (s2 != string.Empty)
@@ -2651,76 +2651,76 @@ namespace Ralvelia
             offset.x = ai[2] * ai[2] * SCR_SLIDE;
 
             float w = 110;
-            if (counter1 == 2 || counter1 == 5)
+            if (counter1 == (int)CmdPrompt.PUNCH_LR || counter1 == (int)CmdPrompt.GIRL)
             {
                 w *= 2;
             }
 
             DrawSlantBorder(pos + offset + Vector2.up * 14, w, 29, 3, game.C_ui_bg0, game.C_ui_bg2, 1f);
 
-            KeyCode c1 = (KeyCode)0, c2 = (KeyCode)0;
+            KeyCode c1 = KeyCode.None, c2 = KeyCode.None;
             string s = string.Empty;
             switch (counter1)
             {
-                case 0:
+                case (int)CmdPrompt.DASH:
                     c1 = game.show_kb ? game.controller.kc_kb_dash : game.controller.kc_gp_dash;
                     s = game.LS("AX_DASH");
                     break;
-                case 1:
+                case (int)CmdPrompt.PUNCH:
                     c1 = game.show_kb ? game.controller.kc_kb_fire_left : game.controller.kc_gp_fire_left;
                     c2 = game.show_kb ? game.controller.kc_kb_fire_right : game.controller.kc_gp_fire_right;
                     s = game.LS("AX_PUNCH_SHORT");
                     break;
-                case 3:
+                case (int)CmdPrompt.CHARGE:
                     c1 = game.show_kb ? game.controller.kc_kb_fire_left : game.controller.kc_gp_fire_left;
                     c2 = game.show_kb ? game.controller.kc_kb_fire_right : game.controller.kc_gp_fire_right;
                     s = game.LS("AX_CHARGE");
                     break;
-                case 2:
+                case (int)CmdPrompt.PUNCH_LR:
                     pos.x -= 100;
                     c1 = game.show_kb ? game.controller.kc_kb_fire_left : game.controller.kc_gp_fire_left;
                     s = game.LS("AX_PUNCH_LEFT");
                     DrawKeyButton(pos + offset, c1, game.show_kb);
                     pos.y += CP_DOWN;
-                    DrawStringSmallShadow(s, pos + offset, 0.8f, StringOffset.CENTER, game.C_ui_hi3, game.C_ui_bg3, CN_ITEM_W2);
+                    DrawStringSmallShadow(s, pos + offset, 0.8f, StringOffset.CENTER, game.C_ui_hi3, game.C_ui_bg3, 190f);
                     pos.y -= CP_DOWN;
-                    pos.x += CN_ITEM_W;
+                    pos.x += 200f;
                     c1 = game.show_kb ? game.controller.kc_kb_fire_right : game.controller.kc_gp_fire_right;
                     s = game.LS("AX_PUNCH_RIGHT");
                     break;
-                case 4:
+                case (int)CmdPrompt.WEAPON:
                     c1 = game.show_kb ? game.controller.kc_kb_weapon : game.controller.kc_gp_weapon;
                     s = game.LS("AX_WEAPON");
                     break;
-                case 5:
+                case (int)CmdPrompt.GIRL:
                     pos.x -= 100;
                     c1 = game.show_kb ? game.controller.kc_kb_girl_prev : game.controller.kc_gp_girl_prev;
                     s = game.LS("AX_GIRL_PREV");
                     DrawKeyButton(pos + offset, c1, game.show_kb);
                     pos.y += CP_DOWN;
-                    DrawStringSmallShadow(s, pos + offset, 0.8f, StringOffset.CENTER, game.C_ui_hi3, game.C_ui_bg3, CN_ITEM_W2);
+                    DrawStringSmallShadow(s, pos + offset, 0.8f, StringOffset.CENTER, game.C_ui_hi3, game.C_ui_bg3, 190f);
                     pos.y -= CP_DOWN;
-                    pos.x += CN_ITEM_W;
+                    pos.x += 200f;
                     c1 = game.show_kb ? game.controller.kc_kb_girl_next : game.controller.kc_gp_girl_next;
                     s = game.LS("AX_GIRL_NEXT");
                     break;
-                case 6:
+                case (int)CmdPrompt.PAUSE:
                     c1 = game.show_kb ? game.controller.kc_kb_pause : game.controller.kc_gp_pause;
                     s = game.LS("AX_PAUSE");
                     break;
             }
 
-            if (c2 != (KeyCode)0)
+            if (c2 != KeyCode.None)
             {
-                DrawKeyButton(pos + offset - Vector2.right * CN_ITEM_H, c1, game.show_kb);
-                DrawKeyButton(pos + offset + Vector2.right * CN_ITEM_H, c2, game.show_kb);
+                DrawKeyButton(pos + offset - Vector2.right * 40f, c1, game.show_kb);
+                DrawKeyButton(pos + offset + Vector2.right * 40f, c2, game.show_kb);
             }
             else
             {
                 DrawKeyButton(pos + offset, c1, game.show_kb);
             }
             pos.y += CP_DOWN;
-            DrawStringSmallShadow(s, pos + offset, 0.8f, StringOffset.CENTER, game.C_ui_hi3, game.C_ui_bg3, CN_ITEM_W2);
+            DrawStringSmallShadow(s, pos + offset, 0.8f, StringOffset.CENTER, game.C_ui_hi3, game.C_ui_bg3, 190f);
         }
 
         public void DrawAchievementAdd()
@@ -2732,15 +2732,15 @@ namespace Ralvelia
 
             Color hi = Color.Lerp(game.C_ui_hi3, game.C_ui_hi2, UnityEngine.Random.Range(0f, 1f));
 
-            DrawSlantBarOutline(pos + offset, TRAIL_W, 44 + game.pulse4 * 3, game.C_ui_hi3, 1f - game.pulse4/RGame.TAU_F);
-            DrawSlantBorder(pos + offset, TRAIL_W, CN_ITEM_H, 4, game.C_ui_fg2, hi, 1f);
+            DrawSlantBarOutline(pos + offset, 600f, 44 + game.pulse4 * 3, game.C_ui_hi3, 1f - game.pulse4/RGame.TAU_F);
+            DrawSlantBorder(pos + offset, 600f, 40f, 4, game.C_ui_fg2, hi, 1f);
             offset.x = ai[1] * ai[1] * SCR_SLIDE;
             DrawStringSmallShadow(game.LS("GOT_ACHIEVEMENT"), pos + offset - Vector2.up * 62, 1f , StringOffset.CENTER, game.C_ui_hi3, game.C_ui_bg0);
             
             offset.x = ai[4] * ai[4] * SCR_SLIDE;
-            DrawStringSmallShadow(display_string, pos + offset - Vector2.up * CN_ITEM_H2, 1.2f, StringOffset.CENTER, game.C_ui_hi4, game.C_ui_fg0);
+            DrawStringSmallShadow(display_string, pos + offset - Vector2.up * 18f, 1.2f, StringOffset.CENTER, game.C_ui_hi4, game.C_ui_fg0);
             offset.x = ai[8] * ai[8] * SCR_SLIDE;
-            DrawStringSmall(display_string2, pos + offset + Vector2.up * CN_ITEM_H2, 1, StringOffset.CENTER, game.C_ui_fg5);
+            DrawStringSmall(display_string2, pos + offset + Vector2.up * 18f, 1, StringOffset.CENTER, game.C_ui_fg5);
         }
 
         public void DrawMainBG()
@@ -2763,19 +2763,19 @@ namespace Ralvelia
             {
                 if (game.opt_classic)
                 {
-                    float sz1 = CN_ITEM_W + game.pulse_out * 20;
+                    float sz1 = 200f + game.pulse_out * 20;
                     float sz2 = 170f + game.pulse_out * 20;
-                    game.DrawQuadUI(pos + offset, sz1, sz1, game.C_ui_bg0c, anim_state4, 63);
-                    game.DrawQuadUI(pos + offset, sz2, sz2, game.C_ui_bg0, 1f, 63);
+                    game.DrawQuadUI(pos + offset, sz1, sz1, game.C_ui_bg0c, anim_state4, (int)AtlasIndex0.GIANT_HEART);
+                    game.DrawQuadUI(pos + offset, sz2, sz2, game.C_ui_bg0, 1f, (int)AtlasIndex0.GIANT_HEART);
                 }
                 else
                 {
                     float sz1 = anim_state * 500;
                     float sz2 = anim_state2 * 500;
                     float sz3 = anim_state3 * 500;
-                    game.DrawQuadUI(pos + offset, sz1, sz1, game.C_ui_bg0b, (1f - anim_state) * anim_state4, 63);
-                    game.DrawQuadUI(pos + offset, sz2, sz2, game.C_ui_bg0b, (1f - anim_state2) * anim_state4, 63);
-                    game.DrawQuadUI(pos + offset, sz3, sz3, game.C_ui_bg0b, (1f - anim_state3) * anim_state4, 63);
+                    game.DrawQuadUI(pos + offset, sz1, sz1, game.C_ui_bg0b, (1f - anim_state) * anim_state4, (int)AtlasIndex0.GIANT_HEART);
+                    game.DrawQuadUI(pos + offset, sz2, sz2, game.C_ui_bg0b, (1f - anim_state2) * anim_state4, (int)AtlasIndex0.GIANT_HEART);
+                    game.DrawQuadUI(pos + offset, sz3, sz3, game.C_ui_bg0b, (1f - anim_state3) * anim_state4, (int)AtlasIndex0.GIANT_HEART);
                 }
             }
         }
@@ -2802,39 +2802,39 @@ namespace Ralvelia
             {
                 offset.x = ai[4] * ai[4] * -SCR_SLIDE;
                 hi = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.56f, 0.58f), UnityEngine.Random.Range(0.65f, 0.75f), UnityEngine.Random.Range(0.97f, 1f));
-                game.DrawQuadUI(pos + offset - Vector2.right * TRAIL_X + Vector2.up * 7, TRAIL_W, TRAIL_H, hi, 1f, 75);
-                game.DrawSpriteUI(pos + offset, 0.3f, 0.3f, game.C_white, 1, 87);
+                game.DrawQuadUI(pos + offset - Vector2.right * TRAIL_X + Vector2.up * 7, TRAIL_W, TRAIL_H, hi, 1f, (int)AtlasIndex0.GRADIENT_02);
+                game.DrawSpriteUI(pos + offset, 0.3f, 0.3f, game.C_white, 1, (int)AtlasIndex0.FLY_BUBBLES_CLASSIC);
                 pos.y += 45;
                 pos.x += 65;
                 offset.x = ai[2] * ai[2] * -SCR_SLIDE;
                 hi = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.96f, 0.97f), UnityEngine.Random.Range(0.58f, 0.6f), UnityEngine.Random.Range(0.98f, 1f));
-                game.DrawQuadUI(pos + offset - Vector2.right * TRAIL_X + Vector2.up * 16, TRAIL_W, TRAIL_H, hi, 1f, 75);
-                game.DrawSpriteUI(pos + offset, 0.3f, 0.3f, game.C_white, 1, 86);
+                game.DrawQuadUI(pos + offset - Vector2.right * TRAIL_X + Vector2.up * 16, TRAIL_W, TRAIL_H, hi, 1f, (int)AtlasIndex0.GRADIENT_02);
+                game.DrawSpriteUI(pos + offset, 0.3f, 0.3f, game.C_white, 1, (int)AtlasIndex0.FLY_BLOSSOM_CLASSIC);
                 pos.y += 61;
                 pos.x -= 60;
                 offset.x = ai[6] * ai[6] * -SCR_SLIDE;
                 hi = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.33f, 0.35f), UnityEngine.Random.Range(0.55f, 0.65f), UnityEngine.Random.Range(0.95f, 1f));
-                game.DrawQuadUI(pos + offset - Vector2.right * TRAIL_X + Vector2.up * 6, TRAIL_W, TRAIL_H, hi, 1f, 75);
-                game.DrawSpriteUI(pos + offset, 0.3f, 0.3f, game.C_white, 1, 88);
+                game.DrawQuadUI(pos + offset - Vector2.right * TRAIL_X + Vector2.up * 6, TRAIL_W, TRAIL_H, hi, 1f, (int)AtlasIndex0.GRADIENT_02);
+                game.DrawSpriteUI(pos + offset, 0.3f, 0.3f, game.C_white, 1, (int)AtlasIndex0.FLY_BUTTERCUP_CLASSIC);
             }
             else
             {
                 offset.x = ai[4] * ai[4] * -SCR_SLIDE;
                 hi = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.63f, 0.64f), UnityEngine.Random.Range(0.5f, 0.6f), UnityEngine.Random.Range(0.97f, 1f));
-                game.DrawQuadUI(pos + offset - Vector2.right * TRAIL_X + Vector2.up * 15, TRAIL_W, TRAIL_H, hi, 1f, 75);
-                game.DrawSpriteUI(pos + offset, 0.3f, 0.3f, game.C_white, 1, 74);
+                game.DrawQuadUI(pos + offset - Vector2.right * TRAIL_X + Vector2.up * 15, TRAIL_W, TRAIL_H, hi, 1f, (int)AtlasIndex0.GRADIENT_02);
+                game.DrawSpriteUI(pos + offset, 0.3f, 0.3f, game.C_white, 1, (int)AtlasIndex0.FLY_BUBBLES);
                 pos.y += 45;
                 pos.x += 75;
                 offset.x = ai[2] * ai[2] * -SCR_SLIDE;
                 hi = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.96f, 0.97f), UnityEngine.Random.Range(0.5f, 0.55f), UnityEngine.Random.Range(0.95f, 1f));
-                game.DrawQuadUI(pos + offset - Vector2.right * TRAIL_X + Vector2.up * 20, TRAIL_W, TRAIL_H, hi, 1f, 75);
-                game.DrawSpriteUI(pos + offset, 0.3f, 0.3f, game.C_white, 1, 72);
+                game.DrawQuadUI(pos + offset - Vector2.right * TRAIL_X + Vector2.up * 20, TRAIL_W, TRAIL_H, hi, 1f, (int)AtlasIndex0.GRADIENT_02);
+                game.DrawSpriteUI(pos + offset, 0.3f, 0.3f, game.C_white, 1, (int)AtlasIndex0.FLY_BLOSSOM);
                 pos.y += 61;
-                pos.x -= HEART_SPC;
+                pos.x -= 50f;
                 offset.x = ai[6] * ai[6] * -SCR_SLIDE;
                 hi = HSBColor.ConvertToColor(UnityEngine.Random.Range(0.33f, 0.34f), UnityEngine.Random.Range(0.4f, 0.5f), UnityEngine.Random.Range(0.95f, 1f));
-                game.DrawQuadUI(pos + offset - Vector2.right * TRAIL_X + Vector2.up * 9, TRAIL_W, TRAIL_H, hi, 1f, 75);
-                game.DrawSpriteUI(pos + offset, 0.3f, 0.3f, game.C_white, 1, 73);
+                game.DrawQuadUI(pos + offset - Vector2.right * TRAIL_X + Vector2.up * 9, TRAIL_W, TRAIL_H, hi, 1f, (int)AtlasIndex0.GRADIENT_02);
+                game.DrawSpriteUI(pos + offset, 0.3f, 0.3f, game.C_white, 1, (int)AtlasIndex0.FLY_BUTTERCUP);
             }
 
             pos.y = position.y - 160;
@@ -2854,10 +2854,10 @@ namespace Ralvelia
             pos.x = position.x;
 
             offset.x = ai[2] * ai[2] * SCR_SLIDE;
-            pos.y += CN_ITEM_H * 3;
+            pos.y += 120f;
             DrawSlantBar(pos + offset, SCR_W, 4, game.C_ui_bg2, 1f);
 
-            pos.y += CP_DOWN * 2;
+            pos.y += 56f;
             SelectAndDrawWideItem(game.LS("MENU_LOAD_GAME"), pos, 0, !game.any_slots_used, 4);
             pos.y += 88;
             SelectAndDrawWideItem(game.LS("MENU_NEW_GAME"), pos, 1, false, 5);
@@ -2869,7 +2869,7 @@ namespace Ralvelia
             pos.y += 56;
 
             SelectAndDrawSmallItem(game.LS("MENU_OPTIONS"), pos + Vector2.right * -240, 2, false, 7);
-            SelectAndDrawSmallItem(game.LS("MENU_EXIT"), pos + Vector2.right * (BOSS_METER_SZ), 3, false, 6);
+            SelectAndDrawSmallItem(game.LS("MENU_EXIT"), pos + Vector2.right * (240f), 3, false, 6);
 
             pos.y = RGame.UI_TOP + 24;
             pos.x = position.x - 408;
@@ -2906,7 +2906,7 @@ namespace Ralvelia
 
             pos.y = RGame.UI_BOTTOM - 44;
             pos.x = RGame.UI_LEFT + 72 * 2;
-            SelectAndDrawSmallItemIcon(19, pos, 3, false, 8, true);
+            SelectAndDrawSmallItemIcon((int)AtlasIndex0.UI_BACK, pos, 3, false, 8, true);
         }
 
         public void DrawQuestSelect()
@@ -2932,7 +2932,7 @@ namespace Ralvelia
             DrawSlantBar(pos + offset, SCR_W, 4, game.C_ui_bg2, 1f);
 
             offset.x = ai[2] * ai[2] * SCR_SLIDE;
-            pos.y += CN_ITEM_H;
+            pos.y += 40f;
             DrawStringSmallShadow(game.LS("OPT_STYLE"), pos + offset, 1f, StringOffset.CENTER, game.C_ui_hi2, game.C_ui_bg2);
             pos.y += 76;
 
@@ -2941,8 +2941,8 @@ namespace Ralvelia
 
             
             pos.y = RGame.UI_BOTTOM - 44;
-            pos.x = RGame.UI_LEFT + POWER_SZ;
-            SelectAndDrawSmallItemIcon(19, pos, 4, false, 8, true);
+            pos.x = RGame.UI_LEFT + 144f;
+            SelectAndDrawSmallItemIcon((int)AtlasIndex0.UI_BACK, pos, 4, false, 8, true);
         }
 
         public void DrawSaveSlotSelect()
@@ -2973,8 +2973,8 @@ namespace Ralvelia
             DrawSlantBar(pos + offset, SCR_W, 4, game.C_ui_bg2, 1f);
 
             pos.y = RGame.UI_BOTTOM - 44;
-            pos.x = RGame.UI_LEFT + POWER_SZ;
-            SelectAndDrawSmallItemIcon(19, pos, 3, false, 8, true);
+            pos.x = RGame.UI_LEFT + 144f;
+            SelectAndDrawSmallItemIcon((int)AtlasIndex0.UI_BACK, pos, 3, false, 8, true);
         }
 
         public void DrawSaveSlot(Vector2 pos, int slot)
@@ -2986,7 +2986,7 @@ namespace Ralvelia
             Color hi = (game.menu_selection == slot ? game.C_ui_hi2 : game.C_ui_bg3);
             pos.y += 54;
             offset.x = ai[slot + 6] * ai[slot + 6] * -SCR_SLIDE;
-            DrawSlantBarOutline(pos + offset + Vector2.up * 1, 412, 15.5f, game.C_ui_bg1, 1f, 24);
+            DrawSlantBarOutline(pos + offset + Vector2.up * 1, 412, 15.5f, game.C_ui_bg1, 1f, (int)AtlasIndex0.SLANT_OUTLINE2);
             if (game.SlotUsed(slot))
             {
                 DrawStringSmall(game.GetSaveSlotArea(slot), pos + offset - Vector2.right * 400, 0.88f, StringOffset.LEFT, hi);
@@ -3028,8 +3028,8 @@ namespace Ralvelia
             DrawSlantBar(pos + offset, SCR_W, 4, game.C_ui_bg2, 1f);
 
             pos.y = RGame.UI_BOTTOM - 44;
-            pos.x = RGame.UI_LEFT + POWER_SZ;
-            SelectAndDrawSmallItemIcon(19, pos, 3, false, 8, true);
+            pos.x = RGame.UI_LEFT + 144f;
+            SelectAndDrawSmallItemIcon((int)AtlasIndex0.UI_BACK, pos, 3, false, 8, true);
         }
 
         public void DrawLoadSlot(Vector2 pos, int slot)
@@ -3041,7 +3041,7 @@ namespace Ralvelia
             Color hi = (game.menu_selection == slot ? game.C_ui_hi2 : game.C_ui_bg3);
             pos.y += 54;
             offset.x = ai[slot + 6] * ai[slot + 6] * -SCR_SLIDE;
-            DrawSlantBarOutline(pos + offset + Vector2.up * 1, 412, 15.5f, game.C_ui_bg1, 1f, 24);
+            DrawSlantBarOutline(pos + offset + Vector2.up * 1, 412, 15.5f, game.C_ui_bg1, 1f, (int)AtlasIndex0.SLANT_OUTLINE2);
             if (game.SlotUsed(slot))
             {
                 DrawStringSmall(game.GetSaveSlotArea(slot), pos + offset - Vector2.right * 400, 0.88f, StringOffset.LEFT, hi);
@@ -3070,7 +3070,7 @@ namespace Ralvelia
             DrawStringSmall(game.LS("MENU_LOCAL"), pos - Vector2.right * 250 + offset, 1f, StringOffset.CENTER, game.C_ui_hi3);
             DrawStringSmall(game.LS("MENU_ICLOUD"), pos + Vector2.right * 250 + offset, 1f, StringOffset.CENTER, game.C_ui_hi3);
 
-            pos.y += CN_ITEM_H;
+            pos.y += 40f;
             DrawSlantBar(pos + offset, SCR_W, 4, game.C_ui_bg2, 1f);
 
             pos.y += 56;
@@ -3100,7 +3100,7 @@ namespace Ralvelia
 
             DrawSlantBar(pos + offset, 640, 20, game.C_ui_bg0c, 1f);
 
-            DrawStringSmallShadow(game.LS("SAVE_SLOT_NAME") + " " + (slot + 1), pos + offset - Vector2.up * CN_ITEM_H, 0.88f, StringOffset.CENTER, game.C_ui_hi3, game.C_ui_bg1);
+            DrawStringSmallShadow(game.LS("SAVE_SLOT_NAME") + " " + (slot + 1), pos + offset - Vector2.up * 40f, 0.88f, StringOffset.CENTER, game.C_ui_hi3, game.C_ui_bg1);
             
             pos.x -= 500 * 0.5f;
             if (game.SlotUsed(slot))
@@ -3152,15 +3152,15 @@ namespace Ralvelia
             scale *= game.player.hit_points / game.player.hp_max;
 
             light2 = Color.Lerp(game.C_ui_bg3, game.C_ui_hi2, UnityEngine.Random.Range(0.35f, 0.65f));
-            DrawSlantBar(pos + offset + Vector2.right * (scale - 1), scale, SMALL_STRING, light2, 1f, 8);
+            DrawSlantBar(pos + offset + Vector2.right * (scale - 1), scale, 15f, light2, 1f, (int)AtlasIndex0.SLANT2);
 
-            DrawSlantBar(pos + offset - Vector2.right * 34, BC_W, 20, dark, 1f, 8);
+            DrawSlantBar(pos + offset - Vector2.right * 34, BC_W, 20, dark, 1f, (int)AtlasIndex0.SLANT2);
 
             dark = Color.Lerp(game.C_ui_bg2, game.C_ui_hi4, game.player.health_flash);
-            game.DrawQuadUI(pos + offset - Vector2.right * 16 - Vector2.up * 1, 21, 21, dark, 1f, 61);
-            game.DrawQuadUI(pos + offset - Vector2.right * 16 - Vector2.up * 1, 21, 21, game.C_ui_bg4, 1f, 62);
+            game.DrawQuadUI(pos + offset - Vector2.right * 16 - Vector2.up * 1, 21, 21, dark, 1f, (int)AtlasIndex0.HEART_SML1);
+            game.DrawQuadUI(pos + offset - Vector2.right * 16 - Vector2.up * 1, 21, 21, game.C_ui_bg4, 1f, (int)AtlasIndex0.HEART_SML2);
 
-            pos.y += CN_ITEM_H + 0;
+            pos.y += 40f;
 
             offset.x = ai[6] * ai[6] * -SCR_W;
             scale = 72 * ((((game.player.upgrade_level[PPGUpgrade.RESTORE_POWER] + 4)) * 0.25f));
@@ -3170,36 +3170,36 @@ namespace Ralvelia
             {
                 light = Mathf.Clamp01(game.player.power_flash * 5);
                 dark = Color.Lerp(dark, light2, light);
-                DrawSlantBar(pos + offset, scale * 2 + 1, SMALL_STRING, light2, light * UnityEngine.Random.Range(0.5f, 1f));
+                DrawSlantBar(pos + offset, scale * 2 + 1, 15f, light2, light * UnityEngine.Random.Range(0.5f, 1f));
             }
-            DrawSlantBarOutline(pos + offset, scale * 2, TRAIL_H, dark, 1f, 24);
+            DrawSlantBarOutline(pos + offset, scale * 2, 13f, dark, 1f, (int)AtlasIndex0.SLANT_OUTLINE2);
 
             offset.x = ai[8] * ai[8] * -SCR_W;
             scale *= game.player.power_points / game.player.pp_max;
 
             light2 = Color.Lerp(game.C_lightning1, game.C_lightning3, UnityEngine.Random.Range(0.4f, 0.8f));
-            DrawSlantBar(pos + offset + Vector2.right * (scale - 1), scale, 8, light2, 1f, 8);
+            DrawSlantBar(pos + offset + Vector2.right * (scale - 1), scale, 8, light2, 1f, (int)AtlasIndex0.SLANT2);
 
-            DrawSlantBar(pos + offset - Vector2.right * 34, BC_W, TRAIL_H, dark, 1f, 8);
+            DrawSlantBar(pos + offset - Vector2.right * 34, BC_W, 13f, dark, 1f, (int)AtlasIndex0.SLANT2);
 
             dark = Color.Lerp(game.C_lightning1, game.C_lightning5, game.player.power_flash);
 
-            game.DrawQuadUI(pos + offset - Vector2.right * 16, 13.5f, 13.5f, dark, 1f, 60);
-            game.DrawQuadUI(pos + offset - Vector2.right * 16, 13.5f, 13.5f, game.C_lightning2, 1f, 59);
+            game.DrawQuadUI(pos + offset - Vector2.right * 16, 13.5f, 13.5f, dark, 1f, (int)AtlasIndex0.STAR_SML1);
+            game.DrawQuadUI(pos + offset - Vector2.right * 16, 13.5f, 13.5f, game.C_lightning2, 1f, (int)AtlasIndex0.STAR_SML2);
 
             scale = 216;
             if (game.beat_mojo || game.quest2)
             {
                 if (game.map_room[game.room_num].cleared)
                 {
-                    pos.y += BC_W;
+                    pos.y += 32f;
                     offset.x = ai[6] * ai[6] * -SCR_W;
                     dark = game.C_ui_fg0;
-                    DrawSlantBarOutline(pos + offset, scale, TRAIL_H, dark, 1f, 24);
-                    DrawSlantBar(pos + offset - Vector2.right * 34, BC_W, TRAIL_H, dark, 1f, 8);
+                    DrawSlantBarOutline(pos + offset, scale, 13f, dark, 1f, (int)AtlasIndex0.SLANT_OUTLINE2);
+                    DrawSlantBar(pos + offset - Vector2.right * 34, BC_W, 13f, dark, 1f, (int)AtlasIndex0.SLANT2);
 
-                    game.DrawQuadUI(pos + offset - Vector2.right * 16, 11.8f, 11.8f, game.C_ui_fg3, 1f, 71);
-                    game.DrawQuadUI(pos + offset - Vector2.right * 16, 11.5f, 11.5f, game.C_ui_fg1, 1f, 25);
+                    game.DrawQuadUI(pos + offset - Vector2.right * 16, 11.8f, 11.8f, game.C_ui_fg3, 1f, (int)AtlasIndex0.CIRCLE_SOLID_SML);
+                    game.DrawQuadUI(pos + offset - Vector2.right * 16, 11.5f, 11.5f, game.C_ui_fg1, 1f, (int)AtlasIndex0.MAP_CLEAR);
                     DrawStringSmall(game.LS("ENEMIES_CLEARED"), pos + offset + Vector2.right * 12 - Vector2.up * 1, 0.7f, StringOffset.LEFT, game.C_ui_fg3);
                 }
             }
@@ -3215,14 +3215,14 @@ namespace Ralvelia
 
             if (anim_state4 > 0f)
             {
-                pos.y += BC_W;
+                pos.y += 32f;
                 offset.x = (1 - anim_state4) * (1 - anim_state4) * -SCR_W;
                 dark = game.C_ui_bg0;
-                DrawSlantBarOutline(pos + offset, scale, TRAIL_H, dark, 1f, 24);
-                DrawSlantBar(pos + offset - Vector2.right * 34, BC_W, TRAIL_H, dark, 1f, 8);
+                DrawSlantBarOutline(pos + offset, scale, 13f, dark, 1f, (int)AtlasIndex0.SLANT_OUTLINE2);
+                DrawSlantBar(pos + offset - Vector2.right * 34, BC_W, 13f, dark, 1f, (int)AtlasIndex0.SLANT2);
 
                 dark = Color.Lerp(game.C_ui_bg3, game.C_ui_hi3, Mathf.Max(0f, game.player.weapon_flash - 2.5f) * 2);
-                game.DrawQuadUI(pos + offset - Vector2.right * 16, 11.8f, 11.8f, dark, 1f, 71);
+                game.DrawQuadUI(pos + offset - Vector2.right * 16, 11.8f, 11.8f, dark, 1f, (int)AtlasIndex0.CIRCLE_SOLID_SML);
                 game.DrawQuadUI(pos + offset - Vector2.right * 16, 10.3f, 10.3f, game.C_ui_bg1, 1f, game.GetWeaponIcon());
                 DrawStringSmall(game.GetWeaponName(), pos + offset + Vector2.right * 12 - Vector2.up * 1, 0.7f, StringOffset.LEFT, dark);
             }
@@ -3234,20 +3234,20 @@ namespace Ralvelia
 
                 DrawStringSmallShadow("ROOM: " + game.room_num, pos, 0.75f, StringOffset.CENTER, game.C_gray6, game.C_black);
 
-                pos.y += LARGE_STRING;
+                pos.y += 25f;
                 DrawStringSmallShadow("FG: " + game.level_fg_idx + " OFF: " + game.level_fg_offset, pos, 0.6f, StringOffset.CENTER, game.C_gray6, game.C_black);
 
-                pos.y += LARGE_STRING;
+                pos.y += 25f;
                 DrawStringSmallShadow("BG: " + game.level_bg_idx + " OFF: " + game.level_bg_offset, pos, 0.6f, StringOffset.CENTER, game.C_gray6, game.C_black);
 
-                pos.y += LARGE_STRING;
+                pos.y += 25f;
                 DrawStringSmallShadow("BG2: " + game.level_bg2_idx + " OFF: " + game.level_bg2_offset, pos, 0.6f, StringOffset.CENTER, game.C_gray6, game.C_black);
             }            
         }
 
         public void DrawHeart(Vector2 pos, int idx)
         {
-            float status = game.player.hit_points / (float)LARGE_STRING;
+            float status = game.player.hit_points / 25f;
             status = Mathf.Clamp01(status - idx);
 
             if (status > 0f)
@@ -3283,19 +3283,19 @@ namespace Ralvelia
             Color hi = Color.Lerp(game.C_upgrade2, game.C_upgrade4, UnityEngine.Random.Range(0f, 1f));
 
             offset.x = ai[0] * ai[0] * -SCR_SLIDE;
-            DrawSlantBarOutline(pos + offset, TRAIL_W, 44 + game.pulse4 * 3, hi, 1f - game.pulse4 / RGame.TAU_F);
-            DrawSlantBorder(pos + offset, TRAIL_W, CN_ITEM_H, 4, game.C_upgrade0, hi, 1f);
+            DrawSlantBarOutline(pos + offset, 600f, 44 + game.pulse4 * 3, hi, 1f - game.pulse4 / RGame.TAU_F);
+            DrawSlantBorder(pos + offset, 600f, 40f, 4, game.C_upgrade0, hi, 1f);
             
             DrawStringSmallShadow(display_string3, pos - Vector2.up * 57 + offset, 0.8f, StringOffset.CENTER, game.C_upgrade2, game.C_upgrade0);
             
             offset.x = ai[4] * ai[4] * SCR_SLIDE;
-            DrawStringSmallShadow(display_string, pos + offset - Vector2.up * CN_ITEM_H2 - Vector2.right * POPUP_LEFT1, 1.2f, StringOffset.LEFT, game.C_upgrade3, game.C_upgrade1);
+            DrawStringSmallShadow(display_string, pos + offset - Vector2.up * 18f - Vector2.right * POPUP_LEFT1, 1.2f, StringOffset.LEFT, game.C_upgrade3, game.C_upgrade1);
             
             offset.x = ai[7] * ai[7] * SCR_SLIDE;
-            DrawStringSmall(display_string2, pos + offset + Vector2.up * CN_ITEM_H2 - Vector2.right * POPUP_LEFT1, 1f, StringOffset.LEFT, hi, 800);
+            DrawStringSmall(display_string2, pos + offset + Vector2.up * 18f - Vector2.right * POPUP_LEFT1, 1f, StringOffset.LEFT, hi, 800);
             
             offset.x = ai[8] * ai[8] * -SCR_SLIDE;
-            game.DrawQuadUI(pos + offset - Vector2.right * POPUP_LEFT2, 36, 36, hi, 1f, 9);
+            game.DrawQuadUI(pos + offset - Vector2.right * POPUP_LEFT2, 36, 36, hi, 1f, (int)AtlasIndex0.UI_UPGRADE);
         }
 
         public void DrawGotKey()
@@ -3306,18 +3306,18 @@ namespace Ralvelia
             Color hi = Color.Lerp(game.C_lightning0, game.C_lightning1, UnityEngine.Random.Range(0f, 1f));
 
             offset.x = ai[0] * ai[0] * -SCR_SLIDE;
-            DrawSlantBarOutline(pos + offset, TRAIL_W, 44 + game.pulse4 * 3, hi, 1f - game.pulse4 / RGame.TAU_F);
-            DrawSlantBorder(pos + offset, TRAIL_W, CN_ITEM_H, 4, game.C_lightning4, hi, 1f);
+            DrawSlantBarOutline(pos + offset, 600f, 44 + game.pulse4 * 3, hi, 1f - game.pulse4 / RGame.TAU_F);
+            DrawSlantBorder(pos + offset, 600f, 40f, 4, game.C_lightning4, hi, 1f);
 
             offset.x = ai[4] * ai[4] * SCR_SLIDE;
-            DrawStringSmallShadow(game.LS("KEY_ACQUIRED"), pos + offset - Vector2.up * CN_ITEM_H2 - Vector2.right * POPUP_LEFT1, 1.2f, StringOffset.LEFT, game.C_lightning1, game.C_lightning3);
+            DrawStringSmallShadow(game.LS("KEY_ACQUIRED"), pos + offset - Vector2.up * 18f - Vector2.right * POPUP_LEFT1, 1.2f, StringOffset.LEFT, game.C_lightning1, game.C_lightning3);
 
             offset.x = ai[7] * ai[7] * SCR_SLIDE;
-            DrawStringSmall(game.Quest2KeyCount(), pos + offset + Vector2.up * CN_ITEM_H2 - Vector2.right * POPUP_LEFT1, 1f, StringOffset.LEFT, hi);
+            DrawStringSmall(game.Quest2KeyCount(), pos + offset + Vector2.up * 18f - Vector2.right * POPUP_LEFT1, 1f, StringOffset.LEFT, hi);
 
             offset.x = ai[8] * ai[8] * -SCR_SLIDE;
-            game.DrawQuadUI(pos + offset - Vector2.right * POPUP_LEFT2, 34, 34, game.C_lightning1, 1f, 5);
-            game.DrawQuadUI(pos + offset - Vector2.right * POPUP_LEFT2, 24, 24, hi, 1f, 81);
+            game.DrawQuadUI(pos + offset - Vector2.right * POPUP_LEFT2, 34, 34, game.C_lightning1, 1f, (int)AtlasIndex0.RING_THICK);
+            game.DrawQuadUI(pos + offset - Vector2.right * POPUP_LEFT2, 24, 24, hi, 1f, (int)AtlasIndex0.KEY1);
         }
 
         public void DrawQuest2Intro()
@@ -3329,19 +3329,19 @@ namespace Ralvelia
             game.DrawQuadUI(position, 640, 480, game.C_black, alpha * 0.8f);
 
             offset.x = ai[0] * ai[0] * -SCR_SLIDE;
-            game.DrawQuadUI(pos + offset, TRAIL_W, HELP_SZ, hi);
+            game.DrawQuadUI(pos + offset, 600f, 124f, hi);
 
             if (alpha < 1f)
             {
                 offset.x = ai[1] * ai[1] * -SCR_SLIDE;
-                game.DrawQuadUI(pos + offset, TRAIL_W, HELP_SZ - 4f, game.C_lightning2);
+                game.DrawQuadUI(pos + offset, 600f, 120f, game.C_lightning2);
                 offset.x = ai[2] * ai[2] * -SCR_SLIDE;
-                game.DrawQuadUI(pos + offset, TRAIL_W, HELP_SZ - 4f, game.C_lightning3);
+                game.DrawQuadUI(pos + offset, 600f, 120f, game.C_lightning3);
             }
 
 
             offset.x = ai[3] * ai[3] * -SCR_SLIDE;
-            game.DrawQuadUI(pos + offset, TRAIL_W, HELP_SZ - 4f, game.C_lightning4);
+            game.DrawQuadUI(pos + offset, 600f, 120f, game.C_lightning4);
 
             offset.x = ai[2] * ai[2] * SCR_SLIDE;
             pos.y -= 100;
@@ -3357,7 +3357,7 @@ namespace Ralvelia
             DrawSlantBar(pos + offset, SCR_W, 4, game.C_lightning2, 1f);
 
             Color color = game.C_lightning0;
-            pos.y += CP_DOWN;
+            pos.y += 28f;
             pos.x -= 400;
             offset.x = ai[6] * ai[6] * SCR_SLIDE;
             DrawStringSmall(game.LS("QUEST2_DESC1"), pos + offset, 1f, StringOffset.LEFT, color, 940);
@@ -3371,7 +3371,7 @@ namespace Ralvelia
             DrawStringSmall(game.LS("QUEST2_DESC3"), pos + offset, 1f, StringOffset.LEFT, color, 940);
 
             pos.x = position.x;
-            pos.y += CP_DOWN;
+            pos.y += 28f;
             offset.x = ai[3] * ai[3] * -SCR_SLIDE;
             DrawSlantBar(pos + offset, SCR_W, 4, game.C_lightning2, 1f);
 
@@ -3389,19 +3389,19 @@ namespace Ralvelia
 
             game.DrawQuadUI(position, 640, 480, game.C_black, alpha * 0.8f);
             offset.x = ai[0] * ai[0] * -SCR_SLIDE;
-            game.DrawQuadUI(pos + offset, TRAIL_W, HELP_SZ, hi);
+            game.DrawQuadUI(pos + offset, 600f, 124f, hi);
 
             if (alpha < 1f)
             {
                 offset.x = ai[1] * ai[1] * -SCR_SLIDE;
-                game.DrawQuadUI(pos + offset, TRAIL_W, HELP_SZ - 4f, game.C_lightning2);
+                game.DrawQuadUI(pos + offset, 600f, 120f, game.C_lightning2);
                 offset.x = ai[2] * ai[2] * -SCR_SLIDE;
-                game.DrawQuadUI(pos + offset, TRAIL_W, HELP_SZ - 4f, game.C_lightning3);
+                game.DrawQuadUI(pos + offset, 600f, 120f, game.C_lightning3);
             }
 
 
             offset.x = ai[3] * ai[3] * -SCR_SLIDE;
-            game.DrawQuadUI(pos + offset, TRAIL_W, HELP_SZ - 4f, game.C_lightning4);
+            game.DrawQuadUI(pos + offset, 600f, 120f, game.C_lightning4);
 
             offset.x = ai[2] * ai[2] * SCR_SLIDE;
             pos.y -= 100;
@@ -3412,7 +3412,7 @@ namespace Ralvelia
             DrawSlantBar(pos + offset, SCR_W, 22, game.C_lightning0, 1f);
             DrawStringSmall(game.LS("QUEST2_DEFEATED"), pos + offset - Vector2.up * 1.5f, 1.2f, StringOffset.CENTER, game.C_lightning5, 540 * 2);
 
-            pos.y += CN_ITEM_H;
+            pos.y += 40f;
             offset.x = ai[5] * ai[5] * -SCR_SLIDE;
             DrawSlantBar(pos + offset, SCR_W, 4, game.C_lightning2, 1f);
 
@@ -3437,14 +3437,14 @@ namespace Ralvelia
             Color hi = Color.Lerp(game.C_lightning0, game.C_lightning1, UnityEngine.Random.Range(0f, 1f));
 
             offset.x = ai[0] * ai[0] * -SCR_SLIDE;
-            DrawSlantBarOutline(pos + offset, TRAIL_W, 44 + game.pulse4 * 3, hi, 1f - game.pulse4 / RGame.TAU_F);
-            DrawSlantBorder(pos + offset, TRAIL_W, CN_ITEM_H, 4, game.C_lightning4, hi, 1f);
+            DrawSlantBarOutline(pos + offset, 600f, 44 + game.pulse4 * 3, hi, 1f - game.pulse4 / RGame.TAU_F);
+            DrawSlantBorder(pos + offset, 600f, 40f, 4, game.C_lightning4, hi, 1f);
 
             offset.x = ai[4] * ai[4] * SCR_SLIDE;
-            DrawStringSmallShadow(game.LS("QUEST2_NAME"), pos + offset - Vector2.up * CN_ITEM_H2, 1.2f, StringOffset.CENTER, game.C_lightning1, game.C_lightning3);
+            DrawStringSmallShadow(game.LS("QUEST2_NAME"), pos + offset - Vector2.up * 18f, 1.2f, StringOffset.CENTER, game.C_lightning1, game.C_lightning3);
 
             offset.x = ai[7] * ai[7] * SCR_SLIDE;
-            DrawStringSmall(display_string, pos + offset + Vector2.up * CN_ITEM_H2, 1f, StringOffset.CENTER, hi, 540 * 2);
+            DrawStringSmall(display_string, pos + offset + Vector2.up * 18f, 1f, StringOffset.CENTER, hi, 540 * 2);
         }
 
         public void DrawGotBooster()
@@ -3455,14 +3455,14 @@ namespace Ralvelia
             Color hi = Color.Lerp(game.C_lightning2, game.C_lightning4, UnityEngine.Random.Range(0f, 1f));
 
             offset.x = ai[0] * ai[0] * -SCR_SLIDE;
-            DrawSlantBarOutline(pos + offset, TRAIL_W, 44 + game.pulse4*3, hi, 1f - game.pulse4/RGame.TAU_F);
-            DrawSlantBorder(pos + offset, TRAIL_W, CN_ITEM_H, 4, game.C_lightning0, hi, 1f);
+            DrawSlantBarOutline(pos + offset, 600f, 44 + game.pulse4*3, hi, 1f - game.pulse4/RGame.TAU_F);
+            DrawSlantBorder(pos + offset, 600f, 40f, 4, game.C_lightning0, hi, 1f);
 
             offset.x = ai[4] * ai[4] * SCR_SLIDE;
-            DrawStringSmallShadow(game.LS("GOT_BOOSTER"), pos + offset - Vector2.up * CN_ITEM_H2 - Vector2.right * POPUP_LEFT1, 1.2f, StringOffset.LEFT, game.C_lightning3, game.C_lightning1);
+            DrawStringSmallShadow(game.LS("GOT_BOOSTER"), pos + offset - Vector2.up * 18f - Vector2.right * POPUP_LEFT1, 1.2f, StringOffset.LEFT, game.C_lightning3, game.C_lightning1);
             
             offset.x = ai[7] * ai[7] * SCR_SLIDE;
-            DrawStringSmall(display_string, pos + offset + Vector2.up * CN_ITEM_H2 - Vector2.right * POPUP_LEFT1, 1f, StringOffset.LEFT, hi, 800);
+            DrawStringSmall(display_string, pos + offset + Vector2.up * 18f - Vector2.right * POPUP_LEFT1, 1f, StringOffset.LEFT, hi, 800);
             offset.x = ai[8] * ai[8] * -SCR_SLIDE;
             game.DrawQuadUI(pos + offset - Vector2.right * POPUP_LEFT2, 36, 36, hi, 1f, tex_index);
         }
@@ -3473,11 +3473,11 @@ namespace Ralvelia
             Vector2 offset = Vector2.zero;
 
             offset.x = ai[0] * ai[0] * -SCR_SLIDE;
-            DrawSlantBorder(pos + offset, TRAIL_W, CN_ITEM_H, 4, game.C_ui_fg0, game.C_ui_fg2, 1f);
+            DrawSlantBorder(pos + offset, 600f, 40f, 4, game.C_ui_fg0, game.C_ui_fg2, 1f);
             offset.x = ai[4] * ai[4] * SCR_SLIDE;
-            DrawStringSmallShadow(display_string, pos + offset - Vector2.up * CN_ITEM_H2 - Vector2.right * POPUP_LEFT1, 1.2f, StringOffset.LEFT, game.C_ui_hi3, game.C_ui_fg1);
+            DrawStringSmallShadow(display_string, pos + offset - Vector2.up * 18f - Vector2.right * POPUP_LEFT1, 1.2f, StringOffset.LEFT, game.C_ui_hi3, game.C_ui_fg1);
             offset.x = ai[7] * ai[7] * SCR_SLIDE;
-            DrawStringSmall(display_string2, pos + offset + Vector2.up * CN_ITEM_H2 - Vector2.right * POPUP_LEFT1, 1, StringOffset.LEFT, game.C_ui_fg3, 800);
+            DrawStringSmall(display_string2, pos + offset + Vector2.up * 18f - Vector2.right * POPUP_LEFT1, 1, StringOffset.LEFT, game.C_ui_fg3, 800);
             offset.x = ai[8] * ai[8] * -SCR_SLIDE;
             game.DrawQuadUI(pos + offset - Vector2.right * POPUP_LEFT2, 36, 36, game.C_ui_fg3, 1f, counter1);
         }
@@ -3490,8 +3490,8 @@ namespace Ralvelia
             Color hi = Color.Lerp(game.C_ui_hi1, game.C_ui_hi2, UnityEngine.Random.Range(0f, 1f));
 
             offset.x = ai[0] * ai[0] * -SCR_SLIDE;
-            DrawSlantBarOutline(pos + offset, TRAIL_W, 44 + game.pulse4 * 3, hi, 1f - game.pulse4 / RGame.TAU_F);
-            DrawSlantBorder(pos + offset, TRAIL_W, CN_ITEM_H, 4, game.C_ui_bg2, hi, 1f);
+            DrawSlantBarOutline(pos + offset, 600f, 44 + game.pulse4 * 3, hi, 1f - game.pulse4 / RGame.TAU_F);
+            DrawSlantBorder(pos + offset, 600f, 40f, 4, game.C_ui_bg2, hi, 1f);
 
             if (display_string == string.Empty)
             {
@@ -3501,10 +3501,10 @@ namespace Ralvelia
             else
             {
                 offset.x = ai[4] * ai[4] * SCR_SLIDE;
-                DrawStringSmallShadow(display_string, pos + offset - Vector2.up * CN_ITEM_H2 - Vector2.right * POPUP_LEFT1, 1.2f, StringOffset.LEFT, game.C_ui_hi3, game.C_ui_fg1);
+                DrawStringSmallShadow(display_string, pos + offset - Vector2.up * 18f - Vector2.right * POPUP_LEFT1, 1.2f, StringOffset.LEFT, game.C_ui_hi3, game.C_ui_fg1);
 
                 offset.x = ai[7] * ai[7] * SCR_SLIDE;
-                DrawStringSmall(display_string2, pos + offset + Vector2.up * CN_ITEM_H2 - Vector2.right * POPUP_LEFT1, 1, StringOffset.LEFT, hi, 800);
+                DrawStringSmall(display_string2, pos + offset + Vector2.up * 18f - Vector2.right * POPUP_LEFT1, 1, StringOffset.LEFT, hi, 800);
             }
             
 
@@ -3534,19 +3534,19 @@ namespace Ralvelia
         }
 
 
-        public void DrawSlantBarOutline(Vector2 pos, float w, float h, Color c, float a, int tex = 23)
+        public void DrawSlantBarOutline(Vector2 pos, float w, float h, Color c, float a, int tex = (int)AtlasIndex0.SLANT_OUTLINE1)
         {
             c.a = a;
             game.DrawQuadBarHorizontal(pos, h, h, w * 2, c, tex);
         }
         
-        public void DrawSlantBar(Vector2 pos, float w, float h, Color c, float a, int tex = 8)
+        public void DrawSlantBar(Vector2 pos, float w, float h, Color c, float a, int tex = (int)AtlasIndex0.SLANT2)
         {
             c.a = a;
             game.DrawQuadBarHorizontal(pos, h, h, w*2, c, tex);
         }
 
-        public void DrawSlantBorder(Vector2 pos, float w, float h, float oh, Color c, Color c2, float a, int tex = 8)
+        public void DrawSlantBorder(Vector2 pos, float w, float h, float oh, Color c, Color c2, float a, int tex = (int)AtlasIndex0.SLANT2)
         {
             c2.a = a;
             game.DrawQuadBarHorizontal(pos, h + oh, h + oh, (w * 2) + oh*0.5f, c2, tex);
@@ -3554,7 +3554,7 @@ namespace Ralvelia
             game.DrawQuadBarHorizontal(pos, h, h, w * 2, c, tex);
         }
 
-        public void DrawSlantSplit(Vector2 pos, float gap, float lw, float rw, float h, Color c, float a, int tex = 8)
+        public void DrawSlantSplit(Vector2 pos, float gap, float lw, float rw, float h, Color c, float a, int tex = (int)AtlasIndex0.SLANT2)
         {
             DrawSlantBar(pos - Vector2.right * (gap + lw), lw, h, c, a, tex);
             DrawSlantBar(pos + Vector2.right * (gap + rw), rw, h, c, a, tex);
@@ -3562,8 +3562,8 @@ namespace Ralvelia
 
         public void DrawSlantSplitTab(Vector2 pos, float gap, float lw, float rw, float h, Color c, float a)
         {
-            DrawSlantBar(pos - Vector2.right * (gap + lw), lw, h, c, a, 8);
-            DrawSlantBar(pos + Vector2.right * (gap + rw), rw, h, c, a, 26);
+            DrawSlantBar(pos - Vector2.right * (gap + lw), lw, h, c, a, (int)AtlasIndex0.SLANT2);
+            DrawSlantBar(pos + Vector2.right * (gap + rw), rw, h, c, a, (int)AtlasIndex0.SLANT_BOTH1);
         }
 
         public void DrawStringLargeShadow(string s, Vector2 pos, float scale, StringOffset so, Color c1, Color c2, float width_limit = -1f, float y_scale = 0.8f)

@@ -189,7 +189,7 @@ namespace Ralvelia.Tests
 			h.Frames(6, KeyCode.W); // the new key drives the menu at once
 			Assert.Equal(0, h.game.menu_selection);
 
-			Click(h, -250f, -178f + 73f * 2f + UIElement.SMALL_STRING - 32f); // exit
+			Click(h, -250f, -178f + 73f * 2f + 15f - 32f); // exit
 			h.Frames(5);
 			Assert.Equal(2, h.game.sub_state);
 			h.Frames(6, KeyCode.Escape); // cancels
