@@ -1284,7 +1284,6 @@ namespace Ralvelia
         public void DrawSimpleOption(Vector2 pos, string s, bool highlight)
         {
             Color light = game.C_ui_bg1;
-            Color dark = game.C_ui_bg2;
             Color txt_hi = game.C_ui_hi3;
 
             game.DrawQuadBarHorizontal(pos, 41, 41, 400, highlight ? game.C_ui_bg3 : light, (int)AtlasIndex0.BOX2_OUTLINE);
@@ -1936,24 +1935,19 @@ namespace Ralvelia
         {
             Vector2 offset = Vector2.right * (ai[a_idx] * ai[a_idx] * -SCR_SLIDE);
 
-            Color light, dark;
+            Color light;
             if (highlight)
             {
                 light = Color.Lerp(game.C_ui_hi1, game.C_ui_hi2, UnityEngine.Random.Range(0.5f, 1f));
-                dark = game.C_ui_bg3;
             }
             else
             {
                 light = active ? game.C_ui_fg4 : game.C_ui_fg3;
-                dark = game.C_ui_fg1;
             }
 
             DrawSlantBorder(pos + offset, BOOSTER_ITEM_W, BC_W, 4, active ? game.C_ui_fg3 : game.C_ui_fg0, active ? game.C_ui_hi3 : game.C_ui_fg1, 1f);
 
             offset.x = ai[a_idx+1] * ai[a_idx+1] * -SCR_SLIDE;
-
-            float w = 240f;
-            float gap = (SCR_W - w) * 0.5f;
 
             //left
             DrawSlantBar(pos + offset - Vector2.right * (300f), 96, 28f, light, 1f);
@@ -2148,10 +2142,9 @@ namespace Ralvelia
             Vector2 pos = position;
             Vector2 offset = Vector2.zero;
 
-            int idx = 0;
             float hgt = 160f;
 
-            offset.x = ai[idx] * ai[idx] * ai[idx] * SCR_SLIDE;
+            offset.x = ai[0] * ai[0] * ai[0] * SCR_SLIDE;
             game.DrawQuadUI(pos + offset, SCR_W, hgt, game.C_ui_bg0);
 
             game.DrawQuadUI(pos + offset - Vector2.up * (hgt + 2), SCR_W, 2, game.C_ui_hi3);
@@ -2243,9 +2236,8 @@ namespace Ralvelia
         public void DrawPauseStatus()
         {
             Vector2 pos = position;
-            Vector2 offset = Vector2.right;
+            Vector2 offset = Vector2.right * (ai[7] * ai[7] * -SCR_SLIDE);
 
-            offset = Vector2.right * (ai[7] * ai[7] * -SCR_SLIDE);
             pos.x -= 420;
             pos.y -= 166;
             DrawGirlPortrait(pos + offset, PPGirl.BUTTERCUP);
@@ -2489,7 +2481,7 @@ namespace Ralvelia
         public void DrawBoosterSelectItem(Vector2 pos, int i)
         {
             Vector2 offset = Vector2.zero;
-            Color color = game.C_ui_fg2;
+            Color color;
             offset.x = ai[i + 1] * ai[i + 1] * -SCR_SLIDE;
             bool hi = SelectAndDrawBoosterItem(pos, i + 10, i, game.player.booster_active[i]);
             pos.x -= 148;
@@ -2619,7 +2611,6 @@ namespace Ralvelia
 
         public void DrawHelpPopup()
         {
-            Vector2 pos = position;
             DrawPopup2LineAlt(position, display_string, display_string2);
         }
 
@@ -2848,7 +2839,6 @@ namespace Ralvelia
                 game.title_scl = 0.315f;
                 game.title_draw = true;
             }
-            offset.x = ai[6] * ai[6] * ai[6] * SCR_SLIDE;
 
             pos.y += 45;
             pos.x = position.x;
@@ -2870,9 +2860,6 @@ namespace Ralvelia
 
             SelectAndDrawSmallItem(game.LS("MENU_OPTIONS"), pos + Vector2.right * -240, 2, false, 7);
             SelectAndDrawSmallItem(game.LS("MENU_EXIT"), pos + Vector2.right * (240f), 3, false, 6);
-
-            pos.y = RGame.UI_TOP + 24;
-            pos.x = position.x - 408;
 
             if(game.game_state != RGame.GameState.GS_MAIN_MENU)
             {
