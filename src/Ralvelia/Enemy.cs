@@ -102,11 +102,11 @@ namespace Ralvelia
 			}
 		}
 
-		// kind, parts, hit points and body; b: appears with the spawn effect
-		public void Create(int n, bool b)
+		// kind, parts, hit points and body
+		public void Create(int n, bool spawn_effect)
 		{
 			face_variant = variant % 11;
-			spawn_fx = b ? 1f : 0f;
+			spawn_fx = spawn_effect ? 1f : 0f;
 			fire_timer = 1f + Random.Range(0f, 1f);
 			hop_timer = Random.Range(0f, 1f);
 			stun_timer = 0f;

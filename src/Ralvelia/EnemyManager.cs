@@ -20,9 +20,8 @@ namespace Ralvelia
 			}
 		}
 
-		// takes the first free slot; returns its index, or -1 if the pool is full. b: appears with the
-		// spawn effect
-		public int CreateEnemy(Vector2 pos, EnemyType t, int variant, bool b)
+		// takes the first free slot; returns its index, or -1 if the pool is full.
+		public int CreateEnemy(Vector2 pos, EnemyType t, int variant, bool spawn_effect)
 		{
 			for (int i = 0; i < MAX_ENEMIES; i++)
 			{
@@ -62,7 +61,7 @@ namespace Ralvelia
 				e.debug_text3 = "";
 
 				e.alive = true;
-				e.Create(i, b);
+				e.Create(i, spawn_effect);
 				return i;
 			}
 			return -1;

@@ -123,8 +123,8 @@ namespace Ralvelia
 		}
 
 		// placed at the start of a game, a load or a continue: at the room's save console if it has
-		// one, else at pos. A new game (not from_save) starts her fresh. b: show the spawn effect.
-		public void Create(Vector2 pos, bool b, bool from_save)
+		// one, else at pos. A new game (not from_save) starts her fresh.
+		public void Create(Vector2 pos, bool spawn_effect, bool from_save)
 		{
 			if (!from_save)
 			{
@@ -153,7 +153,7 @@ namespace Ralvelia
 			facing_right = true;
 			hit_points = hp_max;
 			power_points = pp_max;
-			spawn_fx = b ? 1f : 0f;
+			spawn_fx = spawn_effect ? 1f : 0f;
 			Spawn();
 		}
 

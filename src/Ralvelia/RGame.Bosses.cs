@@ -78,9 +78,9 @@ namespace Ralvelia
 		/// <summary>
 		/// The movie after a boss: the inverse of MovieUpdate's GiveBossMessage choice.
 		/// </summary>
-		public int BossMovie(int b)
+		public int BossMovie(int boss)
 		{
-			switch (b)
+			switch (boss)
 			{
 				case 1: return 1;
 				case 5: return 2;

@@ -811,11 +811,11 @@ public partial class RGame{
 		LoadLanguageTexture(-1);
 	}
 
-	public string LanguageName(int i = -1){
-		if(i == -1){
-			i = opt_language;
+	public string LanguageName(int language = -1){
+		if(language == -1){
+			language = opt_language;
 		}
-		switch(i){
+		switch(language){
 		default:
 			return "LANG_ENGLISH";
 		case 1:
@@ -840,11 +840,11 @@ public partial class RGame{
 			return "LANG_KOREAN";
 		}
 	}
-	public string LanguageFile(int i = -1){
-		if(i == -1){
-			i = opt_language;
+	public string LanguageFile(int language = -1){
+		if(language == -1){
+			language = opt_language;
 		}
-		switch(i){
+		switch(language){
 		default:
 			return "english";
 		case 1:
@@ -869,9 +869,9 @@ public partial class RGame{
 			return "korean";
 		}
 	}
-	public void LoadLanguageTexture(int i = -1){
-		if(i == -1){
-			i = opt_language;
+	public void LoadLanguageTexture(int language = -1){
+		if(language == -1){
+			language = opt_language;
 		}
 
 		// Position is reset on each call so that the Chinese offset below does not carry over to
@@ -880,7 +880,7 @@ public partial class RGame{
 		title_tex.y = 495f;
 
 		string str;
-		switch(i){
+		switch(language){
 		default:
 			str = "title_english";
 		break;
@@ -1055,11 +1055,11 @@ public partial class RGame{
 		MenuUpdate();
 	}
 
-	public string StickSizeName(int i = -1){
-		if(i == -1){
-			i = opt_vc_size;
+	public string StickSizeName(int size = -1){
+		if(size == -1){
+			size = opt_vc_size;
 		}
-		switch(i){
+		switch(size){
 		default:
 			return "MENU_LOW";
 		case 1:
