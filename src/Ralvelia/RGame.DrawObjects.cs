@@ -23,7 +23,7 @@ public partial class RGame {
             // change in one branch needs the matching change in the other.
             if (curr.facing_right) {
                 dpos.x += 0.78f;
-                DrawQuadUIRotatedMaybeFlip(dpos, 0.88f, 2.8f, 0.0f, C_door1, 1.0f, 67, true);
+                DrawQuadUIRotatedMaybeFlip(dpos, 0.88f, 2.8f, 0.0f, C_door1, 1.0f, (int)AtlasIndex1.DOOR_HINGE1, true);
                 // The lock pieces sit 2.8 above and 2.8 below the door and spin in opposite
                 // directions by lock_anim squared times pi, so they start slowly and speed up. For
                 // example, lock_anim 0.5 turns them by a quarter of pi. The right-facing pair adds
@@ -31,20 +31,20 @@ public partial class RGame {
                 if (curr.lock_anim > 0) {
                     dpos.x -= 0.5f;
                     dpos.y += 2.8f;
-                    DrawQuadUIRotated(dpos, 2.2f, 2.2f, Mathf.PI+curr.lock_anim*curr.lock_anim*-Mathf.PI, C_door1, 1.0f, 72);
+                    DrawQuadUIRotated(dpos, 2.2f, 2.2f, Mathf.PI+curr.lock_anim*curr.lock_anim*-Mathf.PI, C_door1, 1.0f, (int)AtlasIndex1.DOOR_LOCK1);
                     dpos.y -= 2.8f*2.0f;
-                    DrawQuadUIRotated(dpos, 2.2f, 2.2f, Mathf.PI+curr.lock_anim*curr.lock_anim*Mathf.PI, C_door1, 1.0f, 72);
+                    DrawQuadUIRotated(dpos, 2.2f, 2.2f, Mathf.PI+curr.lock_anim*curr.lock_anim*Mathf.PI, C_door1, 1.0f, (int)AtlasIndex1.DOOR_LOCK1);
                 }
             }
             else {
                 dpos.x -= 0.78f;
-                DrawQuadUI(dpos, 0.88f, 2.8f, C_door1, 1.0f, 67);
+                DrawQuadUI(dpos, 0.88f, 2.8f, C_door1, 1.0f, (int)AtlasIndex1.DOOR_HINGE1);
                 if (curr.lock_anim > 0) {
                     dpos.x += 0.5f;
                     dpos.y += 2.8f;
-                    DrawQuadUIRotated(dpos, 2.2f, 2.2f, curr.lock_anim*curr.lock_anim*Mathf.PI, C_door1, 1.0f, 72);
+                    DrawQuadUIRotated(dpos, 2.2f, 2.2f, curr.lock_anim*curr.lock_anim*Mathf.PI, C_door1, 1.0f, (int)AtlasIndex1.DOOR_LOCK1);
                     dpos.y -= 2.8f*2.0f;
-                    DrawQuadUIRotated(dpos, 2.2f, 2.2f, curr.lock_anim*curr.lock_anim*-Mathf.PI, C_door1, 1.0f, 72);
+                    DrawQuadUIRotated(dpos, 2.2f, 2.2f, curr.lock_anim*curr.lock_anim*-Mathf.PI, C_door1, 1.0f, (int)AtlasIndex1.DOOR_LOCK1);
                 }
             }
             
@@ -60,7 +60,7 @@ public partial class RGame {
             float dw = 0.3f * (1.0f - curr.open_anim*0.5f);
             dpos.x += curr.facing_right ? dw : -dw;
             
-            DrawQuadUI(dpos, dw+0.07f, curr.size, C_door1, 1.0f, 68);
+            DrawQuadUI(dpos, dw+0.07f, curr.size, C_door1, 1.0f, (int)AtlasIndex1.DOOR_SIDE1);
             
             // light leaking
             if (curr.open_anim > 0.0f) {
@@ -68,9 +68,9 @@ public partial class RGame {
                 // the two glows sit either side of the panel. Save doors use a separate texture
                 // for the second glow.
                 dpos.x += curr.facing_right ? dw : -dw;
-                DrawQuadUI(dpos, curr.open_anim*5.0f, curr.size, C_door1, 1.0f, 71);
+                DrawQuadUI(dpos, curr.open_anim*5.0f, curr.size, C_door1, 1.0f, (int)AtlasIndex1.DOOR_ROUND2);
                 dpos.x -= (curr.facing_right ? dw : -dw)*2.0f;
-                DrawQuadUI(dpos, curr.open_anim*5.0f, curr.size, C_door1, 1.0f, curr.save_door ? 70 : 69);
+                DrawQuadUI(dpos, curr.open_anim*5.0f, curr.size, C_door1, 1.0f, curr.save_door ? (int)AtlasIndex1.DOOR_ROUND1S : (int)AtlasIndex1.DOOR_ROUND1);
             }
                
         }
@@ -108,27 +108,27 @@ public partial class RGame {
                         
                         // A door that needs more keys than the player holds shows a flickering key
                         // count. Once enough keys are held, the count turns dark. The sprite index
-                        // is 99 plus the required count, so a sprite must exist for every count a
-                        // door can ask for.
+                        // is DOORNUM_0 plus the required count, so a sprite must exist for every
+                        // count a door can ask for.
                         if (curr.keys > num_keys) {
                             Color ck = Color.Lerp(C_lightning1, C_lightning3, Random.Range(0.0f, 1.0f));
-                            DrawSpriteUI(poskey, 0.04f, 0.04f, ck, Random.Range(0.7f, 0.9f), 99+curr.keys);
+                            DrawSpriteUI(poskey, 0.04f, 0.04f, ck, Random.Range(0.7f, 0.9f), (int)AtlasIndex1.DOORNUM_0+curr.keys);
                         }
                         else {
-                            DrawSpriteUI(poskey, 0.04f, 0.04f, C_black, LINE_FADE, 99+curr.keys);
+                            DrawSpriteUI(poskey, 0.04f, 0.04f, C_black, 0.2f, (int)AtlasIndex1.DOORNUM_0+curr.keys);
                         }
                     }
                     
                     if (curr.warp) {
                         Color c3 = Color.Lerp(C_warp0, C_warp1, Random.Range(0.0f, 1.0f));
-                        DrawQuadUI(curr.position, Random.Range(2.5f, 3.0f), Random.Range(6f, 6.5f), c3, Random.Range(BG2_ALPHA, 0.45f), 14);
+                        DrawQuadUI(curr.position, Random.Range(2.5f, 3.0f), Random.Range(6f, 6.5f), c3, Random.Range(0.35f, 0.45f), 14);
                         c3 = Color.Lerp(C_warp1, C_warp3, Random.Range(0.0f, 1.0f));
-                        DrawQuadUI(curr.position, Random.Range(0.5f, 0.7f), Random.Range(5.5f, 6f), c3, Random.Range(0.7f, TAIL_CORNER_MIN_SQ) + curr.open_anim*LINE_FADE, 15);
+                        DrawQuadUI(curr.position, Random.Range(0.5f, 0.7f), Random.Range(5.5f, 6f), c3, Random.Range(0.7f, 0.8f) + curr.open_anim*0.2f, 15);
                         // The innermost warp beam is drawn only while the door opens. Its alpha
                         // scales with open_anim, so it fades in from nothing.
                         if (curr.open_anim > 0) {
                             c3 = Color.Lerp(C_warp2, C_warp4, Random.Range(0.0f, 1.0f));
-                            DrawQuadUI(curr.position, Random.Range(0.3f, 0.5f), Random.Range(7.5f, GRID_SZ), c3, Random.Range(TAIL_CORNER_MIN_SQ, 1f)*curr.open_anim, 33);
+                            DrawQuadUI(curr.position, Random.Range(0.3f, 0.5f), Random.Range(7.5f, 10f), c3, Random.Range(0.8f, 1f)*curr.open_anim, 33);
                         }
                     }
                     
@@ -142,7 +142,7 @@ public partial class RGame {
                 float s_heart = curr.size*1.0f;
                 Color c_heart = Color.Lerp(C_heart0, C_heart1, Random.Range(0.0f, 1.0f));
                 // sub_type 1 swaps the outer layer to texture 55.
-                DrawQuadUI(curr.position, s_heart, s_heart, c_heart, Random.Range(TAIL_CORNER_MIN_SQ, 1.0f), curr.sub_type == 1 ? 55 : 19);
+                DrawQuadUI(curr.position, s_heart, s_heart, c_heart, Random.Range(0.8f, 1.0f), curr.sub_type == 1 ? 55 : 19);
                 s_heart = curr.size*0.825f;
                 c_heart = Color.Lerp(C_heart2, C_heart3, Random.Range(0.0f, 1.0f));
                 DrawQuadUI(curr.position, s_heart, s_heart, c_heart, 1.0f, 43);
@@ -154,7 +154,7 @@ public partial class RGame {
             {
                 float s_fire = curr.size*1.0f;
                 Color c_fire = Color.Lerp(C_fire1, C_fire2, Random.Range(0.0f, 1.0f));
-                DrawQuadUI(curr.position, s_fire, s_fire, c_fire, Random.Range(TAIL_CORNER_MIN_SQ, 1.0f), curr.sub_type == 1 ? 55 : 19);
+                DrawQuadUI(curr.position, s_fire, s_fire, c_fire, Random.Range(0.8f, 1.0f), curr.sub_type == 1 ? 55 : 19);
                 c_fire = Color.Lerp(C_fire2, C_fire3, Random.Range(0.0f, 1.0f));
                 s_fire = curr.size*0.875f;
                 DrawQuadUI(curr.position, s_fire, s_fire, c_fire, 1.0f, 48);
@@ -173,7 +173,7 @@ public partial class RGame {
                 DrawQuadUI(curr.position, s_fire, s_fire, c_fire, 1.0f, curr.tex_index);
                 c_fire = Color.Lerp(C_lightning3, C_lightning1, Random.Range(0.0f, 1.0f));
                 s_fire = curr.size*1.3f;
-                DrawQuadUI(curr.position, s_fire, s_fire, c_fire, 1.0f, NUM_ATLASES);
+                DrawQuadUI(curr.position, s_fire, s_fire, c_fire, 1.0f, (int)AtlasIndex1.RING_THIN);
                 }
                 
             break;
@@ -185,12 +185,12 @@ public partial class RGame {
                 float s_fire = curr.size*1.0f;
                 Color c_fire = Color.Lerp(C_upgrade0, C_upgrade1, Random.Range(0.0f, 1.0f));
                 DrawQuadUI(curr.position, s_fire, s_fire, c_fire, 1.0f, 19);
-                s_fire = curr.size*TAIL_CORNER_MIN_SQ;
+                s_fire = curr.size*0.8f;
                 c_fire = Color.Lerp(C_upgrade3, C_upgrade4, Random.Range(0.0f, 1.0f));
                 DrawQuadUI(curr.position, s_fire, s_fire, c_fire, 1.0f, 46);
                 c_fire = Color.Lerp(C_upgrade3, C_upgrade1, Random.Range(0.0f, 1.0f));
                 s_fire = curr.size*1.13f;
-                DrawQuadUI(curr.position, s_fire, s_fire, c_fire, 1.0f, NUM_ATLASES);
+                DrawQuadUI(curr.position, s_fire, s_fire, c_fire, 1.0f, (int)AtlasIndex1.RING_THIN);
                 }
                 
             break;
@@ -200,7 +200,7 @@ public partial class RGame {
             {
                 float s_fire = curr.size*0.675f;
                 Color c_fire = Color.Lerp(C_fire1, C_fire3, Random.Range(0.0f, 1.0f));
-                DrawQuadUI(curr.position, s_fire, s_fire, c_fire, Random.Range(TAIL_CORNER_MIN_SQ, 1.0f), 49);
+                DrawQuadUI(curr.position, s_fire, s_fire, c_fire, Random.Range(0.8f, 1.0f), 49);
                 c_fire = Color.Lerp(C_fire0, C_fire1, Random.Range(0.0f, 1.0f));
                 s_fire = curr.size*1.0f;
                 DrawQuadUI(curr.position, s_fire, s_fire, c_fire, 1.0f, 19);
@@ -212,7 +212,7 @@ public partial class RGame {
             {
                 float s_heart = curr.size*0.675f;
                 Color c_heart = Color.Lerp(C_heart1, C_heart3, Random.Range(0.0f, 1.0f));
-                DrawQuadUI(curr.position, s_heart, s_heart, c_heart, Random.Range(TAIL_CORNER_MIN_SQ, 1.0f), 47);
+                DrawQuadUI(curr.position, s_heart, s_heart, c_heart, Random.Range(0.8f, 1.0f), 47);
                 s_heart = curr.size*1.0f;
                 c_heart = Color.Lerp(C_heart0, C_heart1, Random.Range(0.0f, 1.0f));
                 DrawQuadUI(curr.position, s_heart, s_heart, c_heart, 1.0f, 19);
@@ -225,13 +225,13 @@ public partial class RGame {
                 {
                 float s_lit = curr.size*0.675f;
                 Color c_lit = Color.Lerp(C_lightning3, C_lightning1, Random.Range(0.0f, 1.0f));
-                DrawQuadUI(curr.position, s_lit, s_lit, c_lit, Random.Range(TAIL_CORNER_MIN_SQ, 1.0f), 51);
+                DrawQuadUI(curr.position, s_lit, s_lit, c_lit, Random.Range(0.8f, 1.0f), 51);
                 s_lit = curr.size*1.0f;
                 c_lit = Color.Lerp(C_lightning0, C_lightning1, Random.Range(0.0f, 1.0f));
                 DrawQuadUI(curr.position, s_lit, s_lit, c_lit, 1.0f, 19);
                 c_lit = Color.Lerp(C_lightning2, C_lightning3, Random.Range(0.0f, 1.0f));
                 s_lit = curr.size*1.1f;
-                DrawQuadUI(curr.position, s_lit, s_lit, c_lit, 1.0f, NUM_ATLASES);
+                DrawQuadUI(curr.position, s_lit, s_lit, c_lit, 1.0f, (int)AtlasIndex1.RING_THIN);
                 
                 // Off-screen marker for a moved collectible. It appears only beyond 40 units from
                 // the player and fades in over the next 10: 45 units gives alpha 0.5, and 50 or
@@ -276,7 +276,7 @@ public partial class RGame {
                 DrawQuadUI(curr.position, s_lit, s_lit, c_lit, 1.0f, 55);
                 s_lit = curr.size*0.7f;
                 c_lit = Color.Lerp(C_lightning0, C_lightning1, Random.Range(0.0f, 1.0f));
-                DrawQuadUI(curr.position, s_lit, s_lit, c_lit, Random.Range(TAIL_CORNER_MIN_SQ, 1.0f), 109);
+                DrawQuadUI(curr.position, s_lit, s_lit, c_lit, Random.Range(0.8f, 1.0f), (int)AtlasIndex1.KEY1);
                 s_lit = curr.size*1.05f;
                 c_lit = Color.Lerp(C_lightning1, C_lightning2, Random.Range(0.5f, 1.0f));
                 DrawQuadUI(curr.position, s_lit, s_lit, c_lit, 1.0f, 19);
@@ -292,10 +292,10 @@ public partial class RGame {
                 if (!curr.boss_hidden) {
                     float s_tentacle = curr.size*0.97f;
                     Color c_tentacle = Color.Lerp(C_lightning0, C_lightning1, Random.Range(0.0f, 1.0f));
-                    DrawQuadUI(curr.position, s_tentacle, s_tentacle, c_tentacle, Random.Range(0.7f, TAIL_CORNER_MIN_SQ), 50);
+                    DrawQuadUI(curr.position, s_tentacle, s_tentacle, c_tentacle, Random.Range(0.7f, 0.8f), 50);
                     s_tentacle = curr.size*0.9f;
                     c_tentacle = Color.Lerp(C_lightning1, C_lightning3, Random.Range(0.0f, 1.0f));
-                    DrawQuadUI(curr.position, s_tentacle, s_tentacle, c_tentacle, 1.0f, NUM_ATLASES);
+                    DrawQuadUI(curr.position, s_tentacle, s_tentacle, c_tentacle, 1.0f, (int)AtlasIndex1.RING_THIN);
                     s_tentacle = curr.size*0.75f;
                     c_tentacle = Color.Lerp(C_lightning1, C_lightning0, Random.Range(0.0f, 1.0f));
                     DrawQuadUI(curr.position, s_tentacle, s_tentacle, c_tentacle, Random.Range(0.6f, 1.0f), 73);
@@ -356,10 +356,10 @@ public partial class RGame {
             case ProjectileType.PLAYER_LASER:
             
                 c0 = Color.Lerp(curr.color1, curr.color4, Random.Range(0.0f, 1.0f));
-                DrawQuadUIRotated(curr.position, curr.width*2.5f, curr.height*1.5f, curr.rotation, c0, Random.Range(0.4f, TAIL_CORNER_MIN_SQ), 15);
+                DrawQuadUIRotated(curr.position, curr.width*2.5f, curr.height*1.5f, curr.rotation, c0, Random.Range(0.4f, 0.8f), 15);
                 
                 c1 = Color.Lerp(curr.color2, curr.color4, Random.Range(0.0f, 1.0f));
-                DrawQuadUIRotated(curr.position, curr.width*1.3f, curr.height*1.3f, curr.rotation, c1, Random.Range(0.7f, TAIL_CORNER_MIN_SQ), 34);
+                DrawQuadUIRotated(curr.position, curr.width*1.3f, curr.height*1.3f, curr.rotation, c1, Random.Range(0.7f, 0.8f), 34);
 
                 break;
             
@@ -367,7 +367,7 @@ public partial class RGame {
             case ProjectileType.PLAYER_FREEZE:
             
                 c0 = Color.Lerp(C_ice3, C_ice4, Random.Range(0.0f, 1.0f));
-                DrawQuadUIRotated(curr.position, curr.width*TAIL_CORNER_MIN_SQ, curr.height*TAIL_CORNER_MIN_SQ, curr.rotation, c0, Random.Range(TAIL_CORNER_MIN_SQ, 1f), 15);
+                DrawQuadUIRotated(curr.position, curr.width*0.8f, curr.height*0.8f, curr.rotation, c0, Random.Range(0.8f, 1f), 15);
                 break;
             
             
@@ -422,15 +422,15 @@ public partial class RGame {
                 
                 if (curr.boss > 0) {
                 Color c_tail = Color.Lerp(C_fire0, C_fire2, Random.Range(0.0f, 1.0f));
-                DrawQuadUIRotated(curr.position+tail_off, TAIL_CORNER_MIN_SQ*ep.sx, Random.Range(1.2f, 1.4f), ep.rot, c_tail, Random.Range(0.5f, 0.7f), 12);
+                DrawQuadUIRotated(curr.position+tail_off, 0.8f*ep.sx, Random.Range(1.2f, 1.4f), ep.rot, c_tail, Random.Range(0.5f, 0.7f), 12);
                 c_tail = Color.Lerp(C_fire1, C_fire3, Random.Range(0.0f, 1.0f));
-                DrawQuadUIRotated(curr.position+tail_off, 0.7f*ep.sx, Random.Range(TAIL_CORNER_MIN_SQ, 0.9f), ep.rot, c_tail, Random.Range(TAIL_CORNER_MIN_SQ, 1.0f), 15);
+                DrawQuadUIRotated(curr.position+tail_off, 0.7f*ep.sx, Random.Range(0.8f, 0.9f), ep.rot, c_tail, Random.Range(0.8f, 1.0f), 15);
                 }
                 else {
                 Color c_tail = Color.Lerp(C_fire0, C_fire2, Random.Range(0.0f, 1.0f));
                 DrawQuadUIRotated(curr.position+tail_off, 0.6f*ep.sx, Random.Range(1.0f, 1.2f), ep.rot, c_tail, Random.Range(0.5f, 0.7f), 12);
                 c_tail = Color.Lerp(C_fire1, C_fire3, Random.Range(0.0f, 1.0f));
-                DrawQuadUIRotated(curr.position+tail_off, 0.5f*ep.sx, Random.Range(0.7f, TAIL_CORNER_MIN_SQ), ep.rot, c_tail, Random.Range(TAIL_CORNER_MIN_SQ, 1.0f), 15);
+                DrawQuadUIRotated(curr.position+tail_off, 0.5f*ep.sx, Random.Range(0.7f, 0.8f), ep.rot, c_tail, Random.Range(0.8f, 1.0f), 15);
                 }
             }
             
@@ -453,8 +453,7 @@ public partial class RGame {
             
             Enemy curr = enemy_manager.enemy[i];
             
-            // Walks the first seven parts, so parts must hold at least seven entries.
-            for (int p=0; p<7; p++) {
+            for (int p=0; p<Enemy.NUM_PARTS; p++) {
             if (curr.parts[p].used) {
             
                 // Part 5 is tinted by face_variant and is not drawn once the enemy is thrown. The
@@ -490,7 +489,7 @@ public partial class RGame {
                                 Color c_tail = Color.Lerp(C_fire0, C_fire2, Random.Range(0.0f, 1.0f));
                                 DrawQuadUIRotated(curr.position+tail_off, 0.6f*ep.sx, Random.Range(1.0f, 1.2f), ep.rot, c_tail, Random.Range(0.5f, 0.7f), 12);
                                 c_tail = Color.Lerp(C_fire1, C_fire3, Random.Range(0.0f, 1.0f));
-                                DrawQuadUIRotated(curr.position+tail_off, 0.5f*ep.sx, Random.Range(0.7f, TAIL_CORNER_MIN_SQ), ep.rot, c_tail, Random.Range(TAIL_CORNER_MIN_SQ, 1.0f), 15);
+                                DrawQuadUIRotated(curr.position+tail_off, 0.5f*ep.sx, Random.Range(0.7f, 0.8f), ep.rot, c_tail, Random.Range(0.8f, 1.0f), 15);
                             }
                         }
                     }
@@ -499,7 +498,7 @@ public partial class RGame {
                     // A thrown enemy always glows fire-colored, and this overrides any damage
                     // flash.
                     if (curr.thrown) {
-                        c = Color.Lerp(c, C_fire1, Random.Range(LINE_FADE, 1.0f));
+                        c = Color.Lerp(c, C_fire1, Random.Range(0.2f, 1.0f));
                     }
                     else if (curr.damage_flash > 0) {
                         if (curr.damage_cold) {
@@ -520,10 +519,10 @@ public partial class RGame {
             if (curr.spawn_fx > 0) {
                 Color cfx = Color.Lerp(C_bad1, C_bad3, Random.Range(0.0f, 1.0f));
                 float sfx = (curr.size+0.75f)*curr.spawn_fx;
-                DrawQuadUI(curr.position, sfx, sfx, cfx, Random.Range(TAIL_CORNER_MIN_SQ, 1.0f), 15);
+                DrawQuadUI(curr.position, sfx, sfx, cfx, Random.Range(0.8f, 1.0f), 15);
                 cfx = Color.Lerp(C_bad2, C_bad4, Random.Range(0.0f, 1.0f));
                 sfx = curr.size+4.0f*curr.spawn_fx;
-                DrawQuadUI(curr.position, sfx, sfx, cfx, Random.Range(0.6f, TAIL_CORNER_MIN_SQ)*curr.spawn_fx, 13);
+                DrawQuadUI(curr.position, sfx, sfx, cfx, Random.Range(0.6f, 0.8f)*curr.spawn_fx, 13);
             }
             
             if (curr.boss > 0) {
@@ -534,18 +533,18 @@ public partial class RGame {
                     // PreviousQuadsOffset and PreviousQuadsRotate below. The four body quads are
                     // drawn in between.
                     int q_body = quadIndex;
-                    Color c_body = Color.Lerp(C_black, C_red_dark, Random.Range(TAIL_CORNER_MIN_SQ, 1.0f));
+                    Color c_body = Color.Lerp(C_black, C_red_dark, Random.Range(0.8f, 1.0f));
                     float s_body = curr.size*curr.b_ratio;
                     DrawQuadUI(curr.position, s_body, s_body, c_body, 1f, 1);
                     
                     s_body = curr.size*curr.b_ratio*0.0067f;
                     // Outside quest2 the boss sprite is plain white.
                     c_body = quest2 ? Color.Lerp(C_red, C_orange, Random.Range(0.0f, 1.0f)) : C_white;
-                    DrawSpriteUI(curr.position, s_body, s_body, c_body, Random.Range(0.7f, TAIL_CORNER_MIN_SQ), curr.b_tex);
+                    DrawSpriteUI(curr.position, s_body, s_body, c_body, Random.Range(0.7f, 0.8f), curr.b_tex);
                     
                     c_body = Color.Lerp(C_red_dark, C_orange, Random.Range(0.0f, 1.0f));
                     s_body = curr.size*curr.b_ratio;
-                    DrawQuadUI(curr.position, s_body, s_body, c_body, Random.Range(0.5f, TAIL_CORNER_MIN_SQ), 17);
+                    DrawQuadUI(curr.position, s_body, s_body, c_body, Random.Range(0.5f, 0.8f), 17);
                     s_body += 0.15f;
                     DrawQuadUI(curr.position, s_body, s_body, C_gray2, 0.9f, 18);
                     PreviousQuadsOffset(q_body, Vector2.up*curr.b_offset);
@@ -560,11 +559,11 @@ public partial class RGame {
                     
                     s_body = curr.size*curr.b_ratio*0.006f;
                     // The sprite jitters by up to 0.1 units each frame.
-                    DrawSpriteUI(curr.position+RGlobal.RandomUnitVector()*Random.Range(0.0f, 0.1f), s_body, s_body, C_white, Random.Range(0.5f, TAIL_CORNER_MIN_SQ), curr.b_tex);
+                    DrawSpriteUI(curr.position+RGlobal.RandomUnitVector()*Random.Range(0.0f, 0.1f), s_body, s_body, C_white, Random.Range(0.5f, 0.8f), curr.b_tex);
                     
                     c_body = Color.Lerp(C_bad2, C_bad3, Random.Range(0.0f, 1.0f));
                     s_body = curr.size*curr.b_ratio;
-                    DrawQuadUI(curr.position, s_body, s_body, c_body, Random.Range(0.5f, TAIL_CORNER_MIN_SQ), 17);
+                    DrawQuadUI(curr.position, s_body, s_body, c_body, Random.Range(0.5f, 0.8f), 17);
                 
                 }
                 
@@ -603,7 +602,7 @@ public partial class RGame {
                 DrawQuadUIRotated(curr.position, curr.size*0.5f, curr.size*0.5f, curr.rotation, C_red_dark, 1.0f, 11);
                 if (curr.turret) {
                     Vector2 pt = RGlobal.AngleToVector(curr.rot_fire)*curr.size*0.5f;
-                    DrawQuadUIRotated(curr.position+pt, curr.size*MENU_MINI_DELAY, curr.size*0.5f, curr.rot_fire, C_yellow, 1.0f, 11);
+                    DrawQuadUIRotated(curr.position+pt, curr.size*0.25f, curr.size*0.5f, curr.rot_fire, C_yellow, 1.0f, 11);
                 }
                 DrawStringAlignCenter("" + curr.type, curr.position, 0.7f, C_yellow, -1f);
             }

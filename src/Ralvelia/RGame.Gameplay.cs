@@ -152,7 +152,7 @@ namespace Ralvelia
 					break;
 				case 1:
 					ControllerMenu();
-					if (controller.PushedSelect(5))
+					if (controller.PushedSelect((int)OptionsOption.OPT_QUIT))
 					{
 						switch(menu_selection)
 						{
@@ -246,7 +246,7 @@ namespace Ralvelia
 						opt_flash_allowed = !opt_flash_allowed;
 						audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT, 0.9f, -0.1f);
 					}
-					if (controller.PushedSelect(5))
+					if (controller.PushedSelect((int)OptionsPCOption.OPTPC_QUIT))
 					{
 						switch(menu_selection)
 						{
@@ -630,10 +630,8 @@ namespace Ralvelia
 			frame_counter_2 = (frame_counter_2 + 1) % 2;
 			frame_counter_3 = (frame_counter_3 + 1) % 3;
 			frame_counter_4 = (frame_counter_4 + 1) % 4;
-			// These counters wrap at NUM_QUEST_KEYS and NUM_ATLASES rather than at the counts in
-			// their names.
-			frame_counter_10 = (frame_counter_10 + 1) %NUM_QUEST_KEYS;
-			frame_counter_20 = (frame_counter_20 + 1) % NUM_ATLASES;
+			frame_counter_10 = (frame_counter_10 + 1) %10;
+			frame_counter_20 = (frame_counter_20 + 1) % 20;
 			
 			if (!paused)
 			{
@@ -727,7 +725,7 @@ namespace Ralvelia
 				pause_timer = 0;
 				map_center = Vector2.zero;
 				UpdateUsing360();	
-				if (player.upgrade_level[4] == 1)
+				if (player.upgrade_level[PPGUpgrade.ABILITY_MAP] == 1)
 					has_seen_map = true;
 			}
 		}
@@ -745,9 +743,9 @@ namespace Ralvelia
 					pause_next_submenu = 0;
 					menu_selection = 1;
 					sub_selection = 0;
-					// The map opens centred on the current room, scaled by the same 0.75 factor
+					// The map opens centred on the current room, scaled by MAP_SCALE, the same factor
 					// used for touch panning.
-					map_center = -(map_room[room_num].center * 0.75f);
+					map_center = -(map_room[room_num].center * MAP_SCALE);
 					LimitMapCenter();
 					break;
 				case 1: // Active menu, both built and ready to interact.
@@ -781,27 +779,27 @@ namespace Ralvelia
 						if (controller.menu_up == 1)
 						{
 							// Adding 4 under modulo 5 steps back one of the five booster rows.
-							// Rows map to selection values NUM_QUEST_KEYS+0 to +4, which the
-							// switch below handles as 10 to 14.
+							// Rows map to selection values 10 to 14, which the switch
+							// below handles.
 							sub_selection = (sub_selection + 4) % 5;
-							menu_selection = sub_selection + NUM_QUEST_KEYS;
+							menu_selection = sub_selection + 10;
 							audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SWITCH, 1f, 0f);
 						}
 						if (controller.menu_down == 1)
 						{
 							sub_selection = (sub_selection + 1) % 5;
-							menu_selection = sub_selection + NUM_QUEST_KEYS;
+							menu_selection = sub_selection + 10;
 							audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SWITCH, 1f, 0f);
 						}
 						if (controller.menu_select == 1)
 						{
-							menu_selection = sub_selection + NUM_QUEST_KEYS;
+							menu_selection = sub_selection + 10;
 							controller.select_up = true;
 						}
 					}
-					// Map panning needs upgrade_level[4] above zero. Stick movement is inverted
+					// Map panning needs the map ability above zero. Stick movement is inverted
 					// and scaled 5 on x and 4 on y per frame.
-					if (pause_submenu == 0 && player.upgrade_level[4] > 0)
+					if (pause_submenu == 0 && player.upgrade_level[PPGUpgrade.ABILITY_MAP] > 0)
 					{
 						if (!use_touch)
 						{
@@ -823,8 +821,8 @@ namespace Ralvelia
 							else if (controller.touch_frames_any > 0 && menu_selection < 0)
 							{
 								// Touch dragging only pans when no menu item is under the finger
-								// (menu_selection below 0). The 0.75 divisor undoes the map scale.
-								map_center += (controller.unity_touch_pos[0] - controller.last_touch_pos) / 0.75f;
+								// (menu_selection below 0). Dividing by MAP_SCALE undoes the map scale.
+								map_center += (controller.unity_touch_pos[0] - controller.last_touch_pos) / MAP_SCALE;
 								LimitMapCenter();
 							}
 						}
@@ -861,7 +859,7 @@ namespace Ralvelia
 									pause_next_submenu = 2;
 									pause_state = 8;
 									pause_timer = 0f;
-									menu_selection = MenuSelectDefault(NUM_QUEST_KEYS + 0);
+									menu_selection = MenuSelectDefault(10 + 0);
 									sub_selection = 0;
 									audio.PlayCue((int)UnityCueID.ACB_CUE_PAUSE_CHANGE_MENU, 1f, 0f);
 								}
@@ -892,7 +890,7 @@ namespace Ralvelia
 							case 12:
 							case 13:
 							case 14:
-								SelectBooster(menu_selection - NUM_QUEST_KEYS);
+								SelectBooster(menu_selection - 10);
 								break;
 							default:
 								break;
@@ -930,7 +928,7 @@ namespace Ralvelia
 								pause_state = 8;
 								// Cancel sends the flow through state 8 so the current submenu is
 								// rebuilt. The booster tab gets back its first row.
-								menu_selection = MenuSelectDefault((pause_next_submenu == 2) ? NUM_QUEST_KEYS : -1);
+								menu_selection = MenuSelectDefault((pause_next_submenu == 2) ? 10 : -1);
 								sub_selection = 0;
 								pause_timer = 0f;
 								audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_BACK, 1f, 0f);
@@ -992,7 +990,7 @@ namespace Ralvelia
 					if (player.booster_active[booster])
 					{
 						player.booster_active[booster] = false;
-						audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT, RGame.TAIL_CORNER_MIN_SQ, -0.2f);
+						audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT, 0.8f, -0.2f);
 					}
 					else
 					{
@@ -1003,7 +1001,7 @@ namespace Ralvelia
 				else if (player.booster_active[booster])
 				{
 					player.booster_active[booster] = false;
-					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT, RGame.TAIL_CORNER_MIN_SQ, -0.2f);
+					audio.PlayCue((int)UnityCueID.ACB_CUE_MENU_SELECT, 0.8f, -0.2f);
 				}
 				else
 				{

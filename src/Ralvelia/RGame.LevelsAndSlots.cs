@@ -7,8 +7,8 @@ namespace Ralvelia
 	{
 		public void LoadLevel(string file_name)
 		{
-			int n, k, l, e, i;
-			float b;
+			int n, k, sub_type, type_id, i;
+			float size;
 		
 			EditorObjectType type;
 			
@@ -43,44 +43,45 @@ namespace Ralvelia
 			lvl_border_left = int.Parse(r.ReadLine());
 			lvl_border_right = int.Parse(r.ReadLine());
 
-			// Each border is pushed outward by NUM_QUEST_KEYS after it is read, so the stored
+			// Each border is pushed outward by 10 units after it is read, so the stored
 			// bounds are wider than the file's values on all four sides.
-			lvl_border_top -= NUM_QUEST_KEYS;
-			lvl_border_bottom += NUM_QUEST_KEYS;
-			lvl_border_left -= NUM_QUEST_KEYS;
-			lvl_border_right += NUM_QUEST_KEYS;
+			lvl_border_top -= 10;
+			lvl_border_bottom += 10;
+			lvl_border_left -= 10;
+			lvl_border_right += 10;
 			
 			// Midpoints and half-extents use the widened borders with integer division. For
-			// example, top 0 and bottom 20 with NUM_QUEST_KEYS 3 become -3 and 23, giving
-			// lvl_mid_y 10 and lvl_height_half 13.
+			// example, top 0 and bottom 20 become -10 and 30, giving lvl_mid_y 10 and
+			// lvl_height_half 20.
 			lvl_mid_x = (lvl_border_right + lvl_border_left) / 2;
 			lvl_width_half = (lvl_border_right - lvl_border_left) / 2;
 			lvl_mid_y = (lvl_border_bottom + lvl_border_top) / 2;
 			lvl_height_half = (lvl_border_bottom - lvl_border_top) / 2;
 			
-			// Each room object takes exactly seven lines: type, x, y, an ignored value, b, i and
-			// l. Every read must stay in step, or all later sections parse the wrong lines.
+			// Each room object takes exactly seven lines: type, x, y, an ignored value, size, i
+			// and sub_type. Every read must stay in step, or all later sections parse the wrong
+			// lines.
 			n = int.Parse(r.ReadLine());
 		
 			for(k = 0; k < n; k++)
 			{
 				
-				e = int.Parse(r.ReadLine());		
+				type_id = int.Parse(r.ReadLine());		
 				// A stored type of 5 is loaded as type 3.
-				if(e == 5)
+				if(type_id == 5)
 				{
-					e = 3;
+					type_id = (int)EditorObjectType.ENEMY;
 				}
-				type = (EditorObjectType)e;
+				type = (EditorObjectType)type_id;
 				
 				v.x = int.Parse(r.ReadLine());
 				v.y = int.Parse(r.ReadLine());
 				// This value is parsed only to advance the reader; a non-numeric line here still
 				// throws.
 				int.Parse(r.ReadLine());
-				b = int.Parse(r.ReadLine());									
+				size = int.Parse(r.ReadLine());									
 				i = int.Parse(r.ReadLine());	
-				l = int.Parse(r.ReadLine());
+				sub_type = int.Parse(r.ReadLine());
 				
 				int index;
 				bool is_used;
@@ -90,15 +91,15 @@ namespace Ralvelia
 				switch (type)
 				{
 				case EditorObjectType.DOOR:
-					index = item_manager.CreateItem(v, ItemType.DOOR, b, l, i);
+					index = item_manager.CreateItem(v, ItemType.DOOR, size, sub_type, i);
 					item_manager.item[index].room_id = k;
 					break;
 				case EditorObjectType.ITEM:
-					index = item_manager.CreateItem(v, (ItemType)l, 0, i, 0);
+					index = item_manager.CreateItem(v, (ItemType)sub_type, 0, i, 0);
 					item_manager.item[index].room_id = k;					
 					if(is_used)
 					{
-						if(l == (int)ItemType.MAX_ENERGY_CELL)
+						if(sub_type == (int)ItemType.MAX_ENERGY_CELL)
 						{
 							kill_boss = true;
 						}
@@ -107,14 +108,14 @@ namespace Ralvelia
 					
 					break;
 				case EditorObjectType.ENEMY:
-					index = enemy_manager.CreateEnemy(v, (EnemyType)l, i, false);
+					index = enemy_manager.CreateEnemy(v, (EnemyType)sub_type, i, false);
 					enemy_manager.enemy[index].room_id = k;
 					num_enemies++;
 					break;
 				case EditorObjectType.PROP:
-					// The prop variant is i offset by b minus 5. With b = 5 it stays i, and with b
-					// = 7 and i = 1 it becomes 3.
-					index = prop_manager.CreateProp(v, (PropType)l, i + (((int)b) - 5));
+					// The prop variant is i offset by size minus 5. With size = 5 it stays i, and with
+					// size = 7 and i = 1 it becomes 3.
+					index = prop_manager.CreateProp(v, (PropType)sub_type, i + (((int)size) - 5));
 					prop_manager.prop[index].room_id = k;
 					if(is_used)
 					{
@@ -224,10 +225,10 @@ namespace Ralvelia
 			lvl_border_left = int.Parse(r.ReadLine());
 			lvl_border_right = int.Parse(r.ReadLine());
 
-			lvl_border_top -= NUM_QUEST_KEYS;
-			lvl_border_bottom += NUM_QUEST_KEYS;
-			lvl_border_left -= NUM_QUEST_KEYS;
-			lvl_border_right += NUM_QUEST_KEYS;
+			lvl_border_top -= 10;
+			lvl_border_bottom += 10;
+			lvl_border_left -= 10;
+			lvl_border_right += 10;
 			
 			lvl_mid_x = (lvl_border_right + lvl_border_left) / 2;
 			lvl_width_half = (lvl_border_right - lvl_border_left) / 2;
@@ -291,7 +292,7 @@ namespace Ralvelia
 		public bool IsRoomObjectUsed(int n)
 		{
 			int i;
-			for(i = 0; i < 8; i++)
+			for(i = 0; i < USABLES_PER_ROOM; i++)
 			{
 				if(room_usables[room_num].usable_object[i] == n)
 				{
@@ -308,7 +309,7 @@ namespace Ralvelia
 		public void MarkObjectUsed(int n)
 		{
 			int i;
-			for(i = 0; i < 8; i++)
+			for(i = 0; i < USABLES_PER_ROOM; i++)
 			{
 				if(room_usables[room_num].usable_object[i] == -1)
 				{
@@ -337,10 +338,10 @@ namespace Ralvelia
 
 			// Three local slots and three cloud slots are paired by index, so slot i in one array
 			// always mirrors slot i in the other.
-			save_slots = new SaveSlot[3];
-			cloud_slots = new SaveSlot[3];
+			save_slots = new SaveSlot[NUM_SLOTS];
+			cloud_slots = new SaveSlot[NUM_SLOTS];
 
-			for(int i = 0; i < 3; i++)
+			for(int i = 0; i < NUM_SLOTS; i++)
 			{
 				save_slots[i] = new SaveSlot(this);
 				cloud_slots[i] = new SaveSlot(this);
@@ -368,7 +369,7 @@ namespace Ralvelia
 	
 			any_slots_used = false;
 
-			for(int i = 0; i < 19; i++)
+			for(int i = 0; i < (int)AchieveType.NUM_ACHIEVEMENTS; i++)
 			{
 				achieve_manager.achieve_value[i] = LocalGetLong("AV"+i.ToString(),achieve_manager.achieve_value[i]);
 				achieve_manager.achieve_complete[i] = LocalGetBool("AC"+i.ToString(),achieve_manager.achieve_complete[i]);
@@ -381,7 +382,7 @@ namespace Ralvelia
 			
 			q2_unlocked = LocalGetBool("Q2U",q2_unlocked);
 
-			for(int j = 0; j < 3; j++)
+			for(int j = 0; j < NUM_SLOTS; j++)
 			{
 				// The version key has no slot number, so all three slots read the same value.
 				save_slots[j].version = LocalGetInt("SVER",save_slots[j].version);
@@ -531,7 +532,7 @@ namespace Ralvelia
 		public void LoadAndMergeCloud()
 		{
 			Debug.Log("LOADING CLOUD DATA");
-			for(int i = 0; i < 19; i++)
+			for(int i = 0; i < (int)AchieveType.NUM_ACHIEVEMENTS; i++)
 			{
 				achieve_manager.achieve_value[i] = CloudGetLong("AV"+i.ToString(),achieve_manager.achieve_value[i]);
 				achieve_manager.achieve_complete[i] = CloudGetBool("AC"+i.ToString(),achieve_manager.achieve_complete[i]);
@@ -544,7 +545,7 @@ namespace Ralvelia
 			
 			q2_unlocked = CloudGetBool("Q2U",q2_unlocked);
 
-			for(int j = 0; j < 3; j++)
+			for(int j = 0; j < NUM_SLOTS; j++)
 			{
 				cloud_slots[j].version = CloudGetIntRaw("SVER");
 		
@@ -614,7 +615,7 @@ namespace Ralvelia
 		public bool AllLocalSlotsBlank()
 		{
 			bool is_blank = true;
-			for(int i = 0; i < 3; i++)
+			for(int i = 0; i < NUM_SLOTS; i++)
 			{
 				if(save_slots[i].num_saves > 0)
 				{
@@ -629,7 +630,7 @@ namespace Ralvelia
 		/// </summary>
 		public void ChooseLocalSlots()
 		{
-			for(int i = 0; i < 3; i++)
+			for(int i = 0; i < NUM_SLOTS; i++)
 			{
 				CopyToCloudSlot(i);
 			}
@@ -641,7 +642,7 @@ namespace Ralvelia
 		public void ChooseCloudSlots()
 		{
 			Debug.Log("LOADING CLOUD SLOTS");
-			for(int i = 0; i < 3; i++)
+			for(int i = 0; i < NUM_SLOTS; i++)
 			{
 				CopyToLocalSlot(i);
 			}
@@ -666,9 +667,9 @@ namespace Ralvelia
 			if(opt_icloud)
 			{		
 				bool local_slots_blank = true;
-				bool cloud_slots_blank = false;
+				bool any_cloud_used = false;
 
-				for(int i = 0; i < 3; i++)
+				for(int i = 0; i < NUM_SLOTS; i++)
 				{
 					if(
 						(save_slots[i].rooms_visited != cloud_slots[i].rooms_visited) &&					
@@ -690,10 +691,10 @@ namespace Ralvelia
 					}
 					if(cloud_slots[i].rooms_visited > 0)
 					{
-						cloud_slots_blank = true;
+						any_cloud_used = true;
 					}
 				}
-				if(local_slots_blank && cloud_slots_blank)
+				if(local_slots_blank && any_cloud_used)
 				{
 					return true;
 				}

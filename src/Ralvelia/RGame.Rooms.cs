@@ -6,14 +6,14 @@ namespace Ralvelia {
 	public partial class RGame {
 
 		public void SetBGColor() {
-			url[3].renderer.material.SetFloat("_AspectRatio", UnityManager.ratio);
-			url[5].renderer.material.SetFloat("_AspectRatio", UnityManager.ratio);
-			url[2].renderer.material.SetFloat("_AspectRatio", UnityManager.ratio);
-			url[13].renderer.material.SetFloat("_AspectRatio", UnityManager.ratio);
+			url[qid_lb_mesh].renderer.material.SetFloat("_AspectRatio", UnityManager.ratio);
+			url[qid_lf_mesh].renderer.material.SetFloat("_AspectRatio", UnityManager.ratio);
+			url[qid_bg_back_mesh].renderer.material.SetFloat("_AspectRatio", UnityManager.ratio);
+			url[qid_fg_mesh].renderer.material.SetFloat("_AspectRatio", UnityManager.ratio);
 
 			// Example: at a ratio of 1.7778 the scale is 0.0305, and at 1.3333 it is about 0.0352.
-			url[3].renderer.material.SetFloat("_ScreenScale", 0.0305f * Mathf.Sqrt( 1.7778f / UnityManager.ratio ));
-			url[5].renderer.material.SetFloat("_ScreenScale", 0.0305f * Mathf.Sqrt( 1.7778f / UnityManager.ratio ));
+			url[qid_lb_mesh].renderer.material.SetFloat("_ScreenScale", 0.0305f * Mathf.Sqrt( 1.7778f / UnityManager.ratio ));
+			url[qid_lf_mesh].renderer.material.SetFloat("_ScreenScale", 0.0305f * Mathf.Sqrt( 1.7778f / UnityManager.ratio ));
 
 			// Worlds outside 1 to 4 fall back to this colour, and the material, bgg and door
 			// values set for the previous world stay in place.
@@ -21,19 +21,19 @@ namespace Ralvelia {
 
 			switch( room_world ) {
 				case 1:
-					url[2].renderer.material.SetFloat("_MultiplyBG2", 0.75f);
-					url[2].renderer.material.SetFloat("_NoiseScale", GRID_SZ);
-					url[2].renderer.material.SetFloat("_MultiplyNoise", 0.012f);
+					url[qid_bg_back_mesh].renderer.material.SetFloat("_MultiplyBG2", 0.75f);
+					url[qid_bg_back_mesh].renderer.material.SetFloat("_NoiseScale", GRID_SZ);
+					url[qid_bg_back_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.012f);
 
-					url[3].renderer.material.SetFloat("_MultiplyNoise", FRAMETIME_TOO_SLOW);
-					url[5].renderer.material.SetFloat("_MultiplyNoise", 0.05f);
-					url[13].renderer.material.SetFloat("_MultiplyNoise", 0.07f);
-					url[13].renderer.material.SetFloat("_NoiseScale", 1.5f);
+					url[qid_lb_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.025f);
+					url[qid_lf_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.05f);
+					url[qid_fg_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.07f);
+					url[qid_fg_mesh].renderer.material.SetFloat("_NoiseScale", 1.5f);
 
-					url[2].renderer.material.SetTexture("_NoiseTex", game_manager.noise_cave);
-					url[3].renderer.material.SetTexture("_NoiseTex", game_manager.noise_cave);
-					url[5].renderer.material.SetTexture("_NoiseTex", game_manager.noise_cave);
-					url[13].renderer.material.SetTexture("_NoiseTex", game_manager.noise_cave);
+					url[qid_bg_back_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_cave);
+					url[qid_lb_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_cave);
+					url[qid_lf_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_cave);
+					url[qid_fg_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_cave);
 
 					C = HSBColor.ConvertToColor( 0.065f, 0.32f, 0.05f );
 					bgg_alpha = 0.5f;
@@ -42,19 +42,19 @@ namespace Ralvelia {
 					C_door1 = HSBColor.ConvertToColor( 0.05f, 0.2f, 0.55f );
 				break;
 				case 2:
-					url[2].renderer.material.SetFloat("_MultiplyBG2", 0.5f);
-					url[2].renderer.material.SetFloat("_NoiseScale", GRID_SZ);
-					url[2].renderer.material.SetFloat("_MultiplyNoise", 0.015f);
+					url[qid_bg_back_mesh].renderer.material.SetFloat("_MultiplyBG2", 0.5f);
+					url[qid_bg_back_mesh].renderer.material.SetFloat("_NoiseScale", GRID_SZ);
+					url[qid_bg_back_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.015f);
 
-					url[3].renderer.material.SetFloat("_MultiplyNoise", FRAMETIME_TOO_SLOW);
-					url[5].renderer.material.SetFloat("_MultiplyNoise", 0.055f);
-					url[13].renderer.material.SetFloat("_MultiplyNoise", 0.05f);
-					url[13].renderer.material.SetFloat("_NoiseScale", 1.5f);
+					url[qid_lb_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.025f);
+					url[qid_lf_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.055f);
+					url[qid_fg_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.05f);
+					url[qid_fg_mesh].renderer.material.SetFloat("_NoiseScale", 1.5f);
 
-					url[2].renderer.material.SetTexture("_NoiseTex", game_manager.noise_sewer);
-					url[3].renderer.material.SetTexture("_NoiseTex", game_manager.noise_sewer);
-					url[5].renderer.material.SetTexture("_NoiseTex", game_manager.noise_sewer);
-					url[13].renderer.material.SetTexture("_NoiseTex", game_manager.noise_sewer);
+					url[qid_bg_back_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_sewer);
+					url[qid_lb_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_sewer);
+					url[qid_lf_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_sewer);
+					url[qid_fg_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_sewer);
 
 					C = HSBColor.ConvertToColor( 0.195f, 0.31f, 0.05f );
 					bgg_alpha = 0.3f;
@@ -63,19 +63,19 @@ namespace Ralvelia {
 					C_door1 = HSBColor.ConvertToColor( 0.18f, 0.1f, 0.65f );
 				break;
 				case 3:
-					url[2].renderer.material.SetFloat("_MultiplyBG2", 1.05f);
-					url[2].renderer.material.SetFloat("_NoiseScale", GRID_SZ);
-					url[2].renderer.material.SetFloat("_MultiplyNoise", 0.04f);
+					url[qid_bg_back_mesh].renderer.material.SetFloat("_MultiplyBG2", 1.05f);
+					url[qid_bg_back_mesh].renderer.material.SetFloat("_NoiseScale", GRID_SZ);
+					url[qid_bg_back_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.04f);
 
-					url[3].renderer.material.SetFloat("_MultiplyNoise", 0.05f);
-					url[5].renderer.material.SetFloat("_MultiplyNoise", 0.07f);
-					url[13].renderer.material.SetFloat("_MultiplyNoise", 0.06f);
-					url[13].renderer.material.SetFloat("_NoiseScale", 1.5f);
+					url[qid_lb_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.05f);
+					url[qid_lf_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.07f);
+					url[qid_fg_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.06f);
+					url[qid_fg_mesh].renderer.material.SetFloat("_NoiseScale", 1.5f);
 
-					url[2].renderer.material.SetTexture("_NoiseTex", game_manager.noise_city);
-					url[3].renderer.material.SetTexture("_NoiseTex", game_manager.noise_city);
-					url[5].renderer.material.SetTexture("_NoiseTex", game_manager.noise_city);
-					url[13].renderer.material.SetTexture("_NoiseTex", game_manager.noise_city);
+					url[qid_bg_back_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_city);
+					url[qid_lb_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_city);
+					url[qid_lf_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_city);
+					url[qid_fg_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_city);
 
 					C = HSBColor.ConvertToColor( 0.025f, 0.3025f, 0.925f );
 					bgg_alpha = 1.0f;
@@ -84,19 +84,19 @@ namespace Ralvelia {
 					C_door1 = HSBColor.ConvertToColor( 0.02f, 0.2f, 0.45f );
 				break;
 				case 4:
-					url[2].renderer.material.SetFloat("_MultiplyBG2", 0.6f);
-					url[2].renderer.material.SetFloat("_NoiseScale", GRID_SZ);
-					url[2].renderer.material.SetFloat("_MultiplyNoise", 0.024f);
+					url[qid_bg_back_mesh].renderer.material.SetFloat("_MultiplyBG2", 0.6f);
+					url[qid_bg_back_mesh].renderer.material.SetFloat("_NoiseScale", GRID_SZ);
+					url[qid_bg_back_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.024f);
 
-					url[3].renderer.material.SetFloat("_MultiplyNoise", 0.028f);
-					url[5].renderer.material.SetFloat("_MultiplyNoise", 0.05f);
-					url[13].renderer.material.SetFloat("_MultiplyNoise", 0.028f);
-					url[13].renderer.material.SetFloat("_NoiseScale", 1.5f);
+					url[qid_lb_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.028f);
+					url[qid_lf_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.05f);
+					url[qid_fg_mesh].renderer.material.SetFloat("_MultiplyNoise", 0.028f);
+					url[qid_fg_mesh].renderer.material.SetFloat("_NoiseScale", 1.5f);
 
-					url[2].renderer.material.SetTexture("_NoiseTex", game_manager.noise_factory);
-					url[3].renderer.material.SetTexture("_NoiseTex", game_manager.noise_factory);
-					url[5].renderer.material.SetTexture("_NoiseTex", game_manager.noise_factory);
-					url[13].renderer.material.SetTexture("_NoiseTex", game_manager.noise_factory);
+					url[qid_bg_back_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_factory);
+					url[qid_lb_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_factory);
+					url[qid_lf_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_factory);
+					url[qid_fg_mesh].renderer.material.SetTexture("_NoiseTex", game_manager.noise_factory);
 
 					C = HSBColor.ConvertToColor( 0.67f, 0.4f, 0.20f );
 					bgg_alpha = 0.20f;
@@ -143,19 +143,19 @@ namespace Ralvelia {
 		public void CreateMapRoom( int r, int cr ) {
 			if ( LoadLevelMap( map_room[r], "PPG_Level_" + RoomNumString(r), r ) ) {
 				if ( cr > -1 ) {
-					Vector2 a = Vector2.zero;
-					Vector2 b = Vector2.zero;
+					Vector2 own_door = Vector2.zero;
+					Vector2 parent_door = Vector2.zero;
 						
 					// If several doors match, the last one in the file wins.
 					for ( int i = 0; i < map_room[r].num_doors; i++ ) {
 						if ( map_room[r].door_id[i] == cr ) {
-							a = -map_room[r].door_offset[i];
+							own_door = -map_room[r].door_offset[i];
 						}
 					}
 
 					for ( int i = 0; i < map_room[cr].num_doors; i++ ) {
 						if ( map_room[cr].door_id[i] == r ) {
-							b = map_room[cr].door_offset[i];
+							parent_door = map_room[cr].door_offset[i];
 						}
 					}
 
@@ -163,7 +163,7 @@ namespace Ralvelia {
 					// toward r, minus r's own door offset toward the parent, so the two doors
 					// meet. Example: parent centre (0,0), parent door to r at (200,-50), r's door
 					// to parent at (-150,20) gives r centre (350,-70).
-					map_room[r].center = map_room[cr].center + a + b;
+					map_room[r].center = map_room[cr].center + own_door + parent_door;
 				}
 
 				// Marked alive before the neighbours are visited, so a door leading back to an
@@ -213,7 +213,7 @@ namespace Ralvelia {
 			n = int.Parse( sr.ReadLine() );
 			n = int.Parse( sr.ReadLine() );
 
-			Vector2 c;
+			Vector2 center_x2;
 
 			int c_top;
 			int c_bottom;
@@ -225,11 +225,11 @@ namespace Ralvelia {
 			c_left = int.Parse( sr.ReadLine() );
 			c_right = int.Parse( sr.ReadLine() );
 
-			// c holds twice the room centre (right+left, top+bottom), so c * 0.5 below is the
-			// centre. Example: left -200, right 200, bottom 0, top 300 gives centre (0,150) and
-			// width 400.
-			c.x = c_right + c_left;
-			c.y = c_top + c_bottom;
+			// center_x2 holds twice the room centre (right+left, top+bottom), so center_x2 * 0.5
+			// below is the centre. Example: left -200, right 200, bottom 0, top 300 gives centre
+			// (0,150) and width 400.
+			center_x2.x = c_right + c_left;
+			center_x2.y = c_top + c_bottom;
 
 			mr.width = c_right - c_left;
 			mr.height = c_top - c_bottom;
@@ -237,7 +237,7 @@ namespace Ralvelia {
 			int num_actors = int.Parse( sr.ReadLine() );
 
 			EditorObjectType eot;
-			Vector2 R;
+			Vector2 pos;
 			int R_flip;
 			int R_size;
 			int R_value;
@@ -250,13 +250,13 @@ namespace Ralvelia {
 
 				// Type 5 is read as type 3.
 				if ( n == 5 ) {
-					n = 3;
+					n = (int)EditorObjectType.ENEMY;
 				}
 
 				eot = (EditorObjectType)n;
 
-			 	R.x = int.Parse( sr.ReadLine() );
-				R.y = int.Parse( sr.ReadLine() );
+			 	pos.x = int.Parse( sr.ReadLine() );
+				pos.y = int.Parse( sr.ReadLine() );
 
 			 	R_flip = int.Parse( sr.ReadLine() );
 			 	R_size = int.Parse( sr.ReadLine() );
@@ -269,8 +269,8 @@ namespace Ralvelia {
 							mr.door_id[ mr.num_doors ] = R_value;
 
 							// A key value above NUM_QUEST_KEYS marks a warp door, and the key is
-							// stored shifted back to start from 0. Example: with NUM_QUEST_KEYS 4,
-							// a value of 5 gives a warp with key 0.
+							// stored shifted back to start from 0. Example: with NUM_QUEST_KEYS 10,
+							// a value of 11 gives a warp with key 0.
 							if ( R_value_2 > NUM_QUEST_KEYS ) {
 								mr.door_warp[ mr.num_doors ] = true;
 								mr.door_keys[ mr.num_doors ] = R_value_2 - NUM_QUEST_KEYS - 1;
@@ -284,7 +284,7 @@ namespace Ralvelia {
 							mr.door_id[ mr.num_doors ] = R_value_2 < 2 ? R_value : -1;
 						}
 
-						mr.door_offset[ mr.num_doors ] = R - c * 0.5f;
+						mr.door_offset[ mr.num_doors ] = pos - center_x2 * 0.5f;
 
 						// Only x is snapped to the nearer side wall, and y keeps its height from
 						// the centre. With the room above, a door at (180,50) becomes offset
@@ -299,7 +299,7 @@ namespace Ralvelia {
 					break;
 
 					case EditorObjectType.ITEM:
-						if ( R_value_2 == 6 ) {
+						if ( R_value_2 == (int)ItemType.CONSOLE ) {
 							mr.save = true;
 
 							if ( R_value > 1 ) {
@@ -429,7 +429,7 @@ namespace Ralvelia {
 				}
 
 				map_visit_count ++;
-				achieve_manager.AchieveMax( 11, map_visit_count );
+				achieve_manager.AchieveMax( (int)AchieveType.VAR_VISIT_ALL_ROOMS, map_visit_count );
 			} else {
 				map_revisit_count ++;
 				// Only every second revisit shows the reminder.
@@ -449,9 +449,9 @@ namespace Ralvelia {
 			} else {
 				// Coming through a door: the player faces into the room when the door sits left of
 				// the centre and spawns 7.5 units inside it.
-				Vector2 vdp = GetDoorPosition();
-				door_face_right = vdp.x < 0;
-				player.DoorSpawn( vdp + (Vector2.right * (door_face_right ? 7.5f : -7.5f)), door_face_right );
+				Vector2 door_pos = GetDoorPosition();
+				door_face_right = door_pos.x < 0;
+				player.DoorSpawn( door_pos + (Vector2.right * (door_face_right ? 7.5f : -7.5f)), door_face_right );
 			}
 
 			if ( boss_pct <= 0.0f ) {
@@ -521,7 +521,7 @@ namespace Ralvelia {
 
 			if ( ! lastCleared ) {
 				map_clear_count++;
-				achieve_manager.AchieveMax( RGame.MAX_SCENES, map_clear_count );
+				achieve_manager.AchieveMax( (int)AchieveType.MST_CLEAR_ALL_ROOMS, map_clear_count );
 			}
 		}
 
@@ -767,7 +767,7 @@ namespace Ralvelia {
 			if ( room_world == 2 ) {
 				// This achievement call runs on every call while in world 2, not only on the first
 				// visit.
-				achieve_manager.AchieveAdd(1);
+				achieve_manager.AchieveAdd((int)AchieveType.PROG_SEWERS);
 
 				// Each area popup is shown once, and its flag is set straight after.
 				if ( ! visited_sewer ) {
@@ -790,7 +790,7 @@ namespace Ralvelia {
 			}
 
 			if ( playShowSound ) {
-				audio.PlayCue( (int)RGAudioCue.SIGN_TOUCH, TAIL_CORNER_MIN_SQ, 1.25f, false );
+				audio.PlayCue( (int)RGAudioCue.SIGN_TOUCH, 0.8f, 1.25f, false );
 			}
 		}
 	}

@@ -21,9 +21,7 @@ public partial class RGame
 		
 		RGlobal.DebugLog("Saving Data", true);
 		
-		// Achievement arrays are sized 19 in AchievementManager; this bound must match that size
-		// or indexing fails.
-		for (int i = 0; i < 19; i++)
+		for (int i = 0; i < (int)AchieveType.NUM_ACHIEVEMENTS; i++)
 		{
 			LocalSetLong("AV" + i, achieve_manager.achieve_value[i]);
 			LocalSetBool("AC" + i, achieve_manager.achieve_complete[i]);
@@ -34,7 +32,7 @@ public partial class RGame
 		
 		LocalSetBool("Q2U", q2_unlocked);
 		
-		for (int s = 0; s < 3; s++)
+		for (int s = 0; s < NUM_SLOTS; s++)
 		{
 			// The key "SVER" carries no slot number, so each pass overwrites it and only slot 2's
 			// version is kept.
@@ -170,7 +168,7 @@ public partial class RGame
 	{
 		Debug.Log("SAVING CLOUD DATA");
 		
-		for (int i = 0; i < 19; i++)
+		for (int i = 0; i < (int)AchieveType.NUM_ACHIEVEMENTS; i++)
 		{
 			CloudSetLong("AV" + i, achieve_manager.achieve_value[i]);
 			CloudSetBool("AC" + i, achieve_manager.achieve_complete[i]);
@@ -181,7 +179,7 @@ public partial class RGame
 		
 		CloudSetBool("Q2U", q2_unlocked);
 		
-		for (int s = 0; s < 3; s++)
+		for (int s = 0; s < NUM_SLOTS; s++)
 		{
 			CloudSetInt("SVER", save_slots[s].version);
 			CloudSetInt("S" + s + "NS", save_slots[s].num_saves);
@@ -406,7 +404,7 @@ public partial class RGame
 		if (scenes[cur_scene].bg_level > -1)
 			LoadLevelShellRaw(scenes[cur_scene].bg_level);
 		else
-			SetCameraBGColor((Color) scenes[cur_scene].color, 1.0f);
+			SetCameraBGColor(scenes[cur_scene].color, 1.0f);
 	}
 	
 	/// <summary>
@@ -417,44 +415,44 @@ public partial class RGame
 	{
 		scene_timer += FRAMETIME_ACTUAL;
 		
-		MovieGirl temp;
-		MovieProp temp2;
-		MovieLine temp3;
+		MovieGirl girl;
+		MovieProp prop;
+		MovieLine line;
 		
 		game_camera.screen_center += scenes[cur_scene].cam_move;
 		game_camera.scale += scenes[cur_scene].cam_grow;
 		audio.UpdateCamera(game_camera.screen_center);
 		game_manager.camera_script.UpdateCamera(game_camera.screen_center, game_camera.scale);
 			
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < MovieScene.NUM_GIRLS; i++)
 		{
-			temp = scenes[cur_scene].girls[i];
+			girl = scenes[cur_scene].girls[i];
 					
-			temp.pos += temp.move;
-			temp.scl += temp.grow;
-			temp.rot += temp.spin;
+			girl.pos += girl.move;
+			girl.scl += girl.grow;
+			girl.rot += girl.spin;
 		}
 				
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < MovieScene.NUM_PROPS; i++)
 		{
-			temp2 = scenes[cur_scene].props[i];
+			prop = scenes[cur_scene].props[i];
 					
-			temp2.pos += temp2.move;
-			temp2.scl += temp2.grow;
-			temp2.rot += temp2.spin;
+			prop.pos += prop.move;
+			prop.scl += prop.grow;
+			prop.rot += prop.spin;
 		}
 		
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < MovieScene.NUM_LINES; i++)
 		{
-			temp3 = scenes[cur_scene].lines[i];
+			line = scenes[cur_scene].lines[i];
 
 			// A line without a voice was marked played when loaded, so only voiced lines whose
 			// start time has passed trigger a cue, and each one only once.
-			if (!temp3.played && temp3.voice_sound > -1)
-				if (temp3.start <= scene_timer)
+			if (!line.played && line.voice_sound > -1)
+				if (line.start <= scene_timer)
 				{
-					temp3.played = true;
-					audio.PlayCue(temp3.voice_sound, 1f, 0f, false);
+					line.played = true;
+					audio.PlayCue(line.voice_sound, 1f, 0f, false);
 				}
 		}
 	}
@@ -489,158 +487,158 @@ public partial class RGame
 		// The first line holds the scene count; the per-scene records follow in the order read
 		// below.
 		num_scenes = int.Parse(data.ReadLine());
-		MovieScene temp;
-		MovieLine temp3;
-		MovieProp temp2;
-		MovieGirl temp4;
+		MovieScene scene;
+		MovieLine line;
+		MovieProp prop;
+		MovieGirl girl;
 		int r, g, b, a;
 		
 		for (int i = 0; i < num_scenes; i++)
 		{
-			temp = scenes[i];
+			scene = scenes[i];
 			
-			temp.show_time = float.Parse(data.ReadLine());
+			scene.show_time = float.Parse(data.ReadLine());
 			
-			temp.bg_level = int.Parse(data.ReadLine());
+			scene.bg_level = int.Parse(data.ReadLine());
 			r = int.Parse(data.ReadLine());
 			g = int.Parse(data.ReadLine());
 			b = int.Parse(data.ReadLine());
 			// Color components are 0-255 integers scaled to 0-1, e.g. 128 becomes about 0.502.
-			temp.color = new Color(r / 255.0f, g / 255.0f, b / 255.0f);
+			scene.color = new Color(r / 255.0f, g / 255.0f, b / 255.0f);
 
-			temp.cam_pos.x = float.Parse(data.ReadLine());
-			temp.cam_pos.y = float.Parse(data.ReadLine());
-			temp.cam_scl = float.Parse(data.ReadLine());		
-			temp.cam_move.x = float.Parse(data.ReadLine());
-			temp.cam_move.y = float.Parse(data.ReadLine());
-			temp.cam_grow = float.Parse(data.ReadLine());
+			scene.cam_pos.x = float.Parse(data.ReadLine());
+			scene.cam_pos.y = float.Parse(data.ReadLine());
+			scene.cam_scl = float.Parse(data.ReadLine());		
+			scene.cam_move.x = float.Parse(data.ReadLine());
+			scene.cam_move.y = float.Parse(data.ReadLine());
+			scene.cam_grow = float.Parse(data.ReadLine());
 
-			temp.fx_type = int.Parse(data.ReadLine());
-			temp.fade_in = float.Parse(data.ReadLine());
-			temp.fade_out = float.Parse(data.ReadLine());
-			temp.fx_scl = float.Parse(data.ReadLine());
+			scene.fx_type = int.Parse(data.ReadLine());
+			scene.fade_in = float.Parse(data.ReadLine());
+			scene.fade_out = float.Parse(data.ReadLine());
+			scene.fx_scl = float.Parse(data.ReadLine());
 
-			for (int k = 0; k < 8; k++)
+			for (int k = 0; k < MovieScene.NUM_LINES; k++)
 			{
-				temp3 = scenes[i].lines[k];
+				line = scenes[i].lines[k];
 
-				temp3.fade_start = temp3.fade_end = true;
+				line.fade_start = line.fade_end = true;
 
-				temp3.start = float.Parse(data.ReadLine());
-				temp3.end = float.Parse(data.ReadLine());
-				temp3.label = data.ReadLine();
+				line.start = float.Parse(data.ReadLine());
+				line.end = float.Parse(data.ReadLine());
+				line.label = data.ReadLine();
 				
 				// A leading "-" turns off fade-in and a trailing "-" turns off fade-out, e.g.
 				// "-INTRO-" gives label "INTRO" with neither fade.
-				if (temp3.label.StartsWith("-"))
+				if (line.label.StartsWith("-"))
 				{
-					temp3.fade_start = false;
-					temp3.label = temp3.label.Substring(1);
+					line.fade_start = false;
+					line.label = line.label.Substring(1);
 				}
 				
-				if (temp3.label.EndsWith("-"))
+				if (line.label.EndsWith("-"))
 				{
-					temp3.fade_end = false;
-					temp3.label = temp3.label.Substring(0, temp3.label.Length - 1);
+					line.fade_end = false;
+					line.label = line.label.Substring(0, line.label.Length - 1);
 				}
 				
 				// Empty label or text is left empty instead of being looked up as a localization
 				// key.
-				if (temp3.label != string.Empty)
-					temp3.label = LS(temp3.label);
+				if (line.label != string.Empty)
+					line.label = LS(line.label);
 				
-				temp3.text = data.ReadLine();
+				line.text = data.ReadLine();
 				
-				if (temp3.text != string.Empty)
-					temp3.text = LS(temp3.text);
+				if (line.text != string.Empty)
+					line.text = LS(line.text);
 				
-				temp3.voice = data.ReadLine();
+				line.voice = data.ReadLine();
 				
-				if (temp3.voice != string.Empty)
+				if (line.voice != string.Empty)
 				{
 					// The voice name must match a SoundEffect member exactly, or Enum.Parse throws
 					// and loading stops.
-					temp3.voice_sound = (int) System.Enum.Parse(typeof(SoundEffect), temp3.voice);
-					temp3.played = false;
+					line.voice_sound = (int) System.Enum.Parse(typeof(SoundEffect), line.voice);
+					line.played = false;
 				}
 				else
 				{
-					temp3.voice_sound = -1;
-					temp3.played = true;
+					line.voice_sound = -1;
+					line.played = true;
 				}
 			}
 
-			for (int k = 0; k < 8; k++)
+			for (int k = 0; k < MovieScene.NUM_PROPS; k++)
 			{
-				temp2 = scenes[i].props[k];
+				prop = scenes[i].props[k];
 
-				temp2.alive = bool.Parse(data.ReadLine());
+				prop.alive = bool.Parse(data.ReadLine());
 
 				r = int.Parse(data.ReadLine());
 				g = int.Parse(data.ReadLine());
 				b = int.Parse(data.ReadLine());
 				a = int.Parse(data.ReadLine());
-				temp2.color = new Color(r / 255.0f, g / 255.0f, b / 255.0f, a / 255.0f);
+				prop.color = new Color(r / 255.0f, g / 255.0f, b / 255.0f, a / 255.0f);
 				
-				temp2.tex_name = data.ReadLine();
+				prop.tex_name = data.ReadLine();
 				
-				if (temp2.tex_name != string.Empty)
+				if (prop.tex_name != string.Empty)
 				{
 					try
 					{
 						// An unknown texture name falls back to index 0 instead of failing the
 						// load.
-						temp2.tex_index = (int) System.Enum.Parse(typeof(AtlasIndex9), temp2.tex_name);
+						prop.tex_index = (int) System.Enum.Parse(typeof(AtlasIndex9), prop.tex_name);
 					}
 					catch (System.Exception e)
 					{
-						temp2.tex_index = 0;	
+						prop.tex_index = 0;	
 					}
 				}
 				else
 				{
-					temp2.tex_index = 0;
+					prop.tex_index = 0;
 				}
-				temp2.pos.x = float.Parse(data.ReadLine());
-				temp2.pos.y = float.Parse(data.ReadLine());
-				temp2.scl = float.Parse(data.ReadLine());
-				temp2.rot = float.Parse(data.ReadLine());
-				temp2.move.x = float.Parse(data.ReadLine());
-				temp2.move.y = float.Parse(data.ReadLine());
-				temp2.grow = float.Parse(data.ReadLine());
-				temp2.spin = float.Parse(data.ReadLine());
+				prop.pos.x = float.Parse(data.ReadLine());
+				prop.pos.y = float.Parse(data.ReadLine());
+				prop.scl = float.Parse(data.ReadLine());
+				prop.rot = float.Parse(data.ReadLine());
+				prop.move.x = float.Parse(data.ReadLine());
+				prop.move.y = float.Parse(data.ReadLine());
+				prop.grow = float.Parse(data.ReadLine());
+				prop.spin = float.Parse(data.ReadLine());
 			}
 
-			for (int k = 0; k < 3; k++)
+			for (int k = 0; k < MovieScene.NUM_GIRLS; k++)
 			{
-				temp4 = scenes[i].girls[k];
+				girl = scenes[i].girls[k];
 
-				temp4.alive = bool.Parse(data.ReadLine());
+				girl.alive = bool.Parse(data.ReadLine());
 
-				temp4.anim_frame = int.Parse(data.ReadLine());
+				girl.anim_frame = int.Parse(data.ReadLine());
 				
 				// The sign of the frame value gives the facing and the stored value is one-based:
 				// -3 means facing right, frame 2; 3 means facing left, frame 2. A value of 0 ends
 				// up as -1.
-				if (temp4.anim_frame < 0)
+				if (girl.anim_frame < 0)
 				{
-					temp4.facing_right = true;
-					temp4.anim_frame = -temp4.anim_frame - 1;		
+					girl.facing_right = true;
+					girl.anim_frame = -girl.anim_frame - 1;		
 				}
 				else
 				{
-					temp4.anim_frame--;
-					temp4.facing_right = false;
+					girl.anim_frame--;
+					girl.facing_right = false;
 				}
 
-				temp4.pos.x = float.Parse(data.ReadLine());
-				temp4.pos.y = float.Parse(data.ReadLine());
-				temp4.scl = float.Parse(data.ReadLine());
-				temp4.rot = float.Parse(data.ReadLine());
-				temp4.move.x = float.Parse(data.ReadLine());
-				temp4.move.y = float.Parse(data.ReadLine());
-				temp4.grow = float.Parse(data.ReadLine());
-				temp4.spin = float.Parse(data.ReadLine());
+				girl.pos.x = float.Parse(data.ReadLine());
+				girl.pos.y = float.Parse(data.ReadLine());
+				girl.scl = float.Parse(data.ReadLine());
+				girl.rot = float.Parse(data.ReadLine());
+				girl.move.x = float.Parse(data.ReadLine());
+				girl.move.y = float.Parse(data.ReadLine());
+				girl.grow = float.Parse(data.ReadLine());
+				girl.spin = float.Parse(data.ReadLine());
 			}
 		}
 		

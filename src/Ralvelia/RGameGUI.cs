@@ -10,47 +10,47 @@ namespace Ralvelia
 			if (player.alive)
 			{
 				// Shield with gradient
-				Color blossom_col = Color.Lerp(player.C_trail1, player.C_trail2, UnityEngine.Random.Range(0.0f, 1.0f));
+				Color glow_col = Color.Lerp(player.C_trail1, player.C_trail2, UnityEngine.Random.Range(0.0f, 1.0f));
 				// alpha is computed but not passed to any draw call below.
 				float alpha = player.invisible ? UnityEngine.Random.Range(0.3f, 0.4f) : 1f;
-				if (player.shield) { DrawQuadUI(player.position, 4f, 3f, blossom_col, 0.5f, 18); }
-				// Charge glow only appears once charge_beam exceeds LINE_FADE; the eye laser draws
+				if (player.shield) { DrawQuadUI(player.position, 4f, 3f, glow_col, 0.5f, 18); }
+				// Charge glow only appears once charge_beam exceeds 0.2; the eye laser draws
 				// two equal glows, other weapons a core plus a larger whitened halo.
-				if (player.charge_beam > LINE_FADE)
+				if (player.charge_beam > 0.2f)
 				{
 					float sz;
 					if (player.weapon_current == PPGWeapon.EYE_LASER)
 					{
 						sz = player.charge_beam * UnityEngine.Random.Range(0.75f, 1.0f);
-						DrawQuadUI(player.charge_pos, sz, sz, blossom_col, UnityEngine.Random.Range(0.75f, 1.0f), 33);
-						DrawQuadUI(player.charge_pos2, sz, sz, blossom_col, UnityEngine.Random.Range(0.75f, 1.0f), 33);
+						DrawQuadUI(player.charge_pos, sz, sz, glow_col, UnityEngine.Random.Range(0.75f, 1.0f), 33);
+						DrawQuadUI(player.charge_pos2, sz, sz, glow_col, UnityEngine.Random.Range(0.75f, 1.0f), 33);
 					}
 					else
 					{
 						sz = player.charge_beam * UnityEngine.Random.Range(1.0f, 1.25f);
-						DrawQuadUI(player.charge_pos, sz, sz, blossom_col, UnityEngine.Random.Range(0.75f, 1.0f), 35);
-						blossom_col = Color.Lerp(blossom_col, C_white, UnityEngine.Random.Range(LINE_FADE, 0.5f));
+						DrawQuadUI(player.charge_pos, sz, sz, glow_col, UnityEngine.Random.Range(0.75f, 1.0f), 35);
+						glow_col = Color.Lerp(glow_col, C_white, UnityEngine.Random.Range(0.2f, 0.5f));
 						sz = player.charge_beam * UnityEngine.Random.Range(1.5f, 1.75f);
-						DrawQuadUI(player.charge_pos, sz, sz, blossom_col, UnityEngine.Random.Range(0.5f, 0.75f), 14);
+						DrawQuadUI(player.charge_pos, sz, sz, glow_col, UnityEngine.Random.Range(0.5f, 0.75f), 14);
 					}
 				}
 				if (player.spawn_fx > 0.0f)
 				{
 					float radius = player.spawn_fx;
-					blossom_col = Color.Lerp(C_laser1, C_laser3, UnityEngine.Random.Range(0.0f, 1.0f));
+					glow_col = Color.Lerp(C_laser1, C_laser3, UnityEngine.Random.Range(0.0f, 1.0f));
 					float sz = 3.5f * radius;
-					DrawQuadUI(player.position, sz, sz, blossom_col, UnityEngine.Random.Range(0.75f, 1.0f), 33);
-					blossom_col = Color.Lerp(C_laser2, C_laser4, UnityEngine.Random.Range(0.0f, 1.0f));
+					DrawQuadUI(player.position, sz, sz, glow_col, UnityEngine.Random.Range(0.75f, 1.0f), 33);
+					glow_col = Color.Lerp(C_laser2, C_laser4, UnityEngine.Random.Range(0.0f, 1.0f));
 					// The ring starts at 3.5 units and grows with radius while fading with it, so
 					// at radius 0 it has zero alpha.
 					sz = 3.5f + 4.0f * radius;
-					DrawQuadUI(player.position, sz, sz, blossom_col, UnityEngine.Random.Range(0.6f, 0.75f) * radius, 14); // ring
+					DrawQuadUI(player.position, sz, sz, glow_col, UnityEngine.Random.Range(0.6f, 0.75f) * radius, 14); // ring
 				}
 				if (player.shield)
 				{
 					// Shield second pass
-					blossom_col = Color.Lerp(C_aqua, C_purple, UnityEngine.Random.Range(0.0f, 1.0f));
-					DrawQuadUI(player.position, 5f, 4f, blossom_col, 0.5f, 18);
+					glow_col = Color.Lerp(C_aqua, C_purple, UnityEngine.Random.Range(0.0f, 1.0f));
+					DrawQuadUI(player.position, 5f, 4f, glow_col, 0.5f, 18);
 				}
 
 				if (draw_debug)
@@ -107,7 +107,7 @@ namespace Ralvelia
 						case 2: anim_sets[0].frames = anim_sets[0].frames_buttercup; break;
 					}
 				}
-				DrawAnimFrame(mg.pos, mg.rot, mg.scl, mg.facing_right, anim_sets[0], mg.anim_frame, n == 0);
+				DrawAnimFrame(mg.pos, mg.rot, mg.scl, mg.facing_right, anim_sets[0], mg.anim_frame, n == (int)PPGirl.BLOSSOM);
 				if (opt_gfx_bloom && !opt_classic) { PreviousQuadsColor(save_quad_index, C_player_skin); }
 			}
 		}
@@ -164,15 +164,15 @@ namespace Ralvelia
 
         void DrawDebug()
         {
-			Color mojo_bg = C_yellow; Color mojo_fg = C_black;
+			Color text_col = C_yellow; Color shadow_col = C_black;
 			// Each line is drawn twice, first in black one unit down and right as a shadow, then
 			// in yellow on top.
-			DrawStringAlignCenter(debug_text1, SCREEN_CENTER + Vector2.up * 140f + Vector2.one, GRID_SZ, mojo_fg, -1f, 0.75f); // shadow
-			DrawStringAlignCenter(debug_text1, SCREEN_CENTER + Vector2.up * 140f, GRID_SZ, mojo_bg, -1f, 0.75f); // normal
-			DrawStringAlignCenter(debug_text2, SCREEN_CENTER + Vector2.up * 160f + Vector2.one, GRID_SZ, mojo_fg, -1f, 0.75f); // shadow
-			DrawStringAlignCenter(debug_text2, SCREEN_CENTER + Vector2.up * 160f, GRID_SZ, mojo_bg, -1f, 0.75f); // normal
-			DrawStringAlignCenter(debug_text3, SCREEN_CENTER + Vector2.up * 180f + Vector2.one, GRID_SZ, mojo_fg, -1f, 0.75f); // shadow
-			DrawStringAlignCenter(debug_text3, SCREEN_CENTER + Vector2.up * 180f, GRID_SZ, mojo_bg, -1f, 0.75f); // normal
+			DrawStringAlignCenter(debug_text1, SCREEN_CENTER + Vector2.up * 140f + Vector2.one, 10f, shadow_col, -1f, 0.75f); // shadow
+			DrawStringAlignCenter(debug_text1, SCREEN_CENTER + Vector2.up * 140f, 10f, text_col, -1f, 0.75f); // normal
+			DrawStringAlignCenter(debug_text2, SCREEN_CENTER + Vector2.up * 160f + Vector2.one, 10f, shadow_col, -1f, 0.75f); // shadow
+			DrawStringAlignCenter(debug_text2, SCREEN_CENTER + Vector2.up * 160f, 10f, text_col, -1f, 0.75f); // normal
+			DrawStringAlignCenter(debug_text3, SCREEN_CENTER + Vector2.up * 180f + Vector2.one, 10f, shadow_col, -1f, 0.75f); // shadow
+			DrawStringAlignCenter(debug_text3, SCREEN_CENTER + Vector2.up * 180f, 10f, text_col, -1f, 0.75f); // normal
 		}
 
 		// Map
@@ -199,7 +199,7 @@ namespace Ralvelia
 				int save_quad_index2 = quadIndex; // for panning effect
 				Vector2 pos = Vector2.zero;
 				// UI box
-				int p = player.upgrade_level[4];
+				int p = player.upgrade_level[PPGUpgrade.ABILITY_MAP];
 				// Without map upgrade level 1 only a "no map" bar is shown; level 2 adds a first
 				// pass that draws hidden doors under the normal room pass.
 				if (p < 1)
@@ -212,7 +212,7 @@ namespace Ralvelia
 				{
 					// Map rooms
 					pos = map_center;
-					if (player.upgrade_level[4] > 1)
+					if (player.upgrade_level[PPGUpgrade.ABILITY_MAP] > 1)
 					{
 						for (int q = 0; q < MAX_ROOMS; q++)
 						{
@@ -238,19 +238,19 @@ namespace Ralvelia
 
 		public void DrawRoom2(MapRoom mr, int idx, Vector2 pos, bool hidden_doors = false)
 		{
-			float mr_w2 = mr.width * 0.75f * 0.5f, mr_h2 = mr.height * 0.75f * 0.5f;
-			DrawQuadUI(pos + mr.center * 0.75f, mr_w2 - 3f, mr_h2 - 3f, C_black, 1f, 0);
-			DrawQuadUI(pos + mr.center * 0.75f, mr_w2 - 7f, mr_h2 - 7f, C_white, 1f, 0);
-			DrawStringAlignCenter(mr.world.ToString() + "-" + idx.ToString(), pos + mr.center * 0.75f, 11f, C_black, -1f, 0.75f);
+			float mr_w2 = mr.width * MAP_SCALE * 0.5f, mr_h2 = mr.height * MAP_SCALE * 0.5f;
+			DrawQuadUI(pos + mr.center * MAP_SCALE, mr_w2 - 3f, mr_h2 - 3f, C_black, 1f, 0);
+			DrawQuadUI(pos + mr.center * MAP_SCALE, mr_w2 - 7f, mr_h2 - 7f, C_white, 1f, 0);
+			DrawStringAlignCenter(mr.world.ToString() + "-" + idx.ToString(), pos + mr.center * MAP_SCALE, 11f, C_black, -1f, 0.75f);
 			for (int i = 0; i < mr.num_doors; i++)
 			{
 				if (!mr.door_warp[i])
 				{
-					DrawQuadUI(pos + (mr.center + mr.door_offset[i]) * 0.75f, 3f, 7.5f, C_gray3, 1f, 0);
+					DrawQuadUI(pos + (mr.center + mr.door_offset[i]) * MAP_SCALE, 3f, 7.5f, C_gray3, 1f, 0);
 				}
 				else
 				{
-					DrawQuadUI(pos + (mr.center + mr.door_offset[i]) * 0.75f, 3f, 7.5f, C_green, 1f, 0);
+					DrawQuadUI(pos + (mr.center + mr.door_offset[i]) * MAP_SCALE, 3f, 7.5f, C_green, 1f, 0);
 				}
 			}
 		}
@@ -258,7 +258,7 @@ namespace Ralvelia
 		public void DrawRoom(MapRoom mr, int idx, Vector2 pos, bool hidden_doors = false)
 		{
 			Color col;
-			float mr_w2 = mr.width * 0.75f * 0.5f, mr_h2 = mr.height * 0.75f * 0.5f;
+			float mr_w2 = mr.width * MAP_SCALE * 0.5f, mr_h2 = mr.height * MAP_SCALE * 0.5f;
 			if (mr.visited && !hidden_doors)
 			{
 				// base square for entire area
@@ -266,20 +266,20 @@ namespace Ralvelia
 				else { col = C_ui_fg1; }
 				// Cleared rooms are dimmed only after beat_mojo or in quest2.
 				if(mr.cleared) { if(beat_mojo || quest2) { col = C_ui_bg2; } }
-				DrawQuadUI(pos + mr.center * 0.75f, mr_w2 - 3f, mr_h2 - 3f, col, 1f, 0);
+				DrawQuadUI(pos + mr.center * MAP_SCALE, mr_w2 - 3f, mr_h2 - 3f, col, 1f, 0);
 				if (idx == room_num)
 				{
-					DrawQuadUI(pos + mr.center * 0.75f, mr_w2 - 7f, mr_h2 - 7f, C_ui_bg0, 1f, 0); // square interior current room
-					DrawQuadUI(pos + mr.center * 0.75f, mr_w2 - 11f, mr_h2 - 11f, C_map[mr.world], 1f, 0); // square with world fill current room
+					DrawQuadUI(pos + mr.center * MAP_SCALE, mr_w2 - 7f, mr_h2 - 7f, C_ui_bg0, 1f, 0); // square interior current room
+					DrawQuadUI(pos + mr.center * MAP_SCALE, mr_w2 - 11f, mr_h2 - 11f, C_map[mr.world], 1f, 0); // square with world fill current room
 				}
 				else
 				{
-                    DrawQuadUI(pos + mr.center * 0.75f, mr_w2 - 7f, mr_h2 - 7f, C_map[mr.world], 1f, 0); // square with world fill not current room
+                    DrawQuadUI(pos + mr.center * MAP_SCALE, mr_w2 - 7f, mr_h2 - 7f, C_map[mr.world], 1f, 0); // square with world fill not current room
                 }
 				
 				// item and save indicators
-				if (mr.has_items) {float ms0 = MAP_ICON_SZ; DrawQuadUI(pos + mr.center * 0.75f, ms0, ms0, C_ui_bg1, 1f, 21); } // X: has items
-                else if (mr.save) { if(!mr.boss || mr.cleared) { float ms0 = MAP_ICON_SZ; DrawQuadUI(pos + mr.center * 0.75f, ms0, ms0, C_ui_bg1, 1f, 22); } } // save point, in boss rooms only once cleared
+				if (mr.has_items) {float ms0 = MAP_ICON_SZ; DrawQuadUI(pos + mr.center * MAP_SCALE, ms0, ms0, C_ui_bg1, 1f, 21); } // X: has items
+                else if (mr.save) { if(!mr.boss || mr.cleared) { float ms0 = MAP_ICON_SZ; DrawQuadUI(pos + mr.center * MAP_SCALE, ms0, ms0, C_ui_bg1, 1f, 22); } } // save point, in boss rooms only once cleared
 
                 // doors open or dark and closed
                 for (int i = 0; i < mr.num_doors; i++)
@@ -290,17 +290,17 @@ namespace Ralvelia
 						// otherwise flicker.
 						if (mr.door_keys[i] > num_keys) { col = C_ui_bg0d; }
 						else { col = C_ui_fg0; }
-						DrawQuadUI(pos + (mr.center + mr.door_offset[i]) * 0.75f, 3f, 7.5f, col, 1f, 0);
+						DrawQuadUI(pos + (mr.center + mr.door_offset[i]) * MAP_SCALE, 3f, 7.5f, col, 1f, 0);
 					}
 					else
 					{
 						if (mr.door_keys[i] > num_keys) { col = C_ui_bg0d; }
 						else { col = Color.Lerp(C_ui_fg1, C_ui_bg3, UnityEngine.Random.Range(0.0f, 0.7f)); } // animated
-						DrawQuadUI(pos + (mr.center + mr.door_offset[i]) * 0.75f, 3f, 7.5f, col, 1f, 0);
+						DrawQuadUI(pos + (mr.center + mr.door_offset[i]) * MAP_SCALE, 3f, 7.5f, col, 1f, 0);
 					}
 				}
 			}
-			else if(player.upgrade_level[4] > 1) // cartography
+			else if(player.upgrade_level[PPGUpgrade.ABILITY_MAP] > 1) // cartography
 			{
 				// The hidden_doors pass draws only non-warp doors of rooms not yet shown as
 				// visited, beneath the later full pass.
@@ -310,25 +310,25 @@ namespace Ralvelia
 					{
 						if (!mr.door_warp[i])
 						{
-							DrawQuadUI(pos + (mr.center + mr.door_offset[i]) * 0.75f, 3f, 7.5f, C_ui_bg0a, 1f, 0);
+							DrawQuadUI(pos + (mr.center + mr.door_offset[i]) * MAP_SCALE, 3f, 7.5f, C_ui_bg0a, 1f, 0);
 						}
 					}
 				}
 				else // reveal room structure
 				{
-					DrawQuadUI(pos + mr.center * 0.75f, mr_w2 - 3f, mr_h2 - 3f, C_ui_bg0a, 1f, 0); // square
-					DrawQuadUI(pos + mr.center * 0.75f, mr_w2 - 7f, mr_h2 - 7f, C_ui_bg0, 1f, 0); // square interior
+					DrawQuadUI(pos + mr.center * MAP_SCALE, mr_w2 - 3f, mr_h2 - 3f, C_ui_bg0a, 1f, 0); // square
+					DrawQuadUI(pos + mr.center * MAP_SCALE, mr_w2 - 7f, mr_h2 - 7f, C_ui_bg0, 1f, 0); // square interior
 				}
 			}
 		}
 
 		public void DrawPlayerMapIcon(MapRoom mr, Vector2 pos)
 		{
-			float i0 = 17f * (1f + map_pulse * 0.7f);
-			DrawQuadUI(pos + (mr.center + player.position) * 0.75f, i0, i0, C_ui_bg3, 1f - map_pulse * map_pulse, 6);
-			i0 = 19f; DrawQuadUI(pos + (mr.center + player.position) * 0.75f, i0, i0, C_ui_bg3, 1f, 71);
-			i0 = FG_SCL; DrawQuadUI(pos + (mr.center + player.position) * 0.75f, i0, i0, C_ui_bg0, 1f, 71);
-			DrawSpriteUI(pos + (mr.center + player.position) * 0.75f, 0.175f, 0.175f, C_white, 1f, GirlIcon(player.girl));
+			float icon_sz = 17f * (1f + map_pulse * 0.7f);
+			DrawQuadUI(pos + (mr.center + player.position) * MAP_SCALE, icon_sz, icon_sz, C_ui_bg3, 1f - map_pulse * map_pulse, 6);
+			icon_sz = 19f; DrawQuadUI(pos + (mr.center + player.position) * MAP_SCALE, icon_sz, icon_sz, C_ui_bg3, 1f, 71);
+			icon_sz = 16f; DrawQuadUI(pos + (mr.center + player.position) * MAP_SCALE, icon_sz, icon_sz, C_ui_bg0, 1f, 71);
+			DrawSpriteUI(pos + (mr.center + player.position) * MAP_SCALE, 0.175f, 0.175f, C_white, 1f, GirlIcon(player.girl));
 		}
 
 		public void DrawLegend(Vector2 pos)
@@ -339,12 +339,12 @@ namespace Ralvelia
 			DrawStringAlignCenter(LS("MAP_LEGEND"), pos, 12f, C_ui_fg1, -1f, 0.75f);
 			pos.y += 29f;
 			pos.x += 125f;
-			float i0 = FG_SCL;
-			DrawQuadUI(pos, i0, i0, C_ui_fg1, 1f, 21); // items
+			float icon_sz = 16f;
+			DrawQuadUI(pos, icon_sz, icon_sz, C_ui_fg1, 1f, 21); // items
 			DrawStringAlignRight(LS("MAP_ITEMS"), pos - Vector2.right * 25f + Vector2.up * 3f, 12f, C_ui_fg4, -1f, 0.75f);
 			
 			pos.y += 35f;
-			DrawQuadUI(pos, i0, i0, C_ui_fg1, 1f, 22); // save point
+			DrawQuadUI(pos, icon_sz, icon_sz, C_ui_fg1, 1f, 22); // save point
 			DrawStringAlignRight(LS("MAP_SAVE"), pos - Vector2.right * 25f + Vector2.up * 3f, 12f, C_ui_fg4, -1f, 0.75f);
 		}
 
@@ -428,10 +428,10 @@ namespace Ralvelia
 			atlas[15].InitAtlasInfo();
 			for (int i = 0; i < atlas[15].num_entries; i++) { atlas[15].names[i] = ((AtlasIndex15)i).ToString().ToLower(); }
 
-			InitAtlas16(atlas[MAX_SCENES]);
-            atlas[MAX_SCENES].InitAtlasInfo();
-            for (int i = 0; i < atlas[MAX_SCENES].num_entries; i++) { atlas[MAX_SCENES].names[i] = ((AtlasIndex16)i).ToString().ToLower(); }
-            atlas[MAX_SCENES].LoadPivotData(6);
+			InitAtlas16(atlas[16]);
+            atlas[16].InitAtlasInfo();
+            for (int i = 0; i < atlas[16].num_entries; i++) { atlas[16].names[i] = ((AtlasIndex16)i).ToString().ToLower(); }
+            atlas[16].LoadPivotData(6);
 
 			InitAtlas17(atlas[17]);
 			atlas[17].InitAtlasInfo();
@@ -449,9 +449,9 @@ namespace Ralvelia
 
 			//
 			// Font atlas & lookup
-			font = new FontInfo[3];
+			font = new FontInfo[NUM_FONTS];
 			// Three fonts are allocated but only the first two are set up here.
-			for (int i = 0; i < 3; i++) { font[i] = new FontInfo(); }
+			for (int i = 0; i < NUM_FONTS; i++) { font[i] = new FontInfo(); }
         
 			InitCharInfo0(font[0]);
             font[0].InitTextUVs(atlas[0], 7);
@@ -476,9 +476,7 @@ namespace Ralvelia
 				{
 					case 'g': case 'j': case 'y': f.text_offset[i].y += 0.225f; break; // shift the descenders down
 					case 'p': case 'q': f.text_offset[i].y += 0.175f; break; // shift the descenders down
-					// Reuses FRAMETIME_TOO_SLOW as a vertical offset, so changing that timing
-					// constant also moves these letters.
-					case 'b': case 'd': case 't': case 'u': case 'x': f.text_offset[i].y += FRAMETIME_TOO_SLOW; break;
+					case 'b': case 'd': case 't': case 'u': case 'x': f.text_offset[i].y += 0.025f; break;
 					case '-': f.text_offset[i].y -= 0.325f; break; // shift the hyphens up for better alignment
 					case '"': f.text_offset[i].y -= 2.5f; break; // shift the quotes up
 					default: break;
@@ -611,12 +609,12 @@ namespace Ralvelia
 			if (width_limit > 0f && position.x - lx > width_limit) // limit the length of the printed string if it goes over the limit
 			{
 				float xDist = position.x - lx;
-				float temp = width_limit / xDist;
+				float x_scale = width_limit / xDist;
 				// The vertical factor is the larger of the width ratio and y_scale, so heavy
 				// squeezing never shrinks glyph height below y_scale. Example: 300 wide into a 200
 				// limit gives 0.667 horizontally and max(0.667, 0.75) = 0.75 vertically.
-				float t0 = Mathf.Max(temp, y_scale);
-				PreviousQuadsScale(first_quad, lpos, temp, t0);
+				float y_scale_fit = Mathf.Max(x_scale, y_scale);
+				PreviousQuadsScale(first_quad, lpos, x_scale, y_scale_fit);
 			}
 		}
 	}
