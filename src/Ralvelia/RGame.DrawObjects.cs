@@ -248,8 +248,7 @@ public partial class RGame {
                         // The marker is placed about 30 units out from the player, along the
                         // direction to the item, pulsing with pulse_out4.
                         dir_out = player.position + dir_out_norm*(30f+pulse_out4*0.5f);
-                        float s_out = 2f;
-                        DrawQuadUIRotated(dir_out, s_out, s_out, angle_out, c_lit, b_alpha, 46);
+                        DrawQuadUIRotated(dir_out, 2f, 2f, angle_out, c_lit, b_alpha, 46);
                     }
                 }
                 

@@ -27,12 +27,11 @@ namespace Ralvelia
 			// keep the press that started or ended a capture from being read again in the next
 			// state.
 			MouseSelectUpdate();
-			Vector2 scr_ctr = RGame.SCREEN_CENTER;
 			state_timer += RGame.FRAMETIME_ACTUAL;
 			switch (sub_state)
 			{
 				case 0:
-					ui_manager.CreateUIElement(scr_ctr, 5000, UIElementType.PC_CONTROLS_MENU);
+					ui_manager.CreateUIElement(RGame.SCREEN_CENTER, 5000, UIElementType.PC_CONTROLS_MENU);
 					NUM_MENU_OPTIONS = 15;
 					sub_state = 1; 
 					menu_selection = MenuSelectDefault(0);
@@ -138,14 +137,13 @@ namespace Ralvelia
 		void OptionsUpdate()
 		{
 			MouseSelectUpdate();
-			Vector2 scr_ctr = RGame.SCREEN_CENTER;
 			state_timer += RGame.FRAMETIME_ACTUAL;
 			
 			switch (sub_state)
 			{
 				case 0:
 					PlayMusicOptions();
-					ui_manager.CreateUIElement(scr_ctr, 5000, UIElementType.OPTIONS_MENU);
+					ui_manager.CreateUIElement(RGame.SCREEN_CENTER, 5000, UIElementType.OPTIONS_MENU);
 					NUM_MENU_OPTIONS = 6;
 					sub_state = 1; 
 					menu_selection = MenuSelectDefault(0);
@@ -224,14 +222,13 @@ namespace Ralvelia
 		void OptionsPCUpdate()
 		{
 			MouseSelectUpdate();
-			Vector2 scr_ctr = RGame.SCREEN_CENTER;
 			state_timer += RGame.FRAMETIME_ACTUAL;
 			
 			switch (sub_state)
 			{
 				case 0:
 					PlayMusicOptions();
-					ui_manager.CreateUIElement(scr_ctr, 5000, UIElementType.PC_OPTIONS_MENU);
+					ui_manager.CreateUIElement(RGame.SCREEN_CENTER, 5000, UIElementType.PC_OPTIONS_MENU);
 					NUM_MENU_OPTIONS = 7;
 					sub_state = 1; 
 					menu_selection = MenuSelectDefault(0);
@@ -354,12 +351,11 @@ namespace Ralvelia
 		void CreditsUpdate()
 		{
 			MouseSelectUpdate();
-			Vector2 scr_ctr = RGame.SCREEN_CENTER;
 			state_timer += RGame.FRAMETIME_ACTUAL;
 			switch (sub_state)
 			{
 				case 0:
-					ui_manager.CreateUIElement(scr_ctr, 5000, UIElementType.CREDITS_MENU);
+					ui_manager.CreateUIElement(RGame.SCREEN_CENTER, 5000, UIElementType.CREDITS_MENU);
 					sub_state = 1;
 					credits_stage = 0;
 					NUM_MENU_OPTIONS = 1;
@@ -661,7 +657,6 @@ namespace Ralvelia
 		void DeathMenu()
 		{
 			MouseSelectUpdate();
-			Vector2 scr_ctr = RGame.SCREEN_CENTER;
 			pause_timer += RGame.FRAMETIME_ACTUAL;
 			switch (pause_state)
 			{

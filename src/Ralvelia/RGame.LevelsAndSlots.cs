@@ -604,9 +604,7 @@ namespace Ralvelia
 
 			// Cloud slots replace local slots only when no local slot has a save. Otherwise both
 			// copies are kept for NeedToClarifySlots to compare.
-			bool any_local = AllLocalSlotsBlank();
-
-			if(any_local)
+			if(AllLocalSlotsBlank())
 			{
 				ChooseCloudSlots();
 			}

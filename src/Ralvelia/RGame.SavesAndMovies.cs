@@ -590,7 +590,7 @@ public partial class RGame
 						// load.
 						prop.tex_index = (int) System.Enum.Parse(typeof(AtlasIndex9), prop.tex_name);
 					}
-					catch (System.Exception e)
+					catch (System.Exception)
 					{
 						prop.tex_index = 0;	
 					}

@@ -199,10 +199,9 @@ namespace Ralvelia
 				int save_quad_index2 = quadIndex; // for panning effect
 				Vector2 pos = Vector2.zero;
 				// UI box
-				int p = player.upgrade_level[PPGUpgrade.ABILITY_MAP];
 				// Without map upgrade level 1 only a "no map" bar is shown; level 2 adds a first
 				// pass that draws hidden doors under the normal room pass.
-				if (p < 1)
+				if (player.upgrade_level[PPGUpgrade.ABILITY_MAP] < 1)
 				{
 					DrawQuadBarHorizontal(pos, 46f, 46f, 544f, C_ui_bg2, 8);
 					DrawQuadBarHorizontal(pos, 40f, 40f, 540f, C_ui_bg1, 8);
@@ -278,8 +277,8 @@ namespace Ralvelia
                 }
 				
 				// item and save indicators
-				if (mr.has_items) {float ms0 = MAP_ICON_SZ; DrawQuadUI(pos + mr.center * MAP_SCALE, ms0, ms0, C_ui_bg1, 1f, 21); } // X: has items
-                else if (mr.save) { if(!mr.boss || mr.cleared) { float ms0 = MAP_ICON_SZ; DrawQuadUI(pos + mr.center * MAP_SCALE, ms0, ms0, C_ui_bg1, 1f, 22); } } // save point, in boss rooms only once cleared
+				if (mr.has_items) {DrawQuadUI(pos + mr.center * MAP_SCALE, MAP_ICON_SZ, MAP_ICON_SZ, C_ui_bg1, 1f, 21); } // X: has items
+                else if (mr.save) { if(!mr.boss || mr.cleared) { DrawQuadUI(pos + mr.center * MAP_SCALE, MAP_ICON_SZ, MAP_ICON_SZ, C_ui_bg1, 1f, 22); } } // save point, in boss rooms only once cleared
 
                 // doors open or dark and closed
                 for (int i = 0; i < mr.num_doors; i++)
@@ -339,12 +338,11 @@ namespace Ralvelia
 			DrawStringAlignCenter(LS("MAP_LEGEND"), pos, 12f, C_ui_fg1, -1f, 0.75f);
 			pos.y += 29f;
 			pos.x += 125f;
-			float icon_sz = 16f;
-			DrawQuadUI(pos, icon_sz, icon_sz, C_ui_fg1, 1f, 21); // items
+			DrawQuadUI(pos, 16f, 16f, C_ui_fg1, 1f, 21); // items
 			DrawStringAlignRight(LS("MAP_ITEMS"), pos - Vector2.right * 25f + Vector2.up * 3f, 12f, C_ui_fg4, -1f, 0.75f);
 			
 			pos.y += 35f;
-			DrawQuadUI(pos, icon_sz, icon_sz, C_ui_fg1, 1f, 22); // save point
+			DrawQuadUI(pos, 16f, 16f, C_ui_fg1, 1f, 22); // save point
 			DrawStringAlignRight(LS("MAP_SAVE"), pos - Vector2.right * 25f + Vector2.up * 3f, 12f, C_ui_fg4, -1f, 0.75f);
 		}
 
