@@ -140,22 +140,22 @@ namespace Ralvelia {
 			}
 		}
 
-		public void CreateMapRoom( int r, int cr ) {
+		public void CreateMapRoom( int r, int parent ) {
 			if ( LoadLevelMap( map_room[r], "PPG_Level_" + RoomNumString(r), r ) ) {
-				if ( cr > -1 ) {
+				if ( parent > -1 ) {
 					Vector2 own_door = Vector2.zero;
 					Vector2 parent_door = Vector2.zero;
 						
 					// If several doors match, the last one in the file wins.
 					for ( int i = 0; i < map_room[r].num_doors; i++ ) {
-						if ( map_room[r].door_id[i] == cr ) {
+						if ( map_room[r].door_id[i] == parent ) {
 							own_door = -map_room[r].door_offset[i];
 						}
 					}
 
-					for ( int i = 0; i < map_room[cr].num_doors; i++ ) {
-						if ( map_room[cr].door_id[i] == r ) {
-							parent_door = map_room[cr].door_offset[i];
+					for ( int i = 0; i < map_room[parent].num_doors; i++ ) {
+						if ( map_room[parent].door_id[i] == r ) {
+							parent_door = map_room[parent].door_offset[i];
 						}
 					}
 
@@ -163,7 +163,7 @@ namespace Ralvelia {
 					// toward r, minus r's own door offset toward the parent, so the two doors
 					// meet. Example: parent centre (0,0), parent door to r at (200,-50), r's door
 					// to parent at (-150,20) gives r centre (350,-70).
-					map_room[r].center = map_room[cr].center + own_door + parent_door;
+					map_room[r].center = map_room[parent].center + own_door + parent_door;
 				}
 
 				// Marked alive before the neighbours are visited, so a door leading back to an
