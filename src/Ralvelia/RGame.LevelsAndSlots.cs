@@ -162,10 +162,10 @@ namespace Ralvelia
 			bool is_skyline;
 			for(i = 0; i < n; i++)
 			{								
-				line_manager.line[i].p1.x = (float)float.Parse(r.ReadLine());
-				line_manager.line[i].p1.y = (float)float.Parse(r.ReadLine());
-				line_manager.line[i].p2.x = (float)float.Parse(r.ReadLine());
-				line_manager.line[i].p2.y = (float)float.Parse(r.ReadLine());
+				line_manager.line[i].p1.x = float.Parse(r.ReadLine());
+				line_manager.line[i].p1.y = float.Parse(r.ReadLine());
+				line_manager.line[i].p2.x = float.Parse(r.ReadLine());
+				line_manager.line[i].p2.y = float.Parse(r.ReadLine());
 			
 				is_skyline = bool.Parse(r.ReadLine());	
 				
@@ -271,10 +271,10 @@ namespace Ralvelia
 			// Line values are parsed only to keep the reader aligned.
 			for(i = 0; i < n; i++)
 			{								
-				x1 = (float)float.Parse(r.ReadLine());
-				y1 = (float)float.Parse(r.ReadLine());
-				x2 = (float)float.Parse(r.ReadLine());
-				y2 = (float)float.Parse(r.ReadLine());
+				x1 = float.Parse(r.ReadLine());
+				y1 = float.Parse(r.ReadLine());
+				x2 = float.Parse(r.ReadLine());
+				y2 = float.Parse(r.ReadLine());
 			
 				is_skyline = bool.Parse(r.ReadLine());	
 			}

@@ -501,7 +501,7 @@ namespace Ralvelia
 				else if (c == 'X') { f.text_advance[i] -= 0.02f; f.text_offset[i].x -= 0.06f; }
 				else if (c == 'Y') { f.text_advance[i] -= 0.06f; }
 				else if (c == '\'') { f.text_offset[i].x += 0.22f; f.text_offset[i].y -= 0.45f; }
-				else if (c == Char.Parse("\"")) { f.text_offset[i].x += 0.22f; f.text_offset[i].y -= 0.45f; }
+				else if (c == '"') { f.text_offset[i].x += 0.22f; f.text_offset[i].y -= 0.45f; }
 				else if (c == '-') { f.text_offset[i].y -= 0.12f; }
 				else if (c == '\u00C7') { f.text_offset[i].y += 0.3f; }
 				else if (c == '\u00E7') { f.text_offset[i].y += 0.3f; }
